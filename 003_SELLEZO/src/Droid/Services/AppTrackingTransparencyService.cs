@@ -1,0 +1,31 @@
+using System.Threading.Tasks;
+using SELLEZO.Services;
+
+namespace SELLEZO.Droid.Services
+{
+    /// <summary>
+    /// Android has no tracking authorization prompt, so every member reports no prompt and no
+    /// authorization.
+    /// </summary>
+    public class AppTrackingTransparencyService : IAppTrackingTransparencyService
+    {
+        public AppTrackingTransparencyService()
+        {
+        }
+
+        public void CheckAuthorizationStatus()
+        {
+
+        }
+
+        public async Task<bool> GetATTAuthorization()
+        {
+            return false;
+        }
+
+        public bool ShouldShowPrompt()
+        {
+            return false;
+        }
+    }
+}

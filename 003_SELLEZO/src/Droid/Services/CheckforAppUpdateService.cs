@@ -1,0 +1,19 @@
+using Com.Google.Android.Play.Core.Appupdate;
+using SELLEZO.Droid.Helpers;
+using SELLEZO.Helpers;
+using AvailableUpdate = SELLEZO.Helpers.AppUpdate.AvailableUpdate;
+
+namespace SELLEZO.Droid.Services
+{
+    /// <summary>
+    /// Passes the call to the shared AppUpdateManger instance, which does nothing until Init has
+    /// run.
+    /// </summary>
+    public class CheckforAppUpdateService : ICheckforAppUpdateService
+    {
+        public void CheckforAppUpdate(AvailableUpdate condition)
+        {
+            AppUpdateManger.Instance.CheckforAppUpdate(condition);
+        }
+    }
+}

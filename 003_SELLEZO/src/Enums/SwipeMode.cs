@@ -1,0 +1,11 @@
+namespace SELLEZO.Enums
+{
+    /// <summary>
+    /// The two swipe modes: Reveal or Execute.
+    /// </summary>
+    public enum SwipeMode
+    {
+        Reveal,
+        Execute
+    }
+}

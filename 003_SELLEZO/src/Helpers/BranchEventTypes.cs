@@ -1,0 +1,14 @@
+namespace SELLEZO.Helpers
+{
+    /// <summary>
+    /// Event types for tracking sign-in, registration, ad views and activations.
+    /// </summary>
+    public enum BranchEventTypes
+    {
+        Login,
+        CompleteRegistration,
+        ViewAd,
+        CouponActivation,
+        MysteryBonusActivation
+    }
+}

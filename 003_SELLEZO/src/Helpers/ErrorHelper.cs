@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Diagnostics;
+using SELLEZO.Views.SmartShoppingList;
+using Rg.Plugins.Popup.Services;
+using System.Collections.Generic;
+
+namespace SELLEZO.Helpers
+{
+    /// <summary>
+    /// Exception Helper Class
+    /// </summary>
+    public static class ErrorHelper
+    {
+        /// <summary>
+        /// Set the extra properties for reporting the error in AppCenter.
+        /// Pass in bool isNavigateErrorPage if you want the unhandled exception error for Normal Screens
+        /// Pass in string details if you want details inside the AppCenter.
+        /// Pass in string message if you want to display a toast with a short length to the users. For custom popups, pass in showToast as true, and modify the view.
+        /// Pass in bool showToast as true if you want to show a toast to the users.
+        /// The method level logging will be had by default. Do not pass anything for methodName.
+        /// Created Task #205385
+        /// </summary>
+        /// <param name="execption">Exception Object</param>
+        /// <param name="isNavigateErrorPage">Error Page</param>
+        /// <param name="details">Further Details</param>
+        /// <param name="message">Short Message for Toast</param>
+        /// <param name="showToast">Show Toast</param>
+        /// <param name="methodName">Method Name</param>
+        public static void ReportError(Exception execption, bool isNavigateErrorPage = false, string details = "", string message = "", bool showToast = false, [CallerMemberName] string methodName = null)
+        {
+            // Picks the first stack frame whose method is in this assembly, skipping framework and
+            // library frames, so the report names app code. This is null when no frame matches.
+            var property = new StackTrace(execption).GetFrames()
+                .Select(function => function.GetMethod()).FirstOrDefault
+                (method => method?.Module.Assembly == Assembly.GetExecutingAssembly())?.ReflectedType;
+
+            // Every report carries the customer's member, CRC and store IDs so it can be tied to
+            // an account and store.
+            var Properties = new Dictionary<string, string>
+            {
+                { "ExceptionLocation", property?.ReflectedType?.Name },
+                { "Method", methodName},
+                { "Parameters",
+                        "MemberId: " + CustomerInfoHelper.Instance.GetCustomerMemberId() +
+                        ", CrcId: " + CustomerInfoHelper.Instance.GetCustomerCRCNumber() +
+                        ", StoreId: " + CustomerInfoHelper.Instance.GetCustomerStoreId()}
+            };
+
+            // showToast selects a toast, otherwise the user sees a popup.
+            AppLogging.TrackErrorAndAlertUser(ErrorType.Error, details, execption, Properties, showToast ? MessageType.Toast : MessageType.PopUp, message);
+            // The error popup is pushed without animation and is not awaited.
+            if (isNavigateErrorPage)
+                PopupNavigation.Instance.PushAsync((new SSLErrorPopup()), false);
+        }
+
+        /// <summary>
+        /// Capture the Handled and Unhandled Exceptions to the AppCenter.
+        /// The method level logging will be had by default. Do not pass anything for methodName.
+        /// Created Task #205385
+        /// </summary>
+        /// <param name="exception"> Exception Object </param>
+        /// <param name="message"> Message </param>
+        /// <param name="details"> Further Details </param>
+        /// <param name="extraparams"> Extra Params </param>
+        /// <param name="methodName"> Method Name </param>
+        /// <param name="showToast"> Show Toast </param>
+        public static void LoggingError(Exception exception, string message = "", string details = "", string extraparams = "",
+          [CallerMemberName] string methodName = null, bool showToast = false)
+        {
+
+            // A null exception is ignored and nothing is reported.
+            if (exception == null)
+                return;
+
+            // Empty details default to the full exception text with its stack trace. The message
+            // defaults to exception.Message only when no toast is requested.
+            if (details == "")
+                details = exception.ToString();
+            if (message == "" && !showToast)
+                message = exception.Message;
+
+            // ExceptionLocation becomes the type name of the first app frame found.
+            var property = new StackTrace(exception).GetFrames()
+                .Select(function => function.GetMethod()).FirstOrDefault
+                (method => method?.Module.Assembly == Assembly.GetExecutingAssembly())?.ReflectedType;
+
+            // Non-empty extraparams are appended after a comma to the customer parameters.
+            var Properties = new Dictionary<string, string>
+            {
+                { "ExceptionLocation", property?.Name },
+                { "Method", methodName},
+                { "Parameters",
+                        "MemberId: " + CustomerInfoHelper.Instance.GetCustomerMemberId() +
+                        ", CrcId: " + CustomerInfoHelper.Instance.GetCustomerCRCNumber() +
+                        ", StoreId: " + CustomerInfoHelper.Instance.GetCustomerStoreId() +
+                        (string.IsNullOrEmpty(extraparams)? "" :  ","+ extraparams)}
+            };
+
+            AppLogging.TrackErrorAndAlertUser(ErrorType.Error, details, exception, Properties, showToast ? MessageType.Toast : MessageType.PopUp, message);
+        }
+
+        /// <summary>
+        /// This method will give the line number of where the exception has been occurred.
+        /// </summary>
+        /// <param name="execption"> Exception Object </param>
+        /// <returns></returns>
+        public static int GetExceptionLineNumber(Exception execption)
+        {
+            // true asks for file and line data, which exists only when debug symbols are present.
+            // Without it, GetFileLineNumber returns 0.
+            StackTrace messageTrace = new StackTrace(execption, true);
+            StackFrame messageFrame = messageTrace.GetFrame(messageTrace.FrameCount - 1);
+            return messageFrame.GetFileLineNumber();
+        }
+    }
+}

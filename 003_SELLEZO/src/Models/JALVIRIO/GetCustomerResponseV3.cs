@@ -1,0 +1,20 @@
+using SELLEZO.Models.AccountSettings;
+
+namespace SELLEZO.Models.JALVIRIO
+{
+    /// <summary>
+    /// Check IsSuccess before reading Customer or Token.
+    /// </summary>
+    public class GetCustomerResponseV3
+    {
+        public string Token { get; set; }
+
+        public Customer Customer { get; set; }
+
+        public bool ValidPhoneNumber { get; set; }
+
+        public bool IsSuccess { get; set; }
+
+        public string ErrorMessage { get; set; }
+    }
+}

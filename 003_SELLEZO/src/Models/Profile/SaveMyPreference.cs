@@ -1,0 +1,25 @@
+namespace SELLEZO.Models.Profile
+{
+    /// <summary>
+    /// All four fields are strings, including status.
+    /// </summary>
+    public class SaveMyPreference
+    {
+        public string status
+        {
+            get; set;
+        }
+        public string memberId
+        {
+            get; set;
+        }
+        public string banner
+        {
+            get; set;
+        }
+        public string transactiontype
+        {
+            get; set;
+        }
+    }
+}

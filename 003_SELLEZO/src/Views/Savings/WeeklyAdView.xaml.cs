@@ -1,0 +1,18 @@
+using SELLEZO.Helpers;
+using SELLEZO.Models;
+using SELLEZO.Models.Savings;
+using SELLEZO.ViewModels;
+using SELLEZO.ViewModels.Savings;
+using Xamarin.Forms;
+
+namespace SELLEZO.Views.Savings
+{
+    public partial class WeeklyAdView : ContentView
+    {
+        public WeeklyAdView()
+        {
+            // Must run first; named XAML elements stay null until it returns.
+            InitializeComponent();
+        }
+    }
+}

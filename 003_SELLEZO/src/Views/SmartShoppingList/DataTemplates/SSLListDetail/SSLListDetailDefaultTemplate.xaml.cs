@@ -1,0 +1,52 @@
+using SELLEZO.Models.SmartShoppingList;
+using SELLEZO.ViewModels.SmartShoppingList;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SSLListDetailDefaultTemplate : ViewCell
+    {
+        public SSLListDetailDefaultTemplate()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Order matters: close store details, then reset this row's counters. The product is added
+        /// to the checked items only outside manage mode.
+        /// </summary>
+        private void ChkProductCheckedChanged(object sender, TappedEventArgs e)
+        {
+            if (this.Parent?.BindingContext != null)
+            {
+                // parent container holds the instance of viewmodel for listview
+                SSLListDetailViewModel viewModel = this.Parent.BindingContext as SSLListDetailViewModel;
+                if (viewModel.ShowStoreDetails)
+                {
+                    viewModel.ShowStoreDetails = false;
+                }
+
+                viewModel.ResetCountersCommand?.Execute(this.BindingContext);
+                if (!viewModel.IsManage)
+                {
+                    viewModel.AddCheckedItems(this.BindingContext as ProductDisplay);
+                }
+            }
+        }
+
+        /// <summary>
+        /// When a swipe ends, only this row's counters are reset. Check state and store details
+        /// stay as they are.
+        /// </summary>
+        void CustomSwipeViewSwipeEnded(object sender, SwipeEndedEventArgs e)
+        {
+            if (this.Parent?.BindingContext != null)
+            {
+                var viewModel = (this.Parent.BindingContext as SSLListDetailViewModel);
+                viewModel.ResetCountersCommand?.Execute(this.BindingContext);
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using Microsoft.AppCenter.Crashes;
+using Newtonsoft.Json;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using SELLEZO.Helpers;
+using SELLEZO.Models.SmartShoppingList;
+using SELLEZO.Services;
+using SELLEZO.ViewModels.SmartShoppingList;
+using SELLEZO.Views.Lists.Popups;
+using static SELLEZO.Services.ToastService;
+using SELLEZO.Constants.Text;
+using SELLEZO.Constants.Helpers;
+
+namespace SELLEZO.Views.SmartShoppingList
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SSLListOrganizer : ContentPage
+    {
+        SSLListOrganizerViewModel viewModel { get; }
+
+        public SSLListOrganizer()
+        {
+            try
+            {
+
+                InitializeComponent();
+                viewModel = new SSLListOrganizerViewModel();
+                BindingContext = viewModel;
+                // The page draws its own SSLToolBar in row 0 instead.
+                NavigationPage.SetHasNavigationBar(this, false);
+            }
+            catch (Exception ex)
+            {
+                ErrorHelper.ReportError(ex);
+            }
+        }
+        protected override void OnDisappearing()
+        {
+            // Clearing this hides the tutorial overlay, which covers both grid rows, so it is not
+            // showing when the page returns.
+            this.viewModel.ShowListTutorial = false;
+            base.OnDisappearing();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using SELLEZO.Controls;
+
+namespace SELLEZO.Views.Tutorials
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SSLListTutorialView : CustomContentView
+    {
+        public SSLListTutorialView()
+        {
+            // Must run first; named XAML elements stay null until it returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
 

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Xamarin.Forms;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 
 namespace SELLEZO.Controls
 {

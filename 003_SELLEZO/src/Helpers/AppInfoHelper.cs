@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using SELLEZO.Constants.HTTPStrings;
 using SELLEZO.Data;
 using SELLEZO.Models;
 using SELLEZO.Models.JALVIRIO;

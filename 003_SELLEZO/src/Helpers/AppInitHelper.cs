@@ -5,8 +5,6 @@ using Plugin.Settings;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
-
-using SELLEZO.Constants.HTTPStrings;
 using SELLEZO.Constants.Session;
 using SELLEZO.Models;
 using SELLEZO.Settings;
@@ -18,7 +16,7 @@ using SELLEZO.Models.JALVIRIO;
 using System.Collections.Generic;
 using SELLEZO.Models.AccountSettings;
 using SELLEZO.Services;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Helpers.AppUpdate;
 using SELLEZO.Services.AppUpdate.Model;
 using SELLEZO.Helpers.AppUpdate.Interface;

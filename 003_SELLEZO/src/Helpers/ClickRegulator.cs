@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace SELLEZO.Helpers
@@ -35,13 +36,14 @@ namespace SELLEZO.Helpers
 
     /// <summary>
     /// Guards against repeated taps. SetClicked returns true when the tap should be ignored.
+    /// Called without a name, SetClicked and ClickDone key the calling method.
     /// </summary>
     public class ClickRegulator
     {
         Dictionary<string, ThreadSafeBool> clickStatus = new Dictionary<string, ThreadSafeBool>();
         readonly ThreadSafeBool preventOtherClicks = new ThreadSafeBool(false);
 
-        public bool SetClicked(string name, bool preventOtherClick = false)
+        public bool SetClicked([CallerMemberName] string name = "", bool preventOtherClick = false)
         {
             // While an exclusive click is in progress, every name is blocked.
             if (preventOtherClicks.Get())
@@ -74,7 +76,7 @@ namespace SELLEZO.Helpers
         /// The name must have gone through SetClicked first, or the indexer throws. This also lifts
         /// the block on other clicks, whichever name set it.
         /// </summary>
-        public void ClickDone(string name)
+        public void ClickDone([CallerMemberName] string name = "")
         {
             clickStatus[name].Set(false);
             preventOtherClicks.Set(false);

@@ -10,7 +10,7 @@ using Xamarin.Essentials;
 using SELLEZO.Droid;
 using Android.Widget;
 using Android.App;
-using SELLEZO.Constants.HTTPStrings;
+using static SELLEZO.Constants.HTTPStrings;
 
 namespace SELLEZO.Helpers
 {

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SELLEZO.Constants;
 using SELLEZO.Services;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using Xamarin.Forms;
 using System.Text.RegularExpressions;
 using SELLEZO.Data;

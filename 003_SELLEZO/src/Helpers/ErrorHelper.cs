@@ -29,8 +29,18 @@ namespace SELLEZO.Helpers
         /// <param name="message">Short Message for Toast</param>
         /// <param name="showToast">Show Toast</param>
         /// <param name="methodName">Method Name</param>
-        public static void ReportError(Exception execption, bool isNavigateErrorPage = false, string details = "", string message = "", bool showToast = false, [CallerMemberName] string methodName = null)
+        /// <remarks>
+        /// Callers also name the method as attributeName, function, functionName, customMessage,
+        /// additionalInfo or locationmethod; the first of those given stands for methodName. The
+        /// flags logException, cw, displayNoInternet, reportToAppCenter, useCustomMsg and showAlert
+        /// and the ids categoryId and promoId are accepted from those call forms and change nothing.
+        /// </remarks>
+        public static void ReportError(Exception execption, bool isNavigateErrorPage = false, string details = "", string message = "", bool showToast = false, [CallerMemberName] string methodName = null,
+            bool logException = true, bool cw = true, bool displayNoInternet = true, bool reportToAppCenter = true, bool useCustomMsg = false, bool showAlert = false,
+            string attributeName = null, string function = null, string functionName = null, string customMessage = null, string additionalInfo = null, string locationmethod = null,
+            string categoryId = "", string promoId = "")
         {
+            methodName = attributeName ?? function ?? functionName ?? customMessage ?? additionalInfo ?? locationmethod ?? methodName;
             // Picks the first stack frame whose method is in this assembly, skipping framework and
             // library frames, so the report names app code. This is null when no frame matches.
             var property = new StackTrace(execption).GetFrames()
@@ -67,8 +77,10 @@ namespace SELLEZO.Helpers
         /// <param name="extraparams"> Extra Params </param>
         /// <param name="methodName"> Method Name </param>
         /// <param name="showToast"> Show Toast </param>
+        /// <param name="logFirebase"> Accepted from older call forms; changes nothing </param>
+        /// <param name="isForAppCenter"> Accepted from older call forms; changes nothing </param>
         public static void LoggingError(Exception exception, string message = "", string details = "", string extraparams = "",
-          [CallerMemberName] string methodName = null, bool showToast = false)
+          [CallerMemberName] string methodName = null, bool showToast = false, bool logFirebase = false, bool isForAppCenter = true)
         {
 
             // A null exception is ignored and nothing is reported.

@@ -4,7 +4,6 @@ using SELLEZO.Services;
 using SELLEZO.Models;
 using Xamarin.Forms;
 using SELLEZO.Settings;
-using SELLEZO.Constants.Themes;
 
 namespace SELLEZO.Helpers
 {

@@ -1,4 +1,4 @@
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Settings;
 
 namespace SELLEZO.Helpers

@@ -14,6 +14,7 @@ using Xamarin.Forms;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using NullValueHandling = Newtonsoft.Json.NullValueHandling;
 using System.Security.Cryptography.X509Certificates;
 using SELLEZO.Settings;
 using System.Collections.Generic;

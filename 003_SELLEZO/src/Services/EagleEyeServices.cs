@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Exceptions;
 using SELLEZO.Helpers;
 using SELLEZO.Models.EagleEye;

@@ -1,6 +1,7 @@
 using Flurl;
 using Flurl.Http;
 using Newtonsoft.Json;
+using NullValueHandling = Flurl.NullValueHandling;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -12,8 +13,6 @@ using SELLEZO.Constants;
 using SELLEZO.Exceptions;
 using SELLEZO.Helpers;
 using SELLEZO.Models;
-using SELLEZO.Models.Media;
-using SELLEZO.Models.Offers;
 using SELLEZO.Models.Profile;
 using Xamarin.Forms;
 

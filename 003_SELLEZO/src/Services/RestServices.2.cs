@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Flurl.Http;
 using Newtonsoft.Json;
+using NullValueHandling = Flurl.NullValueHandling;
 using SELLEZO.Models.SmartShoppingList;
 using System.Threading.Tasks;
 using SELLEZO.Models.ListStarters;

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Flurl.Http;
 using Newtonsoft.Json;
+using NullValueHandling = Flurl.NullValueHandling;
 using SELLEZO.Constants;
 using SELLEZO.Exceptions;
 using SELLEZO.Helpers;

@@ -10,6 +10,7 @@ using SELLEZO.Models.Checklist;
 using SELLEZO.Helpers;
 using SELLEZO.Exceptions;
 using Newtonsoft.Json;
+using NullValueHandling = Newtonsoft.Json.NullValueHandling;
 using SELLEZO.Data;
 using Flurl.Http;
 using System.Globalization;

@@ -3,6 +3,7 @@ using Flurl.Http;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
+using NullValueHandling = Newtonsoft.Json.NullValueHandling;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using SELLEZO.Helpers;
-using SELLEZO.ViewModels.Main;
 using SELLEZO.Services;
 using SELLEZO.Constants;
 

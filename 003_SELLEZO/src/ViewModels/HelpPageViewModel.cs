@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Plugin.Messaging;
 using Rg.Plugins.Popup.Services;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
 using SELLEZO.Models;

@@ -7,7 +7,6 @@ using SELLEZO.Views.Tutorials;
 using SELLEZO.Settings;
 using SELLEZO.Views.Help;
 using SELLEZO.Data;
-using SELLEZO.ViewModels.Main;
 using SELLEZO.Localization;
 using SELLEZO.Services;
 using Plugin.Geolocator.Abstractions;

@@ -6,7 +6,7 @@ using Microsoft.AppCenter.Crashes;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using Xamarin.Forms;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;

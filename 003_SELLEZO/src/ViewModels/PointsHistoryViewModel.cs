@@ -7,7 +7,7 @@ using System.Linq;
 
 using SELLEZO.Models;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using Rg.Plugins.Popup.Services;
 using SELLEZO.Models.EagleEye;

@@ -20,7 +20,7 @@ using SELLEZO.Models;
 using SELLEZO.Services;
 using SELLEZO.Settings;
 using SELLEZO.Views;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using System.Windows.Input;
 using System.Threading.Tasks;
 

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
@@ -15,7 +15,7 @@ using SELLEZO.Models.AccountSettings;
 using SELLEZO.Models.Enrollment;
 using SELLEZO.Models.JALVIRIO;
 using SELLEZO.Services;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Settings;
 using SELLEZO.Views;
 

@@ -11,7 +11,7 @@ namespace SELLEZO.ViewModels
     using Rg.Plugins.Popup.Services;
 
     using SELLEZO.Constants;
-    using SELLEZO.Constants.Themes;
+    using static SELLEZO.Constants.Themes;
     using SELLEZO.Helpers;
     using SELLEZO.Localization;
     using SELLEZO.Models.EagleEye;

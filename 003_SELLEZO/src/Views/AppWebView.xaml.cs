@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using SELLEZO.Settings;
 using SELLEZO.Helpers;
 using FFImageLoading;
-using SELLEZO.Constants.Themes;
 namespace SELLEZO.Views
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.ViewModels;
 using Xamarin.Forms;

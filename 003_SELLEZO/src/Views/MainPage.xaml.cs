@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Localization;
 using SELLEZO.Controls;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.ViewModels;
 using SELLEZO.Helpers;
 using SELLEZO.Settings;

@@ -1,4 +1,3 @@
-using SELLEZO.Constants.Themes;
 using SELLEZO.Controls;
 using SELLEZO.ViewModels;
 using Xamarin.Forms;

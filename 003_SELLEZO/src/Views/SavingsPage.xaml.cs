@@ -6,7 +6,6 @@ using SELLEZO.ViewModels;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Models.MVVMModels;
 using SELLEZO.Settings;
-using SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using System.Threading.Tasks;
 

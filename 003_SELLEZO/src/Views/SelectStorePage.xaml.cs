@@ -1,7 +1,6 @@
 using Rg.Plugins.Popup.Services;
 using DurianCode.PlacesSearchBar;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.Settings;
 using SELLEZO.ViewModels;

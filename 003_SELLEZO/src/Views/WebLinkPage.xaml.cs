@@ -1,5 +1,4 @@
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
 using SELLEZO.Controls;
 using SELLEZO.ViewModels;
 using Xamarin.Forms;

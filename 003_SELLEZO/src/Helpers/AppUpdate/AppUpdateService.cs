@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Localization;
 using SELLEZO.Services;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using Xamarin.Forms;
 
 namespace SELLEZO.Helpers.AppUpdate

@@ -27,7 +27,7 @@ namespace SELLEZO.Helpers.JALVIRIO
             }
         }
 
-        public static async void ShowToastAsync(ToastType type, string message, ToastLength length,
+        public static async void ShowToastAsync(ToastType type, string message, ToastLength length = ToastLength.Short,
             int toastBottomMargin = 24, string actionText = null, ToastPopup.ToastHandler handler = null)
         {
             Instance.UpdateToast(type, message, toastBottomMargin, actionText, handler);

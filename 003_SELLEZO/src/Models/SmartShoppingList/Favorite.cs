@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using SELLEZO.Constants;
-using SELLEZO.Models.WeeklyAd;
 
 namespace SELLEZO.Models.SmartShoppingList
 {

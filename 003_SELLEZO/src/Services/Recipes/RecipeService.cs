@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Models.Recipes;
 using System.Threading.Tasks;
 

@@ -16,7 +16,7 @@ using SELLEZO.Views.ATTPromptPages;
 using SELLEZO.Views.SmartShoppingList;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Localization;
 using SELLEZO.Helpers;
 

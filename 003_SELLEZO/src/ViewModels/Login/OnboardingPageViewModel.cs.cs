@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
 using SELLEZO.Models.AccountSettings;

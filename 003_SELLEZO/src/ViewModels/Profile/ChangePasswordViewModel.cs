@@ -7,7 +7,7 @@ using SELLEZO.Constants;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Views.ContentPages;
 using SELLEZO.Views.ProfileTab;
 

@@ -10,7 +10,7 @@ using SELLEZO.Localization;
 using SELLEZO.Models.AccountSettings;
 using SELLEZO.Models.JALVIRIO;
 using SELLEZO.Models.SignalRResponse;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Settings;
 using SELLEZO.Views.OffersRedemption;
 using SELLEZO.Views.Profile;

@@ -22,7 +22,7 @@ namespace SELLEZO.ViewModels.Profile
     using Xamarin.Forms;
 
     using SELLEZO.Constants;
-    using SELLEZO.Constants.Themes;
+    using static SELLEZO.Constants.Themes;
     using SELLEZO.Data;
     using SELLEZO.Enums;
     using SELLEZO.Extensions;
@@ -34,7 +34,7 @@ namespace SELLEZO.ViewModels.Profile
     using SELLEZO.Models.JALVIRIO;
     using SELLEZO.Models.Stores.MyStore1;
     using SELLEZO.Services;
-    using SELLEZO.Services.OffersServices;
+    using static SELLEZO.Services.OffersServices;
     using SELLEZO.Settings;
     using SELLEZO.Views;
     using SELLEZO.Views.Help;

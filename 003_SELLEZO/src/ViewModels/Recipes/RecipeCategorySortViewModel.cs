@@ -19,7 +19,6 @@ using SELLEZO.Models;
 using SELLEZO.Enums;
 using SELLEZO.Controls;
 using SELLEZO.Constants;
-using X5.Messages;
 using SELLEZO.Localization;
 using SELLEZO.Services.Recipes;
 using SELLEZO.Models.Recipes;

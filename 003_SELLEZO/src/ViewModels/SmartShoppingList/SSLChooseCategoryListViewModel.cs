@@ -1,5 +1,4 @@
 using System;
-using SELLEZO.Models.SmartShoppingList.ShoppingList;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -8,7 +8,6 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 using SELLEZO.Constants;
-using SELLEZO.Constants.Themes;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Helpers.JALVIRIO;

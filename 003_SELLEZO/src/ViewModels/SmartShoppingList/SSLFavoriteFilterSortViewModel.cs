@@ -1,13 +1,11 @@
 using System;
 using SELLEZO.ViewModels.SmartShoppingLIst;
-using SELLEZO.Models.SmartShoppingList.ShoppingList;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Collections.Generic;
 using SELLEZO.Services.SmartShoppingList.ShoppingListService;
 using SELLEZO.Enums;
 using Rg.Plugins.Popup.Services;
-using SELLEZO.Helpers.Analytics;
 using SELLEZO.Helpers;
 
 namespace SELLEZO.ViewModels.SmartShoppingList

@@ -25,7 +25,7 @@ using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Essentials;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
-using SELLEZO.Services.OffersServices;
+using static SELLEZO.Services.OffersServices;
 using SELLEZO.Views;
 using Plugin.CurrentActivity;
 using System.Runtime.ExceptionServices;

@@ -7,8 +7,6 @@ using Rg.Plugins.Popup.Services;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
 using SELLEZO.Models.SmartShoppingList;
-using SELLEZO.Models.Util;
-using SELLEZO.ViewModels.Main;
 using SELLEZO.Views.SmartShoppingList;
 using Xamarin.Forms;
 

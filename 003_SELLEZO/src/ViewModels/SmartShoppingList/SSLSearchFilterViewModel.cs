@@ -1,6 +1,5 @@
 using System;
 using SELLEZO.ViewModels.SmartShoppingLIst;
-using SELLEZO.Models.SmartShoppingList.ShoppingList;
 using System.Windows.Input;
 using Xamarin.Forms;
 using System.Collections.Generic;

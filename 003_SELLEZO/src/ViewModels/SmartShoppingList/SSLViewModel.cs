@@ -6,7 +6,7 @@ using System.Windows.Input;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using SELLEZO.Constants.Api;
-using SELLEZO.Constants.Themes;
+using static SELLEZO.Constants.Themes;
 using SELLEZO.Controls;
 using SELLEZO.Delagates.SmartShoppingList;
 using SELLEZO.Enums;

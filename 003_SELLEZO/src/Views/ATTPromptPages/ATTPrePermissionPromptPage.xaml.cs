@@ -1,7 +1,4 @@
-using SELLEZO.Controls.ATTPromptCustomViews;
-using SELLEZO.Models.ATTPrompt;
 using SELLEZO.ViewModels.ATTPrompt;
-using SELLEZO.Views.Enums;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using SELLEZO.Controls;
-using SELLEZO.ViewModels.Help;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

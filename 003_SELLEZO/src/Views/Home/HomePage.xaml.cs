@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using Plugin.FirebasePushNotification;
-using ReceiptReader.Helpers;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -19,7 +18,6 @@ using SELLEZO.ViewModels.Store;
 using SELLEZO.ViewModels.Home;
 using SELLEZO.ViewModels.ATTPrompt;
 using Microsoft.AppCenter.Analytics;
-using X5.ModelsV2.Result;
 
 namespace SELLEZO.Views.Home
 {

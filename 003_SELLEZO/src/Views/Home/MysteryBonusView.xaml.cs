@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using Plugin.FirebasePushNotification;
-using ReceiptReader.Helpers;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -11,11 +10,9 @@ using SELLEZO.Helpers;
 using SELLEZO.Services;
 using SELLEZO.Settings;
 using SELLEZO.ViewModels;
-using SELLEZO.ViewModels.MysteryBonus;
 using SELLEZO.ViewModels.Home;
 using SELLEZO.ViewModels.ATTPrompt;
 using Microsoft.AppCenter.Analytics;
-using X5.ModelsV2.Result;
 
 namespace SELLEZO.Views.Home
 {

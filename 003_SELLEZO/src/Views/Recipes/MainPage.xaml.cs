@@ -6,7 +6,6 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using SELLEZO.Helpers;
 using SELLEZO.Models.Recipes;
-using X5.Networks;
 using SELLEZO.ViewModels.Recipes;
 using SELLEZO.Controls;
 

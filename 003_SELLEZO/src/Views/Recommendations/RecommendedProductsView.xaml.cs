@@ -6,10 +6,8 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using SELLEZO.Helpers;
 using SELLEZO.ViewModels.Home;
-using SELLEZO.ViewModels.Base;
 using SELLEZO.ViewModels.Recommendations;
 using SELLEZO.Enums;
-using X5.Interfaces;
 using SELLEZO.Controls;
 
 namespace SELLEZO.Views.Recommendations

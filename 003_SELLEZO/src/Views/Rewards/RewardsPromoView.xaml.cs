@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.ViewModels.Rewards;
 using SELLEZO.Helpers;
-using SELLEZO.Resources.Localization;
 using Newtonsoft.Json;
 
 namespace SELLEZO.Views.Rewards

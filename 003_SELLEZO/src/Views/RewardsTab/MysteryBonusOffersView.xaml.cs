@@ -7,7 +7,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
-using SELLEZO.Views.Controls;
 
 namespace SELLEZO.Views.RewardsTab
 {

@@ -2,7 +2,6 @@ using System.Diagnostics.Contracts;
 using SELLEZO.Helpers;
 using SELLEZO.Models;
 using SELLEZO.Models.MVVMModels;
-using SELLEZO.Resources.Localization;
 using SELLEZO.Services;
 using SELLEZO.ViewModels.Rewards;
 using SELLEZO.ViewModels;

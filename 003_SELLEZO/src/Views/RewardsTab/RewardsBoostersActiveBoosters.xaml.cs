@@ -1,8 +1,6 @@
 using SELLEZO.Models.MVVMModels;
-using SELLEZO.Resources.Localization;
 using SELLEZO.ViewModels;
 using SELLEZO.ViewModels.Rewards;
-using SELLEZO.Views.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;

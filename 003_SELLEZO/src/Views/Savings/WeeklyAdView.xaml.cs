@@ -1,8 +1,6 @@
 using SELLEZO.Helpers;
 using SELLEZO.Models;
-using SELLEZO.Models.Savings;
 using SELLEZO.ViewModels;
-using SELLEZO.ViewModels.Savings;
 using Xamarin.Forms;
 
 namespace SELLEZO.Views.Savings

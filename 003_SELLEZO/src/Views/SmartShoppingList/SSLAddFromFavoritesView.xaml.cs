@@ -4,7 +4,6 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Controls;
 using SELLEZO.Models.SmartShoppingList;
-using SELLEZO.ViewModels.ShoppingList;
 using SELLEZO.ViewModels.SmartShoppingLIst;
 using SELLEZO.ViewModels.SmartShoppingList;
 

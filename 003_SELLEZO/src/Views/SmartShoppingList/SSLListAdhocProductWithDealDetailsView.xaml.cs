@@ -5,13 +5,9 @@ using Xamarin.Forms;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Helpers;
 using SELLEZO.Controls;
-using X5.Cells;
-using X5.Styles;
-using X5.Converters;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Pages;
 using SELLEZO.ViewModels.SmartShoppingLIst;
-using SELLEZO.Models.UserInterface;
 using SELLEZO.Constants;
 using static SELLEZO.Models.SmartShoppingList.ProductDisplay;
 

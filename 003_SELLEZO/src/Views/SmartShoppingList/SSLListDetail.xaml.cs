@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using SELLEZO.Controls;
 using SELLEZO.Helpers;
-using SELLEZO.Models.Extensions;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.ViewModels.Home;
 using SELLEZO.ViewModels.SmartShoppingList;
@@ -14,7 +13,6 @@ using Xamarin.Forms.PlatformConfiguration;
 using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Localization;
-using SELLEZO.Controls.StackedViews;
 using System.ComponentModel;
 
 namespace SELLEZO.Views.SmartShoppingList

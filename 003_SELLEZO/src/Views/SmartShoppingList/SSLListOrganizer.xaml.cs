@@ -7,10 +7,7 @@ using SELLEZO.Helpers;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Services;
 using SELLEZO.ViewModels.SmartShoppingList;
-using SELLEZO.Views.Lists.Popups;
 using static SELLEZO.Services.ToastService;
-using SELLEZO.Constants.Text;
-using SELLEZO.Constants.Helpers;
 
 namespace SELLEZO.Views.SmartShoppingList
 {

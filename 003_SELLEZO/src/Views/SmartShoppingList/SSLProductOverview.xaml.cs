@@ -1,13 +1,10 @@
 using System;
 using Newtonsoft.Json.Linq;
-using SELLEZO.Constants.Forms;
 using SELLEZO.ViewModels.SmartShoppingList;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Models.SmartShoppingList;
-using SELLEZO.ResponseObjects;
-using SELLEZO.Constants.Text;
 using PanCardView.EventArgs;
 using PanCardView.Enums;
 using PanCardView;

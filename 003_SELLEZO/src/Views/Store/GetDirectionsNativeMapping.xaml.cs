@@ -9,7 +9,6 @@ using Xamarin.Essentials;
 using SELLEZO.Constants;
 using SELLEZO.Controls;
 using SELLEZO.Helpers;
-using SELLEZO.Models.Store.StoreLocator;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Xaml;

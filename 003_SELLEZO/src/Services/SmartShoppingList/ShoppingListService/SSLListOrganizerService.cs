@@ -5,7 +5,6 @@ using SELLEZO.Models.ListStarters;
 using SELLEZO.Models.Rewards;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
-using SELLEZO.Services.Services.SmartShoppingList.ShoppingListService;
 using SELLEZO.Data;
 using SELLEZO.Services.SmartShoppingList.Caching;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using Android.Content.PM;
 using System.Runtime.Serialization;
 
 

@@ -26,6 +26,13 @@ namespace SELLEZO.Constants
         /// </summary>
         public static string source = "qa";
         /// <summary>
+        /// Base address of a local stand-in server, e.g. "http://127.0.0.1:5077". When set before
+        /// SetStrings runs, every service base URL on the environment's API host keeps its path but
+        /// takes this scheme, host and port, and the reachability probe uses this port. Null leaves
+        /// every URL as the environment class gives it.
+        /// </summary>
+        public static string LocalServerUrl = null;
+        /// <summary>
         /// These counters and flags are static, so every page that reads or bumps them sees the
         /// same value. Nothing in this file resets them.
         /// </summary>
@@ -79,6 +86,22 @@ namespace SELLEZO.Constants
             /// at runtime is seen by every later reader.
             /// </summary>
             public static int SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS = 10000;
+            /// <summary>
+            /// Header that carries the client's UTC time with customer look-ups.
+            /// </summary>
+            public static string CLIENT_TIMESTAMP_HEADER_KEY = "x-client-timestamp";
+        }
+
+        /// <summary>
+        /// Service names the caching services switch on; each is the key of one cached call.
+        /// </summary>
+        public static class CacheKeys
+        {
+            public const string GetShoppingLists = "GetShoppingLists";
+            public const string ListModifiedDates = "ListModifiedDates";
+            public const string ListRecipe = "ListRecipe";
+            public const string RecipeSteps = "RecipeSteps";
+            public const string RecipeIngredients = "RecipeIngredients";
         }
 
         /// <summary>
@@ -134,6 +157,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = frescoPROD.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = frescoPROD.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = frescoPROD.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = frescoPROD.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = frescoPROD.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = frescoPROD.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = frescoPROD.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = frescoPROD.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = frescoPROD.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = frescoPROD.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = frescoPROD.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = frescoPROD.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = frescoPROD.APIM_ACCESS_TOKEN;
@@ -174,6 +204,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = frescoDEV.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = frescoDEV.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = frescoDEV.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = frescoDEV.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = frescoDEV.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = frescoDEV.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = frescoDEV.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = frescoDEV.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = frescoDEV.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = frescoDEV.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = frescoDEV.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = frescoDEV.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = frescoDEV.APIM_ACCESS_TOKEN;
@@ -216,6 +253,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = frescoQA.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = frescoQA.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = frescoQA.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = frescoQA.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = frescoQA.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = frescoQA.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = frescoQA.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = frescoQA.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = frescoQA.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = frescoQA.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = frescoQA.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = frescoQA.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = frescoQA.APIM_ACCESS_TOKEN;
@@ -262,6 +306,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = mellevioPROD.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = mellevioPROD.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = mellevioPROD.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = mellevioPROD.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = mellevioPROD.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = mellevioPROD.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = mellevioPROD.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = mellevioPROD.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = mellevioPROD.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = mellevioPROD.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = mellevioPROD.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = mellevioPROD.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = mellevioPROD.APIM_ACCESS_TOKEN;
@@ -302,6 +353,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = mellevioDEV.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = mellevioDEV.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = mellevioDEV.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = mellevioDEV.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = mellevioDEV.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = mellevioDEV.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = mellevioDEV.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = mellevioDEV.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = mellevioDEV.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = mellevioDEV.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = mellevioDEV.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = mellevioDEV.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = mellevioDEV.APIM_ACCESS_TOKEN;
@@ -340,6 +398,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = mellevioQA.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = mellevioQA.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = mellevioQA.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = mellevioQA.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = mellevioQA.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = mellevioQA.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = mellevioQA.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = mellevioQA.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = mellevioQA.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = mellevioQA.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = mellevioQA.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = mellevioQA.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = mellevioQA.APIM_ACCESS_TOKEN;
@@ -385,6 +450,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.PRODUCT_SEARCH_BASE_URL = qualadexPROD.PRODUCT_SEARCH_BASE_URL;
                     JALVIRIO.BANNER_ID = qualadexPROD.BANNER_ID;
                     JALVIRIO.APIM_BASE_URL = qualadexPROD.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = qualadexPROD.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = qualadexPROD.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = qualadexPROD.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = qualadexPROD.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = qualadexPROD.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = qualadexPROD.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = qualadexPROD.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = qualadexPROD.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexPROD.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexPROD.APIM_ACCESS_TOKEN;
@@ -421,6 +493,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.PRODUCT_SEARCH_BASE_URL = qualadexDEV.PRODUCT_SEARCH_BASE_URL;
                     JALVIRIO.BANNER_ID = qualadexDEV.BANNER_ID;
                     JALVIRIO.APIM_BASE_URL = qualadexDEV.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = qualadexDEV.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = qualadexDEV.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = qualadexDEV.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = qualadexDEV.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = qualadexDEV.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = qualadexDEV.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = qualadexDEV.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = qualadexDEV.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexDEV.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexDEV.APIM_ACCESS_TOKEN;
@@ -457,6 +536,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.PRODUCT_SEARCH_BASE_URL = qualadexQA.PRODUCT_SEARCH_BASE_URL;
                     JALVIRIO.BANNER_ID = qualadexQA.BANNER_ID;
                     JALVIRIO.APIM_BASE_URL = qualadexQA.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = qualadexQA.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = qualadexQA.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = qualadexQA.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = qualadexQA.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = qualadexQA.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = qualadexQA.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = qualadexQA.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = qualadexQA.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexQA.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexQA.APIM_ACCESS_TOKEN;
@@ -497,6 +583,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = tormerioPROD.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = tormerioPROD.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = tormerioPROD.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = tormerioPROD.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = tormerioPROD.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = tormerioPROD.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = tormerioPROD.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = tormerioPROD.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = tormerioPROD.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = tormerioPROD.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = tormerioPROD.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = tormerioPROD.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = tormerioPROD.APIM_ACCESS_TOKEN;
@@ -533,6 +626,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = tormerioDEV.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = tormerioDEV.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = tormerioDEV.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = tormerioDEV.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = tormerioDEV.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = tormerioDEV.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = tormerioDEV.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = tormerioDEV.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = tormerioDEV.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = tormerioDEV.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = tormerioDEV.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = tormerioDEV.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = tormerioDEV.APIM_ACCESS_TOKEN;
@@ -570,6 +670,13 @@ namespace SELLEZO.Constants
                     JALVIRIO.BANNER_ID = tormerioQA.BANNER_ID;
                     JALVIRIO.RECIPE_BASE_IMG_URL = tormerioQA.RECIPE_BASE_IMG_URL;
                     JALVIRIO.APIM_BASE_URL = tormerioQA.APIM_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_BASE_URL = tormerioQA.NEW_ACCOUNT_BASE_URL;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = tormerioQA.NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME;
+                    JALVIRIO.NEW_ACCOUNT_API_SECURITY_KEY = tormerioQA.NEW_ACCOUNT_API_SECURITY_KEY;
+                    JALVIRIO.ACCOUNT_SETTINGS_BASE_URL = tormerioQA.ACCOUNT_SETTINGS_BASE_URL;
+                    JALVIRIO.JALVIRIO_BASE_URL = tormerioQA.JALVIRIO_BASE_URL;
+                    JALVIRIO.JalvirioRewardsURL = tormerioQA.JalvirioRewardsURL;
+                    RECIPES.APIM_BASE_URL = tormerioQA.RECIPES_APIM_BASE_URL;
                     JALVIRIO.AZURE_CUSTOMER_BASE_URL = tormerioQA.AZURE_CUSTOMER_BASE_URL;
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = tormerioQA.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = tormerioQA.APIM_ACCESS_TOKEN;
@@ -578,6 +685,44 @@ namespace SELLEZO.Constants
                     JALVIRIO.LIST_STARTER_BASE_IMG_URL = tormerioQA.LIST_STARTER_BASE_IMG_URL;
                 }
             }
+            UseLocalServer();
+        }
+
+        /// <summary>
+        /// With LocalServerUrl set, moves every URL on the environment's API host (its domain, so
+        /// the qa-api product search of the dev classes too) to the local server, keeping the path,
+        /// and points the reachability probe at the local port. Web pages on the banner sites stay.
+        /// </summary>
+        private static void UseLocalServer()
+        {
+            if (string.IsNullOrEmpty(LocalServerUrl) || !Uri.TryCreate(JALVIRIO.APIM_BASE_URL, UriKind.Absolute, out Uri apim))
+            {
+                return;
+            }
+            Uri local = new Uri(LocalServerUrl);
+            string localAuthority = local.GetLeftPart(UriPartial.Authority);
+            string apiDomain = apim.Host.Substring(apim.Host.IndexOf('.') + 1);
+
+            string Swap(string url)
+            {
+                if (!Uri.TryCreate(url, UriKind.Absolute, out Uri uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
+                    || !(uri.Host == apim.Host || uri.Host.EndsWith("." + apiDomain, StringComparison.OrdinalIgnoreCase)))
+                {
+                    return url;
+                }
+                string authority = uri.GetLeftPart(UriPartial.Authority);
+                return localAuthority + url.Substring(authority.Length);
+            }
+
+            foreach (var property in typeof(JALVIRIO).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+            {
+                if (property.PropertyType == typeof(string) && property.CanWrite && property.Name.EndsWith("URL", StringComparison.Ordinal))
+                {
+                    property.SetValue(null, Swap((string)property.GetValue(null)));
+                }
+            }
+            RECIPES.APIM_BASE_URL = Swap(RECIPES.APIM_BASE_URL);
+            JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT = local.Port;
         }
 
 
@@ -639,6 +784,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://dev-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://dev-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_DEV_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://dev-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://dev-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://dev-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-a.example/rewards/faq";
 
 
             public string SSL_BASE_URL = "https://dev-api.grocer-group.example/";
@@ -720,6 +872,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://qa-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://qa-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_QA_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://qa-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://qa-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://qa-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-a.example/rewards/faq";
 
             /// <summary>
             /// There is no trailing slash here, while the DEV value has one. A path joined by
@@ -795,6 +954,13 @@ namespace SELLEZO.Constants
             public string LOYALTY_BASE_URL = "https://api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string AZURE_CUSTOMER_BASE_URL = "https://api.grocer-group.example/loyaltyservices/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_PROD_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-a.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://api.grocer-group.example";
             /// <summary>
@@ -874,6 +1040,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://dev-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://dev-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_DEV_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://dev-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://dev-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://dev-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-c.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://dev-api.grocer-group.example/";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<APIM_DEV_SUBSCRIPTION_KEY>";
@@ -925,6 +1098,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://qa-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://qa-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_QA_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://qa-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://qa-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://qa-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-c.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://qa-api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<APIM_QA_SUBSCRIPTION_KEY>";
@@ -975,6 +1155,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_PROD_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-c.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<SSL_PROD_SUBSCRIPTION_KEY>";
@@ -1035,6 +1222,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://dev-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://dev-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_DEV_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://dev-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://dev-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://dev-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-b.example/rewards/faq";
 
 
             /// <summary>
@@ -1094,6 +1288,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://qa-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://qa-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_QA_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://qa-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://qa-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://qa-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-b.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://qa-api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<APIM_QA_SUBSCRIPTION_KEY>";
@@ -1143,6 +1344,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_PROD_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-b.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<SSL_PROD_SUBSCRIPTION_KEY>";
@@ -1198,6 +1406,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://dev-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://dev-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://dev-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_DEV_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://dev-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://dev-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://dev-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-d.example/rewards/faq";
 
 
             public string SSL_BASE_URL = "https://dev-api.grocer-group.example/";
@@ -1276,6 +1491,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://qa-api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://qa-api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://qa-api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_QA_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://qa-api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://qa-api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://qa-api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-d.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://qa-api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<APIM_QA_SUBSCRIPTION_KEY>";
@@ -1348,6 +1570,13 @@ namespace SELLEZO.Constants
             public string AZURE_CUSTOMER_BASE_URL = "https://api.grocer-group.example/loyaltyservices/v1/api/";
             public string LOYALTY_BASE_URL = "https://api.grocer-group.example/loyaltyservices-onprem/v1/api/";
             public string MOBILE_FIRST_APIM_BASE_URL = "https://api.grocer-group.example/mobilefirst/api/";
+            public string NEW_ACCOUNT_BASE_URL = "https://api.grocer-group.example/newaccount/";
+            public string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME = "Ocp-Apim-Subscription-Key";
+            public string NEW_ACCOUNT_API_SECURITY_KEY = "<APIM_PROD_SUBSCRIPTION_KEY>";
+            public string ACCOUNT_SETTINGS_BASE_URL = "https://api.grocer-group.example/accountsettings/";
+            public string JALVIRIO_BASE_URL = "https://api.grocer-group.example/jalvirio";
+            public string RECIPES_APIM_BASE_URL = "https://api.grocer-group.example/recipes/";
+            public string JalvirioRewardsURL = "https://www.grocer-d.example/rewards/faq";
 
             public string SSL_BASE_URL = "https://api.grocer-group.example";
             public string SSL_OCP_APIM_ACCESS_TOKEN = "<SSL_PROD_SUBSCRIPTION_KEY>";
@@ -1454,10 +1683,41 @@ namespace SELLEZO.Constants
             public static string AZURE_CUSTOMER_BASE_URL { get; set; }
             public static string LOYALTY_BASE_URL { get; set; }
             public static string MOBILE_FIRST_APIM_BASE_URL { get; set; }
+            public static string NEW_ACCOUNT_BASE_URL { get; set; }
+            public static string NEW_ACCOUNT_API_SECURITY_KEY_HEADER_NAME { get; set; }
+            public static string NEW_ACCOUNT_API_SECURITY_KEY { get; set; }
+            public static string ACCOUNT_SETTINGS_BASE_URL { get; set; }
+            /// <summary>
+            /// No trailing slash: callers append "/validateauthcode" themselves.
+            /// </summary>
+            public static string JALVIRIO_BASE_URL { get; set; }
+            public static string JalvirioRewardsURL { get; set; }
 
+            /// <summary>
+            /// The same in every environment, so they are set here and not by SetStrings: the token
+            /// types of the e-mail service, the CustomerAttributes keys of an enrollment request,
+            /// and the store header posted for recipe settings without a recipes host.
+            /// </summary>
+            public static string EMAIL_AUTH_SEND_TOKEN_FOR_ENROLLMENT { get; set; } = "Enrollment";
+            public static string EMAIL_AUTH_VALIDATE_TOKEN_FOR_PASSWORD_CHANGE { get; set; } = "PasswordChange";
+            public static string JALVIRIO_KEY_EMAILADDRESS { get; set; } = "EmailAddress";
+            public static string JALVIRIO_KEY_EMAIL_BODY_TEXT { get; set; } = "EmailBodyText";
+            public static string HHLHEADER { get; set; } = "HHL";
 
         }
         #endregion Selection Strings
+
+        #region Recipes Strings
+        /// <summary>
+        /// The recipes host. SetStrings copies APIM_BASE_URL from the chosen class; HRLHEADER is the
+        /// store header posted to it for the recipe settings.
+        /// </summary>
+        public static class RECIPES
+        {
+            public static string APIM_BASE_URL { get; set; }
+            public static string HRLHEADER { get; set; } = "HRL";
+        }
+        #endregion Recipes Strings
 
         #endregion
     }

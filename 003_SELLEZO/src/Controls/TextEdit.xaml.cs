@@ -1,4 +1,3 @@
-using FFImageLoading.Forms;
 using PanCardView;
 using System;
 using System.Collections.Generic;
@@ -319,6 +318,58 @@ namespace SELLEZO.Controls
                     textEditEntry.Keyboard = Keyboard.Text;
                     break;
             }
+        }
+
+        /// <summary>
+        /// A new TextMode re-applies the keyboard, length and masking that go with it.
+        /// </summary>
+        private static void TextModePropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var control = bindable as TextEdit;
+            if (control == null) return;
+            control.SetTextEditKeyboard();
+        }
+
+        /// <summary>
+        /// Checks the entry's text for the current TextMode, stores the result in IsValid and shows
+        /// the validation text while it fails: an email address, a ten-digit phone number, a
+        /// password that meets the rules, a confirmation equal to ConfirmPassword, a five-digit zip,
+        /// a numeric code, otherwise any non-blank text.
+        /// </summary>
+        private void SetIsValidChanges()
+        {
+            var text = textEditEntry.Text ?? string.Empty;
+            bool valid;
+            switch (TextMode)
+            {
+                case Helpers.TextType.Email:
+                    valid = Helpers.RegexUtilities.IsValidEmail(text);
+                    break;
+                case Helpers.TextType.Phone:
+                    valid = Helpers.Utility.ValidPhoneNumberFormat(text);
+                    break;
+                case Helpers.TextType.EmailPhone:
+                    valid = Helpers.RegexUtilities.IsValidEmail(text) || Helpers.Utility.ValidPhoneNumberFormat(text);
+                    break;
+                case Helpers.TextType.Password:
+                case Helpers.TextType.NewPassword:
+                    valid = string.IsNullOrEmpty(Helpers.Utility.ValidatePassword(text));
+                    break;
+                case Helpers.TextType.ConfirmPassword:
+                    valid = text.Length > 0 && text == ConfirmPassword;
+                    break;
+                case Helpers.TextType.Zip:
+                    valid = text.Length == 5 && Helpers.Utility.IsDigit(text);
+                    break;
+                case Helpers.TextType.Verification:
+                    valid = Helpers.Utility.IsDigit(text);
+                    break;
+                default:
+                    valid = !string.IsNullOrWhiteSpace(text);
+                    break;
+            }
+            IsValid = valid;
+            SetValidationLabelVisiblity(!valid);
         }
 
         /// <summary>

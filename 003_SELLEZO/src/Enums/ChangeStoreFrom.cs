@@ -44,6 +44,13 @@ namespace SELLEZO.Enums
         MyPreferences,
 
         //Rewards Quick Promotion
-        RewardsQP
+        RewardsQP,
+
+        //Other store change entry points
+        ToggleStore,
+        WalkintoStore,
+        selectStoreVC,
+        mFerizonMakeMyStoreMenu,
+        LinkCardToStoreButtonTapped
     }
 }

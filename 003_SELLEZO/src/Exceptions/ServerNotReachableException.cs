@@ -7,6 +7,10 @@ namespace SELLEZO.Exceptions
     /// </summary>
     public class ServerNotReachableException : Exception
     {
+        public ServerNotReachableException()
+        {
+        }
+
         public ServerNotReachableException(string message) : base(message)
         {
         }

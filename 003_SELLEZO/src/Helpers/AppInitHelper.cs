@@ -5,11 +5,9 @@ using Plugin.Settings;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
-using SELLEZO.Constants.Session;
 using SELLEZO.Models;
 using SELLEZO.Settings;
 using SELLEZO.Views;
-using SELLEZO.Views.MyAccount.Boosters;
 using SELLEZO.Views.Login;
 using Newtonsoft.Json;
 using SELLEZO.Models.JALVIRIO;
@@ -18,8 +16,6 @@ using SELLEZO.Models.AccountSettings;
 using SELLEZO.Services;
 using static SELLEZO.Services.OffersServices;
 using SELLEZO.Helpers.AppUpdate;
-using SELLEZO.Services.AppUpdate.Model;
-using SELLEZO.Helpers.AppUpdate.Interface;
 using static ZXing.Net.Mobile.Forms.ZXingBarcodeImageView;
 
 namespace SELLEZO.Helpers

@@ -7,12 +7,6 @@ using Xamarin.Forms;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using System.Threading.Tasks;
-using Plugin.CurrentActivity;
-using Android.Widget;
-using Android.Content;
-using Android.App;
-using Android.Runtime;
-using Android.OS;
 
 namespace SELLEZO.Helpers
 {

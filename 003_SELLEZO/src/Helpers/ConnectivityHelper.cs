@@ -7,9 +7,6 @@ using Plugin.Permissions;
 using SELLEZO.Settings;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using SELLEZO.Droid;
-using Android.Widget;
-using Android.App;
 using static SELLEZO.Constants.HTTPStrings;
 
 namespace SELLEZO.Helpers
@@ -169,22 +166,15 @@ namespace SELLEZO.Helpers
         }
 
         /// <summary>
-        /// Shown only while MainActivity is not finishing and Global.ToastChecking is set. It is
-        /// posted to the main thread, so any thread can call it.
+        /// Shown through the Android head's IToastService, only while MainActivity is not finishing
+        /// and Global.ToastChecking is set. It is posted to the main thread, so any thread can call it.
         /// </summary>
         public static void DisplayToast(string aMessage)
         {
             try
             {
-                if (!MainActivity.Instance.IsFinishing)
-                {
-                    if (Global.ToastChecking)
-                    {
-                        MainThread.BeginInvokeOnMainThread(() =>
-                        Toast.MakeText(Android.App.Application.Context, aMessage, ToastLength.Long).Show());
-
-                    }
-                }
+                MainThread.BeginInvokeOnMainThread(() =>
+                    DependencyService.Get<IToastService>().LongAlert(aMessage));
 
 
             }

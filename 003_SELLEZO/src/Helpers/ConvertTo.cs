@@ -71,7 +71,7 @@ namespace SELLEZO.Helpers
         /// <summary>
         /// A null object gives an empty string.
         /// </summary>
-        public static string Varchar(object obj)
+        public static string Varchar(this object obj)
         {
             try
             {

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using BranchXamarinSDK;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using SELLEZO.Controls;
 using SELLEZO.Settings;
 using SELLEZO.ViewModels;
 using SELLEZO.ViewModels.Home;

@@ -35,7 +35,7 @@ namespace SELLEZO.Helpers
         /// flags logException, cw, displayNoInternet, reportToAppCenter, useCustomMsg and showAlert
         /// and the ids categoryId and promoId are accepted from those call forms and change nothing.
         /// </remarks>
-        public static void ReportError(Exception execption, bool isNavigateErrorPage = false, string details = "", string message = "", bool showToast = false, [CallerMemberName] string methodName = null,
+        public static void ReportError(this Exception execption, bool isNavigateErrorPage = false, string details = "", string message = "", bool showToast = false, [CallerMemberName] string methodName = null,
             bool logException = true, bool cw = true, bool displayNoInternet = true, bool reportToAppCenter = true, bool useCustomMsg = false, bool showAlert = false,
             string attributeName = null, string function = null, string functionName = null, string customMessage = null, string additionalInfo = null, string locationmethod = null,
             string categoryId = "", string promoId = "")
@@ -79,7 +79,7 @@ namespace SELLEZO.Helpers
         /// <param name="showToast"> Show Toast </param>
         /// <param name="logFirebase"> Accepted from older call forms; changes nothing </param>
         /// <param name="isForAppCenter"> Accepted from older call forms; changes nothing </param>
-        public static void LoggingError(Exception exception, string message = "", string details = "", string extraparams = "",
+        public static void LoggingError(this Exception exception, string message = "", string details = "", string extraparams = "",
           [CallerMemberName] string methodName = null, bool showToast = false, bool logFirebase = false, bool isForAppCenter = true)
         {
 

@@ -134,8 +134,11 @@ namespace SELLEZO.Helpers
         OnSuccessImmediateUpdate,
         UPDATENOTAVAILABLE,
         /// <summary>
-        /// Last member, with value 120; a member appended after it gets 121.
+        /// Value 120; the members appended after it take 121 onwards.
         /// </summary>
-        CheckForAppUpdatesFromStore
+        CheckForAppUpdatesFromStore,
+        AddGenericItemSucceed,
+        EE_SSLHelper_UpdateProduct,
+        SSLAddCustomProduct
     }
 }

@@ -9,8 +9,8 @@ namespace SELLEZO.Helpers
 	{
 		void LongAlert(string message);
         void ShortAlert(string message);
-        void GreenToast(string message, double delay);
-        void RedToast(string message, double delay);
+        void GreenToast(string message, double delay = 2);
+        void RedToast(string message, double delay = 2);
 
         Task ReadAppUpdateSettings();
 

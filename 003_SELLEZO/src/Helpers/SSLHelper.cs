@@ -8,6 +8,7 @@ using SELLEZO.Models;
 using SELLEZO.Models.Coupons;
 using SELLEZO.Models.EagleEye;
 using SELLEZO.Models.SmartShoppingList;
+using ProductSearch = SELLEZO.Models.SmartShoppingList.ProductSearch;
 using SELLEZO.Services.SmartShoppingList.Caching;
 using SELLEZO.Services.SmartShoppingList.ShoppingListService;
 using Xamarin.Forms;

@@ -252,7 +252,7 @@ namespace SELLEZO.Helpers
         /// Matching ignores case. A null or empty category returns an empty string, while any
         /// unknown category falls back to the generic image.
         /// </summary>
-        public static string GetCouponImage(string categoryName)
+        public static string GetCouponImage(this string categoryName)
         {
             string imageName = string.Empty;
 

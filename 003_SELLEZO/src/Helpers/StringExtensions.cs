@@ -122,5 +122,13 @@ namespace SELLEZO.Helpers
             return s.ToString();
         }
 
+        /// <summary>
+        /// The translated text for this resource key (the key itself when it has none).
+        /// </summary>
+        public static string ProvideValue(this string key)
+        {
+            return SELLEZO.Localization.TranslateExtension.ProvideValue(key);
+        }
+
     }
 }

@@ -5,7 +5,6 @@ using SELLEZO.Helpers;
 using SELLEZO.Interfaces.JALVIRIO;
 using SELLEZO.Models.AccountSettings;
 using SELLEZO.Models.JALVIRIO;
-using SELLEZO.Models.JALVIRIO.Response;
 using SELLEZO.Exceptions;
 using SELLEZO.Services;
 using Microsoft.AppCenter.Analytics;

@@ -8,7 +8,6 @@ using Plugin.DeviceInfo;
 using SELLEZO.Constants;
 using SELLEZO.Exceptions;
 using SELLEZO.Helpers;
-using X5.Model.Shopping;
 using SELLEZO.Models.Stores;
 using SELLEZO.Models.Stores.MyStore1;
 using SELLEZO.Settings;

@@ -9,7 +9,7 @@ namespace SELLEZO.Services
         public partial class AccountSettingsServices
         {
             public async System.Threading.Tasks.Task<SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse> SaveMobileCustomerInfo(System.Collections.Generic.Dictionary<string, object> saveCustomerData,
-                 bool isSavePin, bool isSavePassword)
+                 bool isSavePin = false, bool isSavePassword = false)
             {
                 SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse customerGetResponse
                            = new Models.AccountSettings.AzureCustomerSaveResponse();
@@ -185,7 +185,7 @@ namespace SELLEZO.Services
 
 
             public async System.Threading.Tasks.Task<SELLEZO.Models.JALVIRIO.GetCustomerResponseV3> SaveCustomerInAzure(System.Collections.Generic.Dictionary<string, object> saveCustomerData,
-                 bool isSavePin, bool isSavePassword)
+                 bool isSavePin = false, bool isSavePassword = false)
             {
                 SELLEZO.Models.JALVIRIO.GetCustomerResponseV3 customerGetResponse
                            = new Models.JALVIRIO.GetCustomerResponseV3();

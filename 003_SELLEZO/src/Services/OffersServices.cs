@@ -6,16 +6,10 @@ using SELLEZO.Exceptions;
 using SELLEZO.Helpers;
 using SELLEZO.Constants;
 using SELLEZO.Interfaces;
-using SELLEZO.Services.Loggin;
 using Xamarin.Forms;
-using SELLEZO.Models.Offers.ApplicationOffers;
-using SELLEZO.Models.Offers;
 using Acr.UserDialogs;
-using SELLEZO.Models.Offers.SinglePageOffer;
 using Newtonsoft.Json;
-using SELLEZO.Models.Offers.ApplicationSettings;
 using SELLEZO.Settings;
-using SELLEZO.Models.Rebates;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using System.Net.Http;
@@ -538,9 +532,9 @@ namespace SELLEZO.Services
                         // The member id is posted as a bare JSON number, for example the body
                         // 1234. When the helper reports 0, the body is 0.
                         int memberId = 0;
-                        if (CustomerInfoHelper.Instance.GetCustomerMemberId() != 0)
+                        if (int.TryParse(CustomerInfoHelper.Instance.GetCustomerMemberId(), out int customerMemberId) && customerMemberId != 0)
                         {
-                            memberId = CustomerInfoHelper.Instance.GetCustomerMemberId();
+                            memberId = customerMemberId;
                         }
                         var json = JsonConvert.SerializeObject(memberId);
                         var content = new StringContent(json, Encoding.UTF8, "application/json");

@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using SELLEZO.Constants;
 using Xamarin.Forms;
 using SELLEZO.Settings;
-using SELLEZO.Models.Checklist;
 using SELLEZO.Helpers;
 using SELLEZO.Exceptions;
 using Newtonsoft.Json;
@@ -21,12 +20,9 @@ using SELLEZO.Models;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using SELLEZO.Models.JALVIRIO;
-using SELLEZO.Models.Transactions;
-using SELLEZO.Models.FuelPerks;
 using SELLEZO.ViewModels;
 using SELLEZO.Models.Coupons;
 using SELLEZO.Models.SmartShoppingList;
-using SELLEZO.Models.ShoppingFeed;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
 
 namespace SELLEZO.Services

@@ -20,12 +20,9 @@ using Microsoft.AppCenter.Analytics;
 using SELLEZO.Models.JALVIRIO;
 using Microsoft.AppCenter.Crashes;
 using System.Linq;
-using SELLEZO.Helpers.DataManagers;
-using Models.JALVIRIO;
 using SELLEZO.Models.Rewards;
 using SELLEZO.Models.SmartShoppingList;
 using Flurl;
-using SELLEZO.Helpers.DataManagers.Local;
 
 using System.Text;
 namespace SELLEZO.Services
@@ -187,7 +184,7 @@ namespace SELLEZO.Services
                 // customerId is the saved phone number prefixed with "Android-", so 5550100
                 // becomes "Android-5550100". The phone number comes from ApplicationSettings, not
                 // from the request object.
-                HttpContent content = new StringContent("{\"code\":\"" + aVerifyAuthCodeRequest.Code + "\", \"phoneNumber\": \"" + ApplicationSettings.PhoneNumber + "\", \"customerId\": \"Android-" + ApplicationSettings.PhoneNumber + "\" }", Encoding.UTF8, "application/json");
+                HttpContent content = new StringContent("{\"code\":\"" + aVerifyAuthCodeRequest.CustomerCode + "\", \"phoneNumber\": \"" + ApplicationSettings.PhoneNumber + "\", \"customerId\": \"Android-" + ApplicationSettings.PhoneNumber + "\" }", Encoding.UTF8, "application/json");
 
 
                 // The full endpoint is part of the client's base URL, which is why Request() below

@@ -17,7 +17,7 @@ using Xamarin.Forms;
 
 namespace SELLEZO.Services
 {
-    public class StoreServices
+    public class StoreServices : IStoreServices
     {
         public async Task<List<StoreRoot>> StoreLocatorCityState(string city, string state, int radius = 25, int startRecord=0, int recordsPerPage=25, int totalStoresRecord=20)
         {

@@ -10,7 +10,6 @@ namespace SELLEZO.Settings
     using Xamarin.Forms;
     using SELLEZO.Models.MVVMModels;
     using SELLEZO.Services;
-    using static SELLEZO.ProductItem;
 
     /// <summary>
     /// Static key-value settings. Most properties persist through CrossSettings under a key equal
@@ -655,6 +654,56 @@ namespace SELLEZO.Settings
         /// </summary>
         public static string SavingsPageFrom = string.Empty;
 
+        #region Account services
+        /// <summary>
+        /// Whether the customer chose to save the password and the PIN; the account services
+        /// switch these when a save succeeds.
+        /// </summary>
+        public static bool IsPasswordSaved
+        {
+            get => AppSettings.GetValueOrDefault(nameof(IsPasswordSaved), false);
+            set => AppSettings.AddOrUpdateValue(nameof(IsPasswordSaved), value);
+        }
+
+        public static bool IsCustomerPinSaved
+        {
+            get => AppSettings.GetValueOrDefault(nameof(IsCustomerPinSaved), false);
+            set => AppSettings.AddOrUpdateValue(nameof(IsCustomerPinSaved), value);
+        }
+
+        /// <summary>
+        /// The customer's aMember number, sent with the preference calls.
+        /// </summary>
+        public static string CustomerAmemberID
+        {
+            get => AppSettings.GetValueOrDefault(nameof(CustomerAmemberID), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(CustomerAmemberID), value);
+        }
+
+        /// <summary>
+        /// The phone number an SMS sign-in code was sent to.
+        /// </summary>
+        public static string PhoneNumber
+        {
+            get => AppSettings.GetValueOrDefault(nameof(PhoneNumber), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(PhoneNumber), value);
+        }
+
+        /// <summary>
+        /// The site the recipe settings fall back to when no store is selected.
+        /// </summary>
+        public static string DefaultSiteName
+        {
+            get => AppSettings.GetValueOrDefault(nameof(DefaultSiteName), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(DefaultSiteName), value);
+        }
+
+        public static string DefaultSiteNumber
+        {
+            get => AppSettings.GetValueOrDefault(nameof(DefaultSiteNumber), string.Empty);
+            set => AppSettings.AddOrUpdateValue(nameof(DefaultSiteNumber), value);
+        }
+        #endregion
     }
 
     /// <summary>

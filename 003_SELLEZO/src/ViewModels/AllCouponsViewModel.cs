@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using SELLEZO.Views;
 using SELLEZO.Localization;
 using SELLEZO.Exceptions;
-using PlacesSearchBar;
 using ZXing.Net.Mobile.Forms;
 using Microsoft.AppCenter.Analytics;
 using System.Collections.Specialized;

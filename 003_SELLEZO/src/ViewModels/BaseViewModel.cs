@@ -8,15 +8,10 @@ using SELLEZO.Helpers;
 using SELLEZO.Localization;
 using SELLEZO.Models;
 using SELLEZO.Services;
-using SELLEZO.Views.Activation;
 using SELLEZO.Views.Help;
-using SELLEZO.Models.PersonalizedCouponModel;
 using SELLEZO.Services.SmartShoppingList.Caching;
-using SELLEZO.Views.Enums;
-using SELLEZO.Controls.SSLControls.TutorialPage;
 using SELLEZO.Settings;
 using SELLEZO.Views.Tutorials;
-using X5.ExtendedControls;
 
 namespace SELLEZO.ViewModels
 {

@@ -6,6 +6,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
+using TextType = SELLEZO.Helpers.TextType;
 using SELLEZO.Localization;
 using SELLEZO.Services;
 using SELLEZO.Views;

@@ -4,45 +4,34 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Net;
 using Newtonsoft.Json;
-using SELLEZO.Services.Internet;
 using SELLEZO.Models;
 using SELLEZO.Views;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using SELLEZO.Services;
-using SELLEZO.Services.ClubCardServices;
 using SELLEZO.Helpers;
 using static SELLEZO.Services.OffersServices;
-using SELLEZO.Helpers.Analytics;
 using System.Net.Http;
 using System.Windows.Input;
-using SELLEZO.Models.static_data;
 using SELLEZO.Localization;
 using Xamarin.Essentials;
 using SELLEZO.Services.SmartShoppingList;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Views.SmartShoppingList;
 using SELLEZO.Views.Home;
-using XPresentation.PlaceLookup;
 using SELLEZO.ViewModels.Store;
-using SELLEZO.PopupViews;
 using SELLEZO.ViewModels.Home;
 using SELLEZO.Settings;
-using SELLEZO.Models.Search;
 using SELLEZO.Helpers.StoreReview;
 using SELLEZO.Data;
+using CouponCategoryModel = SELLEZO.Data.CouponCategoryModel;
 using SELLEZO.Services.SmartShoppingList.Caching;
 using SELLEZO.Enums;
-using SELLEZO.Services.APIRequest;
 using SELLEZO.Constants;
 using Rg.Plugins.Popup.Services;
 using System.Net.Http.Headers;
 using Xamarin.Forms.Internals;
-using SELLEZO.Models.OffersModels;
-using SELLEZO.Constants.AzureURLs;
 using static SELLEZO.Constants.Themes;
-using SELLEZO.Services.Offers;
-using SELLEZO.Helpers.RateThisApp;
 using SELLEZO.Models.Coupons;
 using Rg.Plugins.Popup.Pages;
 
@@ -1596,7 +1585,7 @@ namespace SELLEZO.ViewModels
         // Public methods
 
         // Managing TotalSavings, Clipped Savings..
-        public async void ManageSavingsBar(bool initAPI, bool updateWallet = false)
+        public async void ManageSavingsBar(bool initAPI = false, bool updateWallet = false)
         {
             // async void, so callers continue before an initAPI fetch finishes. Failures are
             // logged here and never reach the caller.

@@ -1,4 +1,3 @@
-using FFImageLoading.Forms;
 using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
 using Plugin.DeviceInfo;

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Settings;
 using SELLEZO.Helpers;
-using FFImageLoading;
 namespace SELLEZO.Views
 {
     /// <summary>

@@ -17,14 +17,11 @@ using SELLEZO.ViewModels.Rewards;
 using SELLEZO.Models.Rewards;
 using SELLEZO.Models.MVVMModels;
 using SELLEZO.Constants;
-using SELLEZO.ViewModels.Stores;
 using System.Threading.Tasks;
 
 using SELLEZO.Data;
-using SELLEZO.ViewModels.Registration;
 using Plugin.XamJam.Screen;
 using Rg.Plugins.Popup.Services;
-using PdfLib;
 using Xamarin.Essentials;
 using SELLEZO.Models.EagleEye;
 using AndroidSpecific = Xamarin.Forms.PlatformConfiguration.AndroidSpecific;

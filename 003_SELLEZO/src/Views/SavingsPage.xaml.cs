@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using CarouselView.FormsPlugin.Abstractions;
 using SELLEZO.Localization;
 using SELLEZO.ViewModels;
 using Xamarin.Forms.Xaml;

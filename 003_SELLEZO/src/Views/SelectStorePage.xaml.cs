@@ -14,7 +14,6 @@ using Microsoft.AppCenter.Crashes;
 using dotMorten.Xamarin.Forms;
 using SELLEZO.Views.Store;
 using SELLEZO.Localization;
-using SELLEZO.Models.StoreLocator;
 using SELLEZO.Controls;
 
 namespace SELLEZO.Views
@@ -36,6 +35,18 @@ namespace SELLEZO.Views
         private PlacesBar search_bar = new PlacesBar();
 
         bool IsStoreDetailsPageAlreadyNavigated = false;
+
+        /// <summary>
+        /// isFromGuestUser goes to the view model, which then opens on the map first.
+        /// </summary>
+        public SelectStorePage(bool isFromGuestUser)
+        {
+            InitializeComponent();
+            BindingContext = selectStoreViewModel = new SelectStoreViewModel(isFromGuestUser);
+            GooglePlacesApiKey = Variables.GOOGLE_MAPS_ANDROID_API_KEY;
+            search_bar.ApiKey = GooglePlacesApiKey;
+            search_bar.PlacesRetrieved += Search_Bar_PlacesRetrieved;
+        }
 
         private void StoreLocatorLV_ItemTapped(object sender, ItemTappedEventArgs e)
         {

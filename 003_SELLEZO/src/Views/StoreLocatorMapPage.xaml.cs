@@ -242,7 +242,7 @@ namespace SELLEZO.Views
         /// exceptions are swallowed silently; anything else is logged. It tries the last-known fix
         /// first and falls back to a fresh fix only when none is cached.
         /// </summary>
-        async Task<Location> MyPosition(bool isfromSetMap = false)
+        async Task<Xamarin.Essentials.Location> MyPosition(bool isfromSetMap = false)
         {
             try
             {

@@ -19,7 +19,7 @@ namespace SELLEZO.Droid.Renderers
         {
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Editor> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Editor> e)
         {
             base.OnElementChanged(e);
             if (Control == null) return;

@@ -3,6 +3,7 @@ using Android.Print;
 using System.IO;
 using Android.OS;
 using SELLEZO.Droid.Helpers;
+using SELLEZO.Droid.Services;
 using SELLEZO.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -54,7 +54,7 @@ namespace SELLEZO.Helpers.AppUpdate
                 if (condition == AvailableUpdate.NONE)
                     return;
 
-                DependencyService.Get<Services.AppUpdate.ICheckforAppUpdateService>().
+                DependencyService.Get<ICheckforAppUpdateService>().
                         CheckforAppUpdate(condition);
             }
             catch (Exception ex)

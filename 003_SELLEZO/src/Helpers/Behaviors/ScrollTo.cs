@@ -12,7 +12,7 @@ namespace SELLEZO.Helpers.Behaviors
     /// </summary>
     public class ScrollTo : Behavior<ListView>
     {
-        public static readonly BindableProperty ScrollToProperty = BindableProperty.Create("LoadMoreCommand", typeof(ICommand), typeof(InfiniteScroll), null, BindingMode.OneWay);
+        public static readonly BindableProperty ScrollToProperty = BindableProperty.Create("LoadMoreCommand", typeof(ICommand), typeof(ScrollTo), null, BindingMode.OneWay);
 
         public ICommand ScrollToCommand
         {

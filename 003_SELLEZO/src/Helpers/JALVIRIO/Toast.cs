@@ -1,6 +1,7 @@
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using SELLEZO.Controls;
 using SELLEZO.Enums;
 using Xamarin.Forms;
@@ -27,7 +28,7 @@ namespace SELLEZO.Helpers.JALVIRIO
             }
         }
 
-        public static async void ShowToastAsync(ToastType type, string message, ToastLength length = ToastLength.Short,
+        public static async Task ShowToastAsync(ToastType type, string message, ToastLength length = ToastLength.Short,
             int toastBottomMargin = 24, string actionText = null, ToastPopup.ToastHandler handler = null)
         {
             Instance.UpdateToast(type, message, toastBottomMargin, actionText, handler);

@@ -34,11 +34,11 @@ namespace SELLEZO.Helpers.StoreReview
                             // listing.
                             if (Device.RuntimePlatform == Device.iOS)
                             {
-                                await DependencyService.Get<Services.AppUpdate.IStoreReviewService>().RequestReview();
+                                await DependencyService.Get<IStoreReviewService>().RequestReview();
                             }
                             else
                             {
-                                DependencyService.Get<Services.AppUpdate.IStoreReviewService>().ReviewInStore();
+                                DependencyService.Get<IStoreReviewService>().ReviewInStore();
                             }
                         });
 

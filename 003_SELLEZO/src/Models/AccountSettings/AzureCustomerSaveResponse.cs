@@ -5,7 +5,7 @@ namespace SELLEZO.Models.AccountSettings
     /// <summary>
     /// Customer resolves the same way as in CustomerSaveAttributeResponse: this namespace first.
     /// </summary>
-    public class AzureCustomerSaveResponse
+    public class AzureCustomerSaveResponse : MemberCRCResponse
     {
         public Customer Customer { get; set; }
         public bool IsSuccess { get; set; }

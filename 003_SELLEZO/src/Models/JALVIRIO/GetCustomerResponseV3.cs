@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SELLEZO.Models.AccountSettings;
 
 namespace SELLEZO.Models.JALVIRIO
@@ -5,7 +6,7 @@ namespace SELLEZO.Models.JALVIRIO
     /// <summary>
     /// Check IsSuccess before reading Customer or Token.
     /// </summary>
-    public class GetCustomerResponseV3
+    public class GetCustomerResponseV3 : MemberCRCResponse
     {
         public string Token { get; set; }
 
@@ -16,5 +17,7 @@ namespace SELLEZO.Models.JALVIRIO
         public bool IsSuccess { get; set; }
 
         public string ErrorMessage { get; set; }
+
+        public List<OfferV2> RecentOffers { get; set; }
     }
 }

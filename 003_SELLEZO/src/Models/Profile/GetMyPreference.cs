@@ -6,8 +6,9 @@ namespace SELLEZO.Models.Profile
     /// Pairs IsSuccessful with a single ErrorMessage, unlike SendAuthEmailResponse, which carries a
     /// list.
     /// </summary>
-    public  class GetMyPreference
+    public  class GetMyPreference : SELLEZO.Models.JALVIRIO.MemberCRCResponse
     {
+        public bool IsSuccess { get; set; }
         public CustomerPreference CustomerPreference { get; set; }
         public bool IsSuccessful { get; set; }
         public string ErrorMessage { get; set; }

@@ -3,8 +3,9 @@ namespace SELLEZO.Models.Profile
     /// <summary>
     /// All four fields are strings, including status.
     /// </summary>
-    public class SaveMyPreference
+    public class SaveMyPreference : SELLEZO.Models.JALVIRIO.MemberCRCResponse
     {
+        public bool IsSuccess { get; set; }
         public string status
         {
             get; set;

@@ -4,6 +4,7 @@ namespace SELLEZO.Models.SmartShoppingList
     [Serializable]
     public class Deal
     {
+        [SQLite.PrimaryKey]
         public string id { get; set; }
         public string weeklyAdId { get; set; }
         public string flyerId { get; set; }

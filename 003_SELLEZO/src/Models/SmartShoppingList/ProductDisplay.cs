@@ -76,7 +76,7 @@ namespace SELLEZO.Models.SmartShoppingList
         public ProductDisplay(Product productObj)
         {
             product = productObj;
-            ProductType = product.IsAdhoc ? ProductType.Adhoc : ProductType.Catalog;
+            ProductType = product.IsAdhoc ? ProductType.Generic : ProductType.Known;
 
             // An empty category or either general-items spelling is folded into GENERIC_ITEMS, so
             // the Category getter has text to title-case after construction.

@@ -345,7 +345,7 @@ namespace SELLEZO.ViewModels.ListStarters
 
         void DisplayErrorWithAddingMultiple()
         {
-            _ = JALVIRIO.Toast.ShowToastAsync(ToastType.Error, Translate.ProvideValue("ListStarterAddMultipleFailedText"), ToastLength.Short, 24);
+            _ = Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Error, Translate.ProvideValue("ListStarterAddMultipleFailedText"), ToastLength.Short, 24);
         }
 
         async void ChangeShoppingListCommandMethod()

@@ -5,15 +5,11 @@ using Rg.Plugins.Popup.Services;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Models.ListStarters;
-using SELLEZO.Services.BaseService;
 using SELLEZO.ViewModels.SmartShoppingList;
 using SELLEZO.Views.ListStarters;
 using Xamarin.Forms;
-using CRTT = SELLEZO.Models.Crittercism.CritterConstants.Transactions;
 using SELLEZO.Constants;
-using SELLEZO.Enums.OptimoveEvent;
 using SELLEZO.Models;
-using SELLEZO.Models.Optimove;
 using SELLEZO.Views;
 using SELLEZO.Views.SmartShoppingList;
 

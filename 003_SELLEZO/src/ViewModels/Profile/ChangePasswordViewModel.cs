@@ -8,8 +8,6 @@ using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
 using static SELLEZO.Services.OffersServices;
-using SELLEZO.Views.ContentPages;
-using SELLEZO.Views.ProfileTab;
 
 namespace SELLEZO.ViewModels.Profile
 {

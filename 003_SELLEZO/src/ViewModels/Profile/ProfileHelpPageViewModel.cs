@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Plugin.Messaging;
 using Rg.Plugins.Popup.Services;
+using SELLEZO.Constants;
 using static SELLEZO.Constants.Themes;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
@@ -1032,7 +1033,7 @@ namespace SELLEZO.ViewModels.Profile
 		/// <summary>
 		/// Copied from JALVIRIO.ShortEmail when the view model is created.
 		/// </summary>
-		private string ShortEmail = JALVIRIO.ShortEmail;
+		private string ShortEmail = HTTPStrings.JALVIRIO.ShortEmail;
 
 		/// <summary>
 		/// These stay null until the constructor reaches its end.
@@ -1305,9 +1306,9 @@ namespace SELLEZO.ViewModels.Profile
 			// then after-link text.
 			a.Add(new RewardsFAQs()
 			{
-				LinkText = JALVIRIO.RewardsURL,
+				LinkText = HTTPStrings.JALVIRIO.RewardsURL,
 				AfterLinkText = HelpViewGettingToKnowFAQsAfterLinkText,
-				Link = JALVIRIO.RewardsURL,
+				Link = HTTPStrings.JALVIRIO.RewardsURL,
 				QuestionText = HelpViewGettingToKnowFAQsQuestion31 + banner + HelpViewGettingToKnowFAQsQuestion32,
 				Answer = HelpViewGettingToKnowFAQsAnswer3,
 			});
@@ -1411,7 +1412,7 @@ namespace SELLEZO.ViewModels.Profile
 			a.Add(new RewardsFAQs()
 			{
 				LinkText = HelpViewEarningRewardsFAQsAnswer3LinkText,
-				Link = JALVIRIO.RewardsEligibleURL,
+				Link = HTTPStrings.JALVIRIO.RewardsEligibleURL,
 				AfterLinkText = HelpViewEarningRewardsFAQsAnswer3AfterLink,
 				QuestionText = HelpViewEarningRewardsFAQsQuestion31 + banner + HelpViewEarningRewardsFAQsQuestion32,
 				Answer = HelpViewEarningRewardsFAQsAnswer3,
@@ -1564,7 +1565,7 @@ namespace SELLEZO.ViewModels.Profile
 				if (phoneDialer.CanMakePhoneCall)
 				{
 					FirebaseEventHelper.SendAnalytics(FirebaseEvent.help_callnow, "");
-					phoneDialer.MakePhoneCall(JALVIRIO.PhoneNumber, null);
+					phoneDialer.MakePhoneCall(HTTPStrings.JALVIRIO.PhoneNumber, null);
 				}
 			}
 			catch (Exception e)

@@ -25,7 +25,6 @@ namespace SELLEZO.ViewModels.Profile
     using static SELLEZO.Constants.Themes;
     using SELLEZO.Data;
     using SELLEZO.Enums;
-    using SELLEZO.Extensions;
     using SELLEZO.Helpers;
     using SELLEZO.Localization;
     using SELLEZO.Models;
@@ -412,9 +411,9 @@ namespace SELLEZO.ViewModels.Profile
 
                 case "HelpCommand":
                     // The guard stops a double tap from stacking a second HelpView.
-                    if (!Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any(p => p is HelpView))
+                    if (!Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any(p => p is SELLEZO.Views.Help.HelpView))
                     {
-                        await PopupNavigation.Instance.PushAsync(new HelpView("Profile"), true);
+                        await PopupNavigation.Instance.PushAsync(new SELLEZO.Views.Help.HelpView("Profile"), true);
                     }
                     break;
 
@@ -1288,7 +1287,7 @@ namespace SELLEZO.ViewModels.Profile
                 PharmacyHours = ApplicationSettings.WD_PharmacyHours
             };
 
-            Location location = new Location
+            SELLEZO.Location location = new SELLEZO.Location
             {
                 Latitude = ApplicationSettings.WD_Latitude,
                 Longitude = ApplicationSettings.WD_Longitude,

@@ -22,7 +22,7 @@ namespace SELLEZO.ViewModels.Recipes
     /// Popup view model where the recipe's ticked ingredients go into one shopping list, by default
     /// the most recently modified one.
     /// </summary>
-    public class RecipeAddToShoppingListViewModel : SSLViewModel
+    public class RecipeAddToShoppingListViewModel : RecipeBaseViewModel
     {
         private ISSLCachingService sslCachingService;
 

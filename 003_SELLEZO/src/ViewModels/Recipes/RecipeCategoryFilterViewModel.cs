@@ -19,7 +19,6 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using SELLEZO.Helpers;
 using SELLEZO.Models;
 using SELLEZO.Enums;
-using X5.Messages;
 using SELLEZO.Controls;
 using SELLEZO.Constants;
 using SELLEZO.Localization;
@@ -139,7 +138,7 @@ namespace SELLEZO.ViewModels.Recipes
                 // another scroll view.
                 FilterGrid.Children.Clear();
 
-                ScrollView scrollView = new ScrollView()
+                Xamarin.Forms.ScrollView scrollView = new Xamarin.Forms.ScrollView()
                 {
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
@@ -310,7 +309,7 @@ namespace SELLEZO.ViewModels.Recipes
                 // previous values.
                 if (!CrossConnectivity.Current.IsConnected)
                 {
-                    JALVIRIO.Toast.ShowToastAsync(ToastType.Error, $"{TranslateExtension.ProvideValue("InternetOfflineMessage")}", ToastLength.Short);
+                    Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Error, $"{TranslateExtension.ProvideValue("InternetOfflineMessage")}", ToastLength.Short);
                     return;
                 }
 

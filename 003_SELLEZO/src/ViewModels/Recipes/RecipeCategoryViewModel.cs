@@ -620,7 +620,7 @@ namespace SELLEZO.ViewModels.Recipes
         /// Groups the flat category list into one display per CategoryTypeID. Only the category
         /// matching categoryToLock is added with the lock flag.
         /// </summary>
-        public void GetCategoryTypesFromCategories(List<RecipeCategory> recipesCategories, RecipeCategory categoryToLock)
+        public void GetCategoryTypesFromCategories(List<RecipeCategory> recipesCategories, RecipeCategory categoryToLock = null)
         {
             try
             {

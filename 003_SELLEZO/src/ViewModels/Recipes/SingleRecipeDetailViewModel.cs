@@ -66,6 +66,15 @@ namespace SELLEZO.ViewModels.Recipes
         private List<Steps> steps = new List<Steps>();
         private List<Ingredients> ingredients = new List<Ingredients>();
 
+        #region Message Names
+        /// <summary>
+        /// MessagingCenter message names this view model sends and listens to.
+        /// </summary>
+        private const string RefreshFavoriteList = "RefreshFavoriteList";
+        private const string RefreshRecommendedRecipe = "RefreshRecommendedRecipe";
+        private const string RefreshListForLikeDislike = "RefreshListForLikeDislike";
+        #endregion
+
         /// <summary>
         /// Passed to the PDF service as its completion callback. It carries the creation result.
         /// </summary>

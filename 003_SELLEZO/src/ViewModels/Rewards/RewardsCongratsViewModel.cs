@@ -7,7 +7,6 @@ using Rg.Plugins.Popup.Services;
 using SELLEZO.Helpers;
 using SELLEZO.Models.EagleEye;
 using SELLEZO.Services;
-using SELLEZO.Views.ContentPages;
 using Xamarin.Forms;
 using SELLEZO.Views.RewardsTab;
 using SELLEZO.Constants;

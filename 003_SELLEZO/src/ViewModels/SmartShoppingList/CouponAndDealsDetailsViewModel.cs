@@ -19,19 +19,14 @@ using SELLEZO.Helpers.JALVIRIO;
 using SELLEZO.Localization;
 using SELLEZO.Models.Coupons;
 using SELLEZO.Models.EagleEye;
-using SELLEZO.Models.Search;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
 using SELLEZO.Models.WeeklyAd;
-using SELLEZO.Services.Navigator;
-using SELLEZO.Services.Rest;
-using SELLEZO.Services.Rest.SmartShoppingList;
 using SELLEZO.Services.SmartShoppingList.Caching;
 using SELLEZO.Services.SmartShoppingList.ShoppingListService;
 using SELLEZO.ViewModels.Wallet;
 using SELLEZO.Views;
 using SELLEZO.Views.SmartShoppingList;
-using X5LinqToCSV;
 
 namespace SELLEZO.ViewModels.SmartShoppingList
 {

@@ -11,12 +11,9 @@ using SELLEZO.Constants;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Helpers.JALVIRIO;
-using SELLEZO.Helpers.ToastHelper;
 using SELLEZO.Localization;
 using SELLEZO.Models;
-using SELLEZO.Models.Configurations;
 using SELLEZO.Models.SmartShoppingList;
-using SELLEZO.Services.ActionBar;
 using SELLEZO.Services.SmartShoppingList.Caching;
 using SELLEZO.Services.SmartShoppingList.ShoppingListService;
 using SELLEZO.ViewModels.Home;
@@ -29,7 +26,6 @@ using SELLEZO.Views;
 using SELLEZO.Views.SmartShoppingList;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using SELLEZO.Models.Customer.CustomerTerms;
 
 namespace SELLEZO.ViewModels.SmartShoppingList
 {

@@ -420,12 +420,12 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 				if (success)
 				{
 					this.IsActionToastVisible = false;
-					JALVIRIO.Toast.ShowToastAsync(ToastType.Success, Strings.FAVITEM_REMOVED);
+					Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Success, Strings.FAVITEM_REMOVED);
 				}
 				else
 				{
 					this.IsActionToastVisible = false;
-					JALVIRIO.Toast.ShowToastAsync(ToastType.Error, "An error has occured.");
+					Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Error, "An error has occured.");
 				}
 			}
 		}
@@ -588,12 +588,12 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 					if (success)
 					{
 						this.IsActionToastVisible = false;
-						JALVIRIO.Toast.ShowToastAsync(ToastType.Success, itemsCount > 1 ? Strings.FAVITEMS_REMOVED : Strings.FAVITEM_REMOVED);
+						Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Success, itemsCount > 1 ? Strings.FAVITEMS_REMOVED : Strings.FAVITEM_REMOVED);
 					}
 					else
 					{
 						this.IsActionToastVisible = false;
-						JALVIRIO.Toast.ShowToastAsync(ToastType.Error, "An error has occured.");
+						Helpers.JALVIRIO.Toast.ShowToastAsync(ToastType.Error, "An error has occured.");
 					}
 				}
 			}
@@ -683,7 +683,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 		public void ShowItemsAddedActionToast(int count)
 		{
 			// Plural text only when more than one item was added.
-			ShowActionToast(count > 1 ? Strings.ITEMS_ADDED : Strings.ITEM_ADDED, ToastLength.Long, textToButton: Strings.VIEW);
+			ShowActionToast(count > 1 ? Strings.ITEMS_ADDED : Strings.ITEM_ADDED, ToastLength.Long, 24, Strings.VIEW);
 		}
 
 		/// <summary>

@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using SELLEZO.Constants;
 using SELLEZO.Controls.DragAndDropListView;
-using SELLEZO.Converters;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using SELLEZO.Localization;
@@ -27,9 +26,7 @@ using Xamarin.Essentials;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
 using static SELLEZO.Services.OffersServices;
 using SELLEZO.Views;
-using Plugin.CurrentActivity;
 using System.Runtime.ExceptionServices;
-using Java.IO;
 using SELLEZO.Settings;
 using SELLEZO.Views.ListStarters;
 using SELLEZO.Views.SmartShoppingList;
@@ -1083,7 +1080,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                         this.IsSyncing = HTTPStrings.Global.IsSSLSyncing = false;
                         await ShowOrHideBusyIndicator(false);
 
-                        await sslCachingService.GetCollectionAsync<Category>("GetCategories", null, 7, true);
+                        await sslCachingService.GetCollectionAsync<Models.SmartShoppingList.ProductSearch.Category>("GetCategories", null, 7, true);
 
                         if (this.Settings?.Count > 0)
                         {

@@ -251,8 +251,8 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                                 IsCouponDealActive = false
                             };
 
-                            CouponAndDealsDetailsView popupPage = new CouponAndDealsDetailsView(obj);
-                            await PopupNavigation.Instance.PushAsync(popupPage);
+                            CouponAndDealsDetailsView dealPopupPage = new CouponAndDealsDetailsView(obj);
+                            await PopupNavigation.Instance.PushAsync(dealPopupPage);
                         }
                         else
                         {
@@ -303,7 +303,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                         {
                             // The list is refreshed before the finally block pops the topmost
                             // popup.
-                            await _parentVM.RefreshCurrentShoppingListAsync(refreshItems: true, trackProductRefresh: false);
+                            await _parentVM.RefreshCurrentShoppingListAsync(true, false);
                             MessagingCenter.Send<string>("FromSSL", "RefreshHomeRecommendations");
                         }
                         return;

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using SELLEZO.Constants;

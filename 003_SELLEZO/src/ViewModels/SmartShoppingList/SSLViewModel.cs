@@ -5,20 +5,15 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
-using SELLEZO.Constants.Api;
 using static SELLEZO.Constants.Themes;
 using SELLEZO.Controls;
-using SELLEZO.Delagates.SmartShoppingList;
 using SELLEZO.Enums;
 using SELLEZO.Helpers;
-using SELLEZO.Models.Common;
 using SELLEZO.Models.Recipes;
 using SELLEZO.Models.Recipes.DomainModels;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Models.SmartShoppingList.ProductSearch;
-using SELLEZO.Models.Weekly;
 using SELLEZO.Services.SmartShoppingList.Caching;
-using SELLEZO.ViewModels.Common;
 using SELLEZO.Views.SmartShoppingList;
 using System.Timers;
 using SELLEZO.Constants;
@@ -486,6 +481,12 @@ namespace SELLEZO.ViewModels.SmartShoppingList
             }
         }
         protected readonly ClickRegulator elm = new ClickRegulator();
+
+        /// <summary>
+        /// The view model's own click guard: elm's SetClicked and ClickDone.
+        /// </summary>
+        protected bool SetClicked(string name) => elm.SetClicked(name);
+        protected void ClickDone(string name) => elm.ClickDone(name);
         #endregion
 
         #region Command Methods

@@ -15,12 +15,10 @@ using SELLEZO.Services;
 using SELLEZO.ViewModels.Profile;
 using SELLEZO.ViewModels.SmartShoppingList;
 using SELLEZO.Views;
-using SELLEZO.Views.Profile;
 using SELLEZO.Views.Shared;
 using SELLEZO.Views.SmartShoppingList;
 using SELLEZO.Localization;
 using Xamarin.Forms;
-using SELLEZO.CustomViews;
 
 namespace SELLEZO.ViewModels.Wallet
 {

@@ -1,5 +1,3 @@
-using FFImageLoading.Forms;
-using Plugin.FirebasePushNotification;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

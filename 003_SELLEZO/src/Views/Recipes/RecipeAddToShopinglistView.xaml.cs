@@ -26,7 +26,7 @@ namespace SELLEZO.Views.Recipes
         {
             if (viewModel != null)
             {
-                viewModel.CheckBoxCheckedCommand.CanExecute(sender);
+                viewModel.CheckBoxCheckedCommand.Execute(sender);
             }
         }
         #endregion

@@ -114,6 +114,18 @@ namespace SELLEZO.Views.Recipes
             }
         }
 
+        /// <summary>
+        /// Colour of the header text.
+        /// </summary>
+        public static readonly BindableProperty TitleColorProperty = BindableProperty.Create(propertyName: "TitleColor", typeof(Color), typeof(RecipeCarouselComponent), Color.Default, BindingMode.OneWay, propertyChanged: (bindable, oldValue, newValue) =>
+            ((RecipeCarouselComponent)bindable).HeaderLabel.TextColor = (Color)newValue);
+
+        public Color TitleColor
+        {
+            get { return (Color)GetValue(TitleColorProperty); }
+            set { SetValue(TitleColorProperty, value); }
+        }
+
         public static readonly BindableProperty HeaderTextProperty = BindableProperty.Create(propertyName: "HeaderText", typeof(string), typeof(RecipeCarouselComponent), string.Empty, BindingMode.OneWay);
 
         public static readonly BindableProperty SeeAllCommandProperty = BindableProperty.Create(propertyName: "SeeAllCommand", typeof(ICommand), typeof(RecipeCarouselComponent), default(ICommand), BindingMode.TwoWay);

@@ -30,7 +30,7 @@ namespace SELLEZO.Views.Recipes
 
                 BindingContext = ViewModel;
                 On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(false);
-                NavigationPage.SetHasNavigationBar(this, false);
+                Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
                 BackgroundColor = Device.RuntimePlatform == Device.iOS ? Color.FromHex(ViewModel.PageBackColor) : BackgroundColor = Color.Transparent;
             }
             catch (Exception ex)

@@ -1,4 +1,3 @@
-using FFImageLoading.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELLEZO.ViewModels.Rewards;

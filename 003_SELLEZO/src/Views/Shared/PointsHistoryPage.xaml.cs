@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using Branch.Forms;
-using CarouselView.FormsPlugin.Abstractions;
-using FFImageLoading.Forms;
 using Newtonsoft.Json;
 using Plugin.Settings;
 using Rg.Plugins.Popup.Animations;
@@ -10,14 +7,11 @@ using Rg.Plugins.Popup.Services;
 using SELLEZO.Controls;
 using SELLEZO.Helpers;
 using SELLEZO.Models;
-using SELLEZO.Models.API;
 using SELLEZO.Models.MVVMModels;
-using SELLEZO.Resources.Localization;
 using SELLEZO.ViewModels;
 using SELLEZO.Views.Rewards;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 
 namespace SELLEZO.Views.Shared

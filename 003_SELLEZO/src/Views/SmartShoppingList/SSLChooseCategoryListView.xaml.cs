@@ -27,7 +27,7 @@ namespace SELLEZO.Views.SmartShoppingList
         /// </summary>
         private void RadioCategoryListStateChanged(object sender, Xamarin.Forms.Internals.EventArg<bool> e)
         {
-            ViewModel.UnSelectOtherCatagory((sender as RadioButton).BindingContext as Category);
+            ViewModel.UnSelectOtherCatagory((sender as SELLEZO.Controls.RadioButton).BindingContext as Category);
         }
     }
 }

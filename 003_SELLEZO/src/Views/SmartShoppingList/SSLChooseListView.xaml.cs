@@ -49,7 +49,7 @@ namespace SELLEZO.Views.SmartShoppingList
             BindingContext = viewModel = new SSLChooseListViewModel(parentVM);
         }
 
-        public SSLChooseListView(SELLEZO.ViewModels.Home.HomePageViewModel parentVM, ProductDisplay product, bool isFromDirectShoppingList)
+        public SSLChooseListView(SELLEZO.ViewModels.Home.HomePageViewModel parentVM, ProductDisplay product, bool isFromDirectShoppingList = false)
         {
             InitializeComponent();
             BindingContext = viewModel = new SSLChooseListViewModel(parentVM,product, isFromDirectShoppingList);
@@ -120,7 +120,7 @@ namespace SELLEZO.Views.SmartShoppingList
             {
                 if(e.Data == true)
                 {
-                    viewModel.UnSelectOtherShoppingLists((sender as RadioButton).BindingContext as ShoppingListDisplay);
+                    viewModel.UnSelectOtherShoppingLists((sender as SELLEZO.Controls.RadioButton).BindingContext as ShoppingListDisplay);
                 }
 
             }

@@ -22,7 +22,7 @@ namespace SELLEZO.Views.SmartShoppingList
                 BindingContext = vm;
                 On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(false);
 
-                NavigationPage.SetHasNavigationBar(this, false);
+                Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
                 // On iOS the page uses the view model's background colour. Elsewhere it is
                 // transparent.
                 this.BackgroundColor = Device.RuntimePlatform == Device.iOS ? Color.FromHex(vm.PageBackColor) : this.BackgroundColor = Color.Transparent;

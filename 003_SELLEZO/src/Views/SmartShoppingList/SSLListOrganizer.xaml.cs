@@ -7,7 +7,6 @@ using SELLEZO.Helpers;
 using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Services;
 using SELLEZO.ViewModels.SmartShoppingList;
-using static SELLEZO.Services.ToastService;
 
 namespace SELLEZO.Views.SmartShoppingList
 {

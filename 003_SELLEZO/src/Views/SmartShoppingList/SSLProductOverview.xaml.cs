@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json.Linq;
 using SELLEZO.ViewModels.SmartShoppingList;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using SELLEZO.Models.SmartShoppingList;

@@ -11,7 +11,6 @@ using static Android.Views.View;
 using AView = Android.Views.View;
 using SELLEZO.Controls;
 
-[assembly: ResolutionGroupName("X5BraritoGroupEffect")]
 [assembly: ExportEffect(typeof(ListViewSortableEffect), "ListViewOrderableEffect")]
 
 namespace SELLEZO.Droid.Renderers.DragAndDropListView

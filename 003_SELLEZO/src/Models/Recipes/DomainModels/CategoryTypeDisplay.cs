@@ -51,18 +51,18 @@ namespace SELLEZO.Models.Recipes.DomainModels
         }
 
         // Add a category filter to this type unless one with the same ID exists
-        public void AddCategory(string categoryName, string categoryID, bool locked)
+        public void AddCategory(string categoryName, string categoryID, bool isLocked = false)
         {
             var category = RecipeCategoryDMs.Find(x => x.CategoryID == categoryID);
             // Categories are de-duplicated by ID. A null categoryID is never treated as a
             // duplicate, so such filters are always added.
             if (category is null || category.CategoryID is null)
             {
-                if (locked && lockedRecipeCategory is null)
+                if (isLocked && lockedRecipeCategory is null)
                 {
                     lockedRecipeCategory = categoryName;
                 }
-                var newCatMod = new RecipeCategoryFilterDisplay(this, categoryName, categoryID, locked);
+                var newCatMod = new RecipeCategoryFilterDisplay(this, categoryName, categoryID, isLocked);
                 // Without this handler, toggling a filter would not refresh
                 // SelectedCategoriesCount.
                 newCatMod.CategorySelectionChanged += UpdateSelectedCategoryCount;

@@ -32,10 +32,11 @@ namespace SELLEZO.Models.Recipes.DomainModels
         private bool isLibraryAsset = false;
         private ObservableCollection<RecipeDisplay> recipes = new ObservableCollection<RecipeDisplay>();
         public RecipeCategoryDisplay(RecipeCategory recipeCat, List<RecipeDisplay> recipes = null,
-            bool isLibraryAsset = false)
+            bool all = false)
         {
             Original = recipeCat;
-            this.isLibraryAsset = isLibraryAsset;
+            // The "All" button names a bundled image in CategoryImageURL, like a library asset.
+            this.isLibraryAsset = all;
             // Library assets use the full image URL and others use the thumbnail. An empty value
             // falls back to a placeholder image.
             Icon = this.isLibraryAsset ? this.original.CategoryImageURL : this.original.CategoryImageThumbnail;

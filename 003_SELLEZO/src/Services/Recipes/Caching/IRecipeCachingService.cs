@@ -15,4 +15,25 @@ namespace SELLEZO.Services.Recipes.Caching
         Task<T> GetAsync<T>(string serviceName, int expiryInDays = 7, bool forceRefresh = false, RecipeListPostData recipeListPostData = null, params string[] serviceParams);
         Task<List<T>> GetCollectionAsync<T>(string serviceName, int expiryInDays = 7, bool forceRefresh = false, params string[] serviceParams);
     }
+
+    /// <summary>
+    /// The argument names some callers use, mapped onto IRecipeCachingService.
+    /// </summary>
+    public static class RecipeCachingServiceExtensions
+    {
+        /// <summary>
+        /// futureMinutes is handed on as the expiry (the service keeps entries for whole days).
+        /// With failOnEmpty a missing cached value is fetched again instead of returned.
+        /// </summary>
+        public static async Task<T> GetAsync<T>(this IRecipeCachingService service, string serviceName, int futureMinutes = 7, bool failOnEmpty = false,
+            RecipeListPostData data = null)
+        {
+            T result = await service.GetAsync<T>(serviceName, futureMinutes, false, data);
+            if (failOnEmpty && result == null)
+            {
+                result = await service.GetAsync<T>(serviceName, futureMinutes, true, data);
+            }
+            return result;
+        }
+    }
 }

@@ -72,7 +72,7 @@ namespace SELLEZO.Services.SmartShoppingList.Caching
         /// <param name="forceRefresh">A boolean indicating whether to force refresh</param>
         /// <param name="serviceParams">Optional parameters for API calls</param>
         /// <returns>List of objects</returns>
-        public async Task<List<T>> GetCollectionAsync<T>(string serviceName, T itemToCache, int expiryInDays = 7, bool forceRefresh = false, params string[] serviceParams)
+        public async Task<List<T>> GetCollectionAsync<T>(string serviceName, T itemToCache = default, int expiryInDays = 7, bool forceRefresh = false, params string[] serviceParams)
         {
             List<T> collection = new List<T>();
             Barrel.ApplicationId = AppInfo.PackageName;

@@ -18,7 +18,7 @@ namespace VersionAndBuildNumber.Droid.DependencyServices
 
         public VersionAndBuild_Android()
         {
-            var context = Application.Context;
+            var context = Android.App.Application.Context;
             // Read once at construction with no flags; later calls reuse this snapshot.
             _appInfo = context.PackageManager.GetPackageInfo(context.PackageName, 0);
         }

@@ -17,7 +17,7 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
         /// Order matters: close store details, then reset this row's counters. The product is added
         /// to the checked items only outside manage mode.
         /// </summary>
-        private void ChkProductCheckedChanged(object sender, TappedEventArgs e)
+        private void ChkProductCheckedChanged(object sender, System.EventArgs e)
         {
             if (this.Parent?.BindingContext != null)
             {

@@ -18,7 +18,7 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
         /// counters are reset. The product is recorded as checked only when the list is not in
         /// manage mode.
         /// </summary>
-        private void ChkProductCheckedChanged(object sender, TappedEventArgs e)
+        private void ChkProductCheckedChanged(object sender, System.EventArgs e)
         {
             if (this.Parent?.BindingContext != null)
             {

@@ -17,7 +17,7 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
         /// A tap passes this row's product to AddCheckedItemsToMove. If the bound item is not a
         /// ProductDisplay, the argument passed is null.
         /// </summary>
-        private void ProductSelectChanged(object sender, TappedEventArgs e)
+        private void ProductSelectChanged(object sender, System.EventArgs e)
         {
             if (this.Parent?.BindingContext != null)
             {

@@ -17,7 +17,7 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
         /// Compact move row, with the same tap behaviour: the row's product, or null for any other
         /// bound item, goes to AddCheckedItemsToMove on the list view model.
         /// </summary>
-        private void ProductSelectChanged(object sender, TappedEventArgs e)
+        private void ProductSelectChanged(object sender, System.EventArgs e)
         {
             if (this.Parent?.BindingContext != null)
             {

@@ -6,7 +6,7 @@ using Org.Json;
 
 namespace Com.Salesforce.Marketingcloud.Messages.Push {
     [global::Android.Runtime.RegisterAttribute ("com/salesforce/marketingcloud/messages/push/PushMessageManager", DoNotGenerateAcw = true)]
-    public abstract class PushMessageManager : global::Java.Lang.Object {
+    public abstract partial class PushMessageManager : global::Java.Lang.Object {
         /// <summary>
         /// The Register name maps this constant to the Java static field of the same value, so the
         /// string must match it exactly.

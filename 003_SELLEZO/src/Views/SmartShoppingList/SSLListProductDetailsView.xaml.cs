@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using SELLEZO.Controls;
+using SELLEZO.Models.SmartShoppingList;
+using SELLEZO.ViewModels.SmartShoppingList;
+using SELLEZO.ViewModels.SmartShoppingLIst;
+using Xamarin.Forms.Xaml;
+
+namespace SELLEZO.Views.SmartShoppingList
+{
+    /// <summary>
+    /// Full product details: images, price, coupons and deals, complements, and adding the product
+    /// to a list. Each constructor hands its caller's view model to SSLListProductDetailsViewModel.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SSLListProductDetailsView : SSLPopupPage
+    {
+        public SSLListProductDetailsView(ProductDisplay product)
+        {
+            InitializeComponent();
+            BindingContext = new SSLListProductDetailsViewModel(product) { CurrentPage = this };
+        }
+
+        public SSLListProductDetailsView(ProductDisplay product, SSLProductSearchResultsViewModel parentVM, ShoppingListDisplay shoppingList, List<ProductCoupon> productsCoupons, bool isFromUPC, string scanFrom)
+        {
+            InitializeComponent();
+            BindingContext = new SSLListProductDetailsViewModel(product, parentVM, shoppingList, productsCoupons, isFromUPC, scanFrom) { CurrentPage = this };
+        }
+
+        public SSLListProductDetailsView(ProductDisplay product, SSLListOrganizerViewModel parentViewModel, SSLFavoritesListViewModel favoritesListViewModel, FavoriteDisplay favoriteDisplay, ShoppingListDisplay shoppingList = null)
+        {
+            InitializeComponent();
+            BindingContext = new SSLListProductDetailsViewModel(product, parentViewModel, favoritesListViewModel, favoriteDisplay, shoppingList) { CurrentPage = this };
+        }
+
+        public SSLListProductDetailsView(ProductDisplay product, SSLListOrganizerViewModel parentViewModel, SSLAddFromFavoritesViewModel addFromfavoritesListViewModel, FavoriteDisplay favoriteDisplay, ShoppingListDisplay shoppingList)
+        {
+            InitializeComponent();
+            BindingContext = new SSLListProductDetailsViewModel(product, parentViewModel, addFromfavoritesListViewModel, favoriteDisplay, shoppingList) { CurrentPage = this };
+        }
+    }
+}

@@ -1,6 +1,6 @@
 // Stands in for the Salesforce Marketing Cloud SDK's entry (com.salesforce.marketingcloud.MarketingCloudSdk and its
 // InitializationStatus), which the first commit's binding (005) lacks. Plain: the SDK is ready at once, its inbox is
-// PushInbox, region messaging only keeps its switches, and no device registration happens.
+// PushInbox, region messaging only keeps its switches, and the device registration keeps what the app commits.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;
@@ -56,21 +56,56 @@ namespace Com.Salesforce.Marketingcloud
             public void UnregisterRegionTransitionEventListener(IRegionMessageManagerRegionTransitionEventListener p0) => listeners.Remove(p0);
         }
 
-        /// <summary>The device registration: nothing registers the device here, so its values stay unset.</summary>
+        /// <summary>The device registration: what the app's editor commits is kept here, in memory.</summary>
         sealed class RegistrationManagerStandIn : Java.Lang.Object, IRegistrationManager
         {
             public IDictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
-            public string ContactKey => null;
+            public string ContactKey { get; set; }
             public string DeviceId => null;
-            public string SignedString => null;
+            public string SignedString { get; set; }
             public string SystemToken => null;
             public ICollection<string> Tags { get; } = new List<string>();
 
-            /// <summary>The app never edits its registration; the stand-in has no editor.</summary>
-            public IRegistrationManagerEditor Edit() => throw new NotSupportedException("The Marketing Cloud stand-in has no registration editor.");
+            public IRegistrationManagerEditor Edit() => new EditorStandIn(this);
 
             public void RegisterForRegistrationEvents(IRegistrationManagerRegistrationEventListener p0) { }
             public void UnregisterForRegistrationEvents(IRegistrationManagerRegistrationEventListener p0) { }
+        }
+
+        /// <summary>Collects changes to the registration and applies them on Commit.</summary>
+        sealed class EditorStandIn : Java.Lang.Object, IRegistrationManagerEditor
+        {
+            readonly RegistrationManagerStandIn registration;
+            readonly List<Action> changes = new List<Action>();
+
+            public EditorStandIn(RegistrationManagerStandIn registration) => this.registration = registration;
+
+            IRegistrationManagerEditor Change(Action change)
+            {
+                changes.Add(change);
+                return this;
+            }
+
+            public IRegistrationManagerEditor AddTag(string p0) => Change(() => registration.Tags.Add(p0));
+            public IRegistrationManagerEditor AddTags(Java.Lang.IIterable p0) => this;
+            public IRegistrationManagerEditor AddTags(params string[] p0) => Change(() => { foreach (var tag in p0) registration.Tags.Add(tag); });
+            public IRegistrationManagerEditor ClearAttribute(string p0) => Change(() => registration.Attributes.Remove(p0));
+            public IRegistrationManagerEditor ClearAttributes(Java.Lang.IIterable p0) => this;
+            public IRegistrationManagerEditor ClearAttributes(params string[] p0) => Change(() => { foreach (var key in p0) registration.Attributes.Remove(key); });
+            public IRegistrationManagerEditor ClearTags() => Change(() => registration.Tags.Clear());
+            public IRegistrationManagerEditor RemoveTag(string p0) => Change(() => registration.Tags.Remove(p0));
+            public IRegistrationManagerEditor RemoveTags(Java.Lang.IIterable p0) => this;
+            public IRegistrationManagerEditor RemoveTags(params string[] p0) => Change(() => { foreach (var tag in p0) registration.Tags.Remove(tag); });
+            public IRegistrationManagerEditor SetAttribute(string p0, string p1) => Change(() => registration.Attributes[p0] = p1);
+            public IRegistrationManagerEditor SetContactKey(string p0) => Change(() => registration.ContactKey = p0);
+            public IRegistrationManagerEditor SetSignedString(string p0) => Change(() => registration.SignedString = p0);
+
+            public bool Commit()
+            {
+                changes.ForEach(change => change());
+                changes.Clear();
+                return true;
+            }
         }
     }
 

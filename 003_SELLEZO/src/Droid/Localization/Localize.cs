@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Threading;
 using SELLEZO.Localization;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Localization.Localize))]
 namespace SELLEZO.Droid.Localization
 {
     public class Localize : ILocalize

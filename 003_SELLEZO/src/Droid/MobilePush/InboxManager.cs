@@ -9,6 +9,7 @@ using SELLEZO.Helpers;
 using SELLEZO.Models;
 using SELLEZO.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.MobilePush.InboxManager))]
 namespace SELLEZO.Droid.MobilePush
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Android.OS;
 using SELLEZO.Services;
 using SELLEZO.Constants;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.AnalyticsService))]
 namespace SELLEZO.Droid.Services
 {
     public class AnalyticsService : IAnalyticsService

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using SELLEZO.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.AppTrackingTransparencyService))]
 namespace SELLEZO.Droid.Services
 {
     /// <summary>

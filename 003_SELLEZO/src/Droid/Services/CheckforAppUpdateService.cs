@@ -3,6 +3,7 @@ using SELLEZO.Droid.Helpers;
 using SELLEZO.Helpers;
 using AvailableUpdate = SELLEZO.Helpers.AppUpdate.AvailableUpdate;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.CheckforAppUpdateService))]
 namespace SELLEZO.Droid.Services
 {
     /// <summary>

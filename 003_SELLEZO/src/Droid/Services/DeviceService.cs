@@ -6,6 +6,7 @@ using SELLEZO.Services;
 using AndroidX.Core.App;
 using Android.Content;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.DeviceService))]
 namespace SELLEZO.Droid.Services
 {
     public class DeviceService : IDeviceServices

@@ -7,6 +7,7 @@ using Xamarin.Android.Net;
 using SELLEZO.Droid.Services;
 using SELLEZO.Helpers;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.HTTPClientHandlerCreationService_Android))]
 namespace SELLEZO.Droid.Services
 {
     

@@ -8,6 +8,7 @@ using SELLEZO.Droid.Services;
 using Android.Gms.Extensions;
 using SELLEZO.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.RemoteConfigurationService))]
 namespace SELLEZO.Droid.Services
 {
     public class RemoteConfigurationService : IRemoteConfigurationService

@@ -5,6 +5,7 @@ using SQLite;
 using SELLEZO.Services;
 using SELLEZO.Droid.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.SQLite_Android))]
 namespace SELLEZO.Droid.Services
 {
     public class SQLite_Android : ISQLite

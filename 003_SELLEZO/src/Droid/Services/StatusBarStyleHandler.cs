@@ -5,6 +5,7 @@ using SELLEZO.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.StatusBarStyleHandler))]
 namespace SELLEZO.Droid.Services
 {
     public class StatusBarStyleHandler : IStatusBarStyleHandler

@@ -13,6 +13,7 @@ using SELLEZO.Droid.Services;
 using SELLEZO.Helpers.StoreReview;
 using Task = Com.Google.Android.Play.Core.Tasks.Task;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Droid.Services.StoreReviewService))]
 namespace SELLEZO.Droid.Services
 {
     /// <summary>

@@ -7,6 +7,7 @@ using SELLEZO.Services;
 using static SELLEZO.Services.OffersServices;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Helpers.AppUpdate.AppUpdateService))]
 namespace SELLEZO.Helpers.AppUpdate
 {
     /// <summary>

@@ -5,6 +5,7 @@ using static SELLEZO.Services.OffersServices;
 using SELLEZO.Models.Recipes;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Services.Recipes.RecipeService))]
 namespace SELLEZO.Services.Recipes
 {
     /// <summary>

@@ -11,6 +11,7 @@ using SELLEZO.Models.Recipes;
 
 using Plugin.Connectivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Services.Recipes.Caching.RecipeCachingService))]
 namespace SELLEZO.Services.Recipes.Caching
 {
     /// <summary>

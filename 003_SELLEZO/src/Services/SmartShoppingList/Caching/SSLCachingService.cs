@@ -13,6 +13,7 @@ using SELLEZO.Services.SmartShoppingList.ShoppingListService;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Services.SmartShoppingList.Caching.SSLCachingService))]
 namespace SELLEZO.Services.SmartShoppingList.Caching
 {
     public class SSLCachingService : ISSLCachingService

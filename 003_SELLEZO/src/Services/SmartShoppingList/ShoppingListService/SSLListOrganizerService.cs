@@ -12,6 +12,7 @@ using SELLEZO.Enums;
 using SELLEZO.Helpers;
 using System.Linq;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELLEZO.Services.SmartShoppingList.ShoppingListService.SSLListOrganizerService))]
 namespace SELLEZO.Services.SmartShoppingList.ShoppingListService
 {
 	/// <summary>

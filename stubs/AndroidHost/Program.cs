@@ -108,24 +108,12 @@ namespace SELLEZO.AndroidHost
     public static class ServerSetting
     {
         /// <summary>
-        /// Sets SELLEZO.Constants.HTTPStrings.LocalServerUrl (static field or property) to <paramref name="baseUrl"/>.
-        /// Returns false, with a line on stderr, while the app has no such setting.
+        /// Sets SELLEZO.Constants.HTTPStrings.LocalServerUrl to <paramref name="baseUrl"/>, so that SetStrings points every
+        /// API base URL of the app at it.
         /// </summary>
-        // MARK: the single call site of the app's server setting; found by reflection until HTTPStrings gains it.
-        public static bool Apply(string baseUrl)
+        public static void Apply(string baseUrl)
         {
-            var type = Launcher.FindType("SELLEZO.Constants.HTTPStrings", "SELLEZO");
-            const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
-            var field = type?.GetField("LocalServerUrl", flags);
-            var property = type?.GetProperty("LocalServerUrl", flags);
-            if (field != null) field.SetValue(null, baseUrl);
-            else if (property?.SetMethod != null) property.SetValue(null, baseUrl);
-            else
-            {
-                Console.Error.WriteLine("[host] the app has no HTTPStrings.LocalServerUrl setting: it is not pointed at " + baseUrl);
-                return false;
-            }
-            return true;
+            SELLEZO.Constants.HTTPStrings.LocalServerUrl = baseUrl;
         }
     }
 

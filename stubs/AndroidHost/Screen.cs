@@ -197,11 +197,7 @@ namespace SELLEZO.AndroidHost
         /// <summary>A push message arrives: the Marketing Cloud stand-in's inbox holds it.</summary>
         public void Push(string url, string text) => Do(() =>
         {
-            // MARK: the host's one call into the Marketing Cloud stand-in's inbox, found by name until it exists.
-            var inbox = Launcher.FindType("SELLEZO.Stubs.MarketingCloud.PushInbox");
-            var deliver = inbox?.GetMethod("Deliver", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(string), typeof(string) }, null);
-            if (deliver == null) throw new ScreenException("no push inbox is available (SELLEZO.Stubs.MarketingCloud.PushInbox.Deliver)");
-            deliver.Invoke(null, new object[] { url, text ?? "" });
+            SELLEZO.Stubs.MarketingCloud.PushInbox.Deliver(url, text ?? "");
         });
 
         /// <summary>Android's back button: the open dialog, else the activity (which the app may give to the top popup).</summary>

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using Microsoft.AspNetCore.Builder;
+using SELLEZO.AndroidHost;
+using SELLEZO.Server;
+using Xunit;
+
+namespace SELLEZO.Tests
+{
+    /// <summary>
+    /// The app as the host plays it: the backend stand-in in-process, a fresh data folder, the
+    /// app's server setting pointed at the stand-in, and the manifest's launcher activity started.
+    /// One app runs per process, so every test that drives it belongs to the "App" collection.
+    /// </summary>
+    public sealed class AppFixture : IDisposable
+    {
+        public const string Email = "jordan.reyes@example.com";
+        public const string Password = "Grocer#2024";
+
+        public WebApplication Server { get; }
+        public Screen Screen { get; }
+
+        public AppFixture()
+        {
+            DataFolder.Use(Path.Combine(Path.GetTempPath(), "sellezo-tests-" + Guid.NewGuid().ToString("N")));
+            Server = BackendServer.StartAsync().GetAwaiter().GetResult();
+            ServerSetting.Apply(BackendServer.BaseAddress(Server));
+            Screen = Screen.Start(Launcher.Find());
+        }
+
+        /// <summary>
+        /// Signs in with the seeded account from the onboarding screen, unless a signed-in user
+        /// is already on MainPage.
+        /// </summary>
+        public void SignIn()
+        {
+            CloseOpenScreens();
+            if (Screen.Show().Contains("in MainPage"))
+                return;
+            Screen.Type("Email or phone number", Email);
+            Screen.Type("Password", Password);
+            Assert.Contains("in MainPage", Screen.Show());
+        }
+
+        /// <summary>
+        /// Signs out from the More tab, back to onboarding with the local data cleared.
+        /// </summary>
+        public void SignOut()
+        {
+            CloseOpenScreens();
+            if (!Screen.Show().Contains("in MainPage"))
+                return;
+            Screen.Tap("More");
+            Screen.Tap("Log Out");
+            if (Screen.Dialog != null)
+                Screen.Answer("Yes");
+            Assert.Contains("OnboardingPage", Screen.Show());
+        }
+
+        /// <summary>
+        /// Android's back button until only a tab's root or the onboarding screen is left.
+        /// </summary>
+        void CloseOpenScreens()
+        {
+            for (int i = 0; i < 10 && Screen.Dialog == null; i++)
+            {
+                var header = Screen.Show().Split('\n')[0];
+                if (header.StartsWith("== OnboardingPage") || header.Contains("in MainPage > NavigationPage") && Screen.TopPage.Navigation.NavigationStack.Count <= 1)
+                    return;
+                Screen.Back();
+            }
+        }
+
+        public void Dispose()
+        {
+            Screen.Quit();
+            Server.StopAsync().GetAwaiter().GetResult();
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+}

@@ -210,6 +210,14 @@ namespace SELLEZO.AndroidHost
                     }
                     return;
             }
+            // A checkable view of the app's own (its radio button): a bool IsChecked and a Text, drawn natively.
+            if (element is View checkable && !(element is Layout) && checkable.GetType().GetProperty("IsChecked")?.PropertyType == typeof(bool))
+            {
+                var label = checkable.GetType().GetProperty("Text")?.GetValue(checkable) as string;
+                var isChecked = (bool)checkable.GetType().GetProperty("IsChecked").GetValue(checkable);
+                Add(parent, KindOf(checkable), label, (isChecked ? "(*) " : "( ) ") + Quote(label), checkable);
+                return;
+            }
             // A view with items of its own (card and carousel views of other libraries).
             if (element is View other && !(element is Layout))
             {

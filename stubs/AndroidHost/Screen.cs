@@ -467,6 +467,13 @@ namespace SELLEZO.AndroidHost
                     case Entry _: case Editor _: case SearchBar _: case Picker _: case DatePicker _: case TimePicker _:
                         throw new ScreenException($"use type N TEXT for {KindOf(e)}");
                 }
+                // The app's own checkable view: a finger on a native radio button checks it.
+                if (e is View checkable && !(e is Layout) && checkable.GetType().GetProperty("IsChecked") is System.Reflection.PropertyInfo isChecked
+                    && isChecked.PropertyType == typeof(bool) && isChecked.CanWrite)
+                {
+                    isChecked.SetValue(checkable, true);
+                    return;
+                }
                 if (e is View view)
                 {
                     var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().Where(g => g.NumberOfTapsRequired <= 1).ToList();

@@ -359,11 +359,20 @@ namespace SELLEZO
 
         protected override void OnAppLinkRequestReceived(Uri uri)
         {
+            // An app link that is not a shortcut goes through the deep link routes.
+            if (uri != null && !uri.ToString().StartsWith(AppShortcutUriBase, StringComparison.OrdinalIgnoreCase))
+            {
+                DeepLinkHelper.DeepLinkRouting(uri.ToString(), IntentMode.DeepLink);
+                return;
+            }
+
             var uri1 = uri?.ToString().Replace(AppShortcutUriBase, "");
             if (!string.IsNullOrEmpty(uri1))
             {
                 try
                 {
+                    // The Home page opens the shortcut's view from this setting when it appears.
+                    ApplicationSettings.AppShortcutLink = uri1;
                     // Our main page is a Multi-Page<Page>!!!
                     // We have to update the reference to the MainPage!
                     Page mypage = MainPage;
@@ -383,7 +392,17 @@ namespace SELLEZO
                             var AppShortcutLinkData = ApplicationSettings.AppShortcutLink;
                             // If WALLET, MYSTERYBONUS or SHOPPINGLIST
                             if (AppShortcutLinkData == ShortcutOption1 || AppShortcutLinkData == ShortcutOption2 || AppShortcutLinkData == ShortcutOption3)
-                                parentpage.CurrentPage = parentpage.Children[parentpage.HomeTabIndex]; // This method of routing only works with MultiPage<Page>ss
+                            {
+                                var homeTab = parentpage.Children[parentpage.HomeTabIndex];
+                                bool wasOnHome = parentpage.CurrentPage == homeTab;
+                                parentpage.CurrentPage = homeTab; // This method of routing only works with MultiPage<Page>ss
+                                // Already on Home, the page does not appear again, so the view is opened here.
+                                if (wasOnHome && ((NavigationPage)homeTab).CurrentPage.BindingContext is ViewModels.Home.HomePageViewModel homeVM)
+                                {
+                                    ApplicationSettings.AppShortcutLink = "";
+                                    homeVM.OpenView(AppShortcutLinkData);
+                                }
+                            }
                         }
                     });
                 }

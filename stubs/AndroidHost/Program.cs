@@ -97,6 +97,8 @@ namespace SELLEZO.AndroidHost
         {
             dir = System.IO.Path.GetFullPath(dir);
             Directory.CreateDirectory(dir);
+            // SpecialFolder.Personal is HOME/Documents on Linux and reads as "" while that folder is missing.
+            Directory.CreateDirectory(System.IO.Path.Combine(dir, "Documents"));
             Path = dir;
             Environment.SetEnvironmentVariable("HOME", dir);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);

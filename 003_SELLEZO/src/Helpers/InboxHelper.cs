@@ -26,6 +26,16 @@ namespace SELLEZO.Helpers
                 if (messages == null || messages.Count == 0)
                     return;
 
+                // The device's inbox holds the signed-in contact's messages: one without a
+                // ContactKey is theirs, and one without an end date does not expire.
+                foreach (var message in messages)
+                {
+                    if (string.IsNullOrEmpty(message.ContactKey))
+                        message.ContactKey = CustomerInfoHelper.Instance.GetCustomerMemberId();
+                    if (message.EndDate == null)
+                        message.EndDate = DateTime.MaxValue;
+                }
+
                 await InboxNotificationModelDatabase.AddMultipleInboxMessageAsync(messages).ConfigureAwait(false);
             }
             catch (Exception ex)

@@ -271,6 +271,13 @@ namespace SELLEZO.Services
 
 
             /// <summary>
+            /// Enrollment's save: the customer dictionary, password included, goes to
+            /// Customer/SaveCustomerInAzure as SaveCustomerInfo sends it.
+            /// </summary>
+            public Task<GetCustomerResponseV3> SaveCustomerInAzure(Dictionary<string, object> saveCustomerData) =>
+                SaveCustomerInfo(false, true, saveCustomerData);
+
+            /// <summary>
             /// Saves the full record through Customer/SaveCustomerInAzure with api-version 5.0 and
             /// returns the customer in the V3 shape. On success it also updates the stored alias
             /// number. Every failure yields null.

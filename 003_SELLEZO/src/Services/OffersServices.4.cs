@@ -185,7 +185,7 @@ namespace SELLEZO.Services
 
 
             public async System.Threading.Tasks.Task<SELLEZO.Models.JALVIRIO.GetCustomerResponseV3> SaveCustomerInAzure(System.Collections.Generic.Dictionary<string, object> saveCustomerData,
-                 bool isSavePin = false, bool isSavePassword = false)
+                 bool isSavePin, bool isSavePassword)
             {
                 SELLEZO.Models.JALVIRIO.GetCustomerResponseV3 customerGetResponse
                            = new Models.JALVIRIO.GetCustomerResponseV3();

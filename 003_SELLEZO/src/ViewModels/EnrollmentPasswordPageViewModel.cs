@@ -470,7 +470,6 @@ namespace SELLEZO.ViewModels
                             ApplicationSettings.IsUserNetNewUserPreEnrolledUserBefore = _isPreEnrolledUser;
                             // Both flags are set to true together.
                             ApplicationSettings.IsSMSVerificationCodeValidated = ApplicationSettings.IsUserSetPasswordPIN = true;
-                            Application.Current.MainPage = new MainPage(null);
                         }
 
                         // The home screen opens whether or not the profile cache was filled.

@@ -239,7 +239,7 @@ namespace SELLEZO.ViewModels
 
         public async Task ExecuteResetButtonClickCommand()
         {
-            if(!IsInputValidPassword && !IsInputValidConfirm) { return; }
+            if(!IsInputValidPassword || !IsInputValidConfirm) { return; }
             if (IsChangePasswordPageBusy) { return; } // don't execute command
             try
             {

@@ -401,10 +401,10 @@ namespace SELLEZO.ViewModels
                 // were.
                 if (RewardPoints != null)
                 {
-                    // The savings store in brackets is added only when the total parses above
-                    // zero. For example, a total of "0" gives just the number and the label.
+                    // The savings store in brackets is added only when the total (commas stripped)
+                    // parses above zero. For example, a total of "0" gives just the number and the label.
                     GroceriesPoints = string.Format(RewardPoints.TotalPoints) + TranslateExtension.ProvideValue("WalletSheetGroceriesPointsLabel") +
-                                      (ConvertTo.Int32(RewardPoints.TotalPoints) > 0 ? string.Format("({0})", RewardPoints.SavingsStore) : "");
+                                      (ConvertTo.Int32(RewardPoints.TotalPoints?.Replace(",", "")) > 0 ? string.Format("({0})", RewardPoints.SavingsStore) : "");
                     int _expiringPoints = 0;
                     // Commas are stripped so "1,200" parses as 1200. A null value fails the parse,
                     // and the text is then cleared.

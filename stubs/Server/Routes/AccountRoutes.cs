@@ -72,7 +72,8 @@ namespace SELLEZO.Server
             On(app, "POST", SavePreference, "/MyPreferencesServices/MyPreferences/SaveCustomerPreference", Prefix.AZ + "/Customer/SavePreference");
             // App version, review prompt, home personalisation.
             On(app, "POST", AppVersion, Prefix.MCI + "/GetAppVersion");
-            On(app, "POST", async (ctx, s) => Bearer(ctx, s) == null ? Unauthorized() : await AppVersion(ctx, s), Prefix.MF + "/Customer/GetAppVersion");
+            // The app asks at launch, before anyone signs in, so no member token is needed.
+            On(app, "POST", AppVersion, Prefix.MF + "/Customer/GetAppVersion");
             On(app, "GET", ReviewStatus, Prefix.MF + "/Customer/GetAppReviewStatus");
             On(app, "POST", PersonalizedTiles, Prefix.MF + "/Customer/GetPersonalizedTiles");
             On(app, "GET", PersonalizedTiles, "/ProductCategory/GetShoppingTrip");
@@ -140,7 +141,8 @@ namespace SELLEZO.Server
             {
                 var a = s.ByEmail(email);
                 if (a == null) return J.Send(400, new JsonObject { ["IsSuccessful"] = false, ["ErrorMessages"] = new JsonArray("No customer has this email address.") });
-                Console.Error.WriteLine($"[server] authorization e-mail to {a.Email}");
+                var code = Q(ctx, "AuthCode");
+                Console.Error.WriteLine($"[server] authorization e-mail to {a.Email}" + (string.IsNullOrEmpty(code) ? "" : $", code {code}"));
                 return J.Ok(new JsonObject { ["Customer"] = CustomerJson(a), ["IsSuccessful"] = true, ["ErrorMessages"] = new JsonArray() });
             }
         }
@@ -291,6 +293,8 @@ namespace SELLEZO.Server
             {
                 var a = s.ByPhone(phone);
                 if (a == null) return J.Status(legacy ? 400 : 404, "No customer has this phone number.");
+                // Phone sign-in starts with this look-up; the code texted to the customer is the account's SMS code.
+                if (!string.IsNullOrEmpty(a.SmsCode)) Console.Error.WriteLine($"[server] SMS code {a.SmsCode} to {a.Phone}");
                 return J.Ok(V5(a));
             }
         }

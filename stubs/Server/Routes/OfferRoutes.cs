@@ -216,7 +216,13 @@ namespace SELLEZO.Server
                     var since = J.Date(o, "CouponBeginDate");
                     var counted = purchases.Where(t => J.Date(t, "DateCreated") >= since).ToList();
                     c["TransactionCount"] = counted.Count.ToString();
-                    c["TotalSpend"] = counted.Sum(t => J.D(t, "Spend")).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+                    // Spend in cents, as the app reads TotalSpend and TotalTransactionSpend.
+                    var cents = (int)Math.Round(counted.Sum(t => J.D(t, "Spend")) * 100);
+                    c["TotalSpend"] = cents.ToString();
+                    // A loaded reward whose goal is met has been earned: the app congratulates "USED" ones.
+                    int goalCount = J.I(o, "TotalTransactionCount"), goalSpend = J.I(o, "TotalTransactionSpend");
+                    if (J.S(c, "State") == "LOADED" && (goalCount > 0 && counted.Count >= goalCount || goalSpend > 0 && cents >= goalSpend))
+                        c["Status"] = "USED";
                     return c;
                 });
                 return J.Ok(Page(items, body));
@@ -325,7 +331,7 @@ namespace SELLEZO.Server
             }
         }
 
-        /// <summary>Turns a legacy coupon link (its last number is the coupon id) into the app's deal link.</summary>
+        /// <summary>Turns a legacy coupon link (its last number is the coupon id) into the coupon's web link, https://…/coupon?id=ID, which the app reads.</summary>
         static async Task<IResult> Redirect(HttpContext ctx, BackendState s)
         {
             var body = await J.Body(ctx);
@@ -336,7 +342,7 @@ namespace SELLEZO.Server
             {
                 if (id == null || s.Offer(id) == null)
                     return J.Send(404, new JsonObject { ["RedirectedUrl"] = null, ["IsSuccess"] = false, ["ErrorMessage"] = "No offer for this link." });
-                return J.Ok(new JsonObject { ["RedirectedUrl"] = "mellevio://deals/detail/from/Neptune/" + id, ["IsSuccess"] = true, ["ErrorMessage"] = null });
+                return J.Ok(new JsonObject { ["RedirectedUrl"] = "https://www.mellevio.com/coupon?id=" + id, ["IsSuccess"] = true, ["ErrorMessage"] = null });
             }
         }
     }

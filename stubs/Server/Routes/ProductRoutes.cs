@@ -30,11 +30,13 @@ namespace SELLEZO.Server
 
         public static JsonObject ByCode(BackendState s, long code) => J.Objects(s.Products).FirstOrDefault(p => Code(p) == code);
 
-        /// <summary>Live offers that name the product's UPC.</summary>
+        /// <summary>Live offers that name the product's UPC (offers list UPCs without the check digit, as the app reads them).</summary>
         public static IEnumerable<JsonObject> OffersFor(BackendState s, JsonObject p)
         {
             var now = DateTime.Now;
-            return J.Objects(s.Offers).Where(o => J.Strings(o, "ItemUPCInc").Contains(Upc(p)) && J.Date(o, "CouponEndDate") >= now.Date);
+            var upc = Upc(p) ?? "";
+            var bare = upc.Length > 1 ? upc.Substring(0, upc.Length - 1).TrimStart('0') : "";
+            return J.Objects(s.Offers).Where(o => J.Strings(o, "ItemUPCInc").Any(u => u.TrimStart('0') == bare) && J.Date(o, "CouponEndDate") >= now.Date);
         }
 
         /// <summary>A catalogue product as a search result (ProductResult), with HasCoupons worked out.</summary>

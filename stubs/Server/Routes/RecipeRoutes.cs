@@ -37,7 +37,8 @@ namespace SELLEZO.Server
             }
         }
 
-        static JsonObject Find(BackendState s, string id) => J.Objects(s.Recipes).FirstOrDefault(r => J.S(r, "RecipeId") == id);
+        /// <summary>The recipe with this id, in any case (deep links arrive lower-cased).</summary>
+        static JsonObject Find(BackendState s, string id) => J.Objects(s.Recipes).FirstOrDefault(r => string.Equals(J.S(r, "RecipeId"), id, StringComparison.OrdinalIgnoreCase));
         static List<string> Cats(JsonObject r) => J.Strings(r, "CategoryIDs");
 
         /// <summary>A seed recipe as the app's Recipe: categories expanded, like counts and the member's favourite flag worked out.</summary>
@@ -52,7 +53,7 @@ namespace SELLEZO.Server
             s.RecipeLikes.TryGetValue(id, out var likes);
             int up = likes?.Count(x => x.Value) ?? 0, down = likes?.Count(x => !x.Value) ?? 0;
             o["Likes"] = up; o["Dislikes"] = down;
-            o["PercentageLike"] = up + down == 0 ? 0 : 100 * up / (up + down);
+            o["PercentageLike"] = Rating(s, id);
             o["RecipeFavorite"] = member != null && member.FavoriteRecipes.Contains(id);
             o["RecipeLike"] = member != null && likes != null && likes.TryGetValue(member.MemberId, out var l) ? l : (bool?)null;
             return o;
@@ -72,16 +73,37 @@ namespace SELLEZO.Server
             {
                 "name" or "az" or "alphabetical" => list.OrderBy(r => J.S(r, "RecipeName")),
                 "popular" or "likes" or "mostliked" => list.OrderByDescending(r => s.RecipeLikes.TryGetValue(J.S(r, "RecipeId"), out var d) ? d.Count(x => x.Value) : 0),
-                "quickest" or "time" => list.OrderBy(r => J.I(r, "TotalTimeMins")),
+                "rating" => list.OrderByDescending(r => Rating(s, J.S(r, "RecipeId"))),
+                "quickest" or "time" or "totaltime" => list.OrderBy(r => J.I(r, "TotalTimeMins")),
                 _ => list.OrderByDescending(r => J.Date(r, "DateAdded"))
             };
+
+        /// <summary>The share of likes among likes and dislikes, in percent (0 with none).</summary>
+        static int Rating(BackendState s, string id)
+        {
+            s.RecipeLikes.TryGetValue(id, out var likes);
+            int up = likes?.Count(x => x.Value) ?? 0, down = likes?.Count(x => !x.Value) ?? 0;
+            return up + down == 0 ? 0 : 100 * up / (up + down);
+        }
+
+        /// <summary>The list filters of a post: all of CategoryFilter, any of CategoryOrFilter, at most TotalTimeMins.</summary>
+        static IEnumerable<JsonObject> Filtered(IEnumerable<JsonObject> list, JsonNode post)
+        {
+            var all = J.Strings(post, "CategoryFilter");
+            var any = J.Strings(post, "CategoryOrFilter");
+            var maxTime = J.I(post, "TotalTimeMins");
+            return list.Where(r => J.B(r, "IsActive", true)
+                && all.All(c => Cats(r).Contains(c))
+                && (any.Count == 0 || any.Any(c => Cats(r).Contains(c)))
+                && (maxTime <= 0 || J.I(r, "TotalTimeMins") <= maxTime));
+        }
 
         /// <summary>Recipes sharing a category with the given one, most shared categories first.</summary>
         static IEnumerable<JsonObject> SimilarTo(BackendState s, JsonObject r) =>
             J.Objects(s.Recipes).Where(x => x != r && J.B(x, "IsActive", true))
                 .Select(x => (x, n: Cats(x).Intersect(Cats(r)).Count())).Where(x => x.n > 0).OrderByDescending(x => x.n).Select(x => x.x);
 
-        /// <summary>Recipe list: filters (all of CategoryFilter, any of CategoryOrFilter, at most TotalTimeMins), sort, page; with RecipeID, the recipes similar to it.</summary>
+        /// <summary>Recipe list: filters, sort, page; with RecipeID, that one recipe as it is now (the detail page reloads it after a like).</summary>
         static async Task<IResult> List(HttpContext ctx, BackendState s)
         {
             var post = await J.Body(ctx);
@@ -92,26 +114,23 @@ namespace SELLEZO.Server
                 if (!string.IsNullOrEmpty(id))
                 {
                     var r = Find(s, id);
-                    return r == null ? J.Status(404, "Unknown recipe.") : J.Ok(Result(s, SimilarTo(s, r), post, member));
+                    return r == null ? J.Status(404, "Unknown recipe.") : J.Ok(Result(s, new[] { r }, post, member));
                 }
-                var all = J.Strings(post, "CategoryFilter");
-                var any = J.Strings(post, "CategoryOrFilter");
-                var maxTime = J.I(post, "TotalTimeMins");
-                var list = J.Objects(s.Recipes).Where(r => J.B(r, "IsActive", true)
-                    && all.All(c => Cats(r).Contains(c))
-                    && (any.Count == 0 || any.Any(c => Cats(r).Contains(c)))
-                    && (maxTime <= 0 || J.I(r, "TotalTimeMins") <= maxTime));
-                return J.Ok(Result(s, Sorted(s, list, J.S(post, "SortOrder")), post, member));
+                return J.Ok(Result(s, Sorted(s, Filtered(J.Objects(s.Recipes), post), J.S(post, "SortOrder")), post, member));
             }
         }
 
+        /// <summary>The recipes similar to RecipeID, with the list filters; sorted when a SortOrder is given, else most shared categories first.</summary>
         static async Task<IResult> Similar(HttpContext ctx, BackendState s)
         {
             var post = await J.Body(ctx);
             lock (s.Gate)
             {
                 var r = Find(s, J.S(post, "RecipeID"));
-                return r == null ? J.Status(404, "Unknown recipe.") : J.Ok(Result(s, SimilarTo(s, r), post, s.ByMember(J.S(post, "MemberID"))));
+                if (r == null) return J.Status(404, "Unknown recipe.");
+                var list = Filtered(SimilarTo(s, r), post);
+                var order = J.S(post, "SortOrder");
+                return J.Ok(Result(s, string.IsNullOrEmpty(order) ? list : Sorted(s, list, order), post, s.ByMember(J.S(post, "MemberID"))));
             }
         }
 

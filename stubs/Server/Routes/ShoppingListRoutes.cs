@@ -89,7 +89,7 @@ namespace SELLEZO.Server
             {
                 var (a, err) = Member(ctx, s);
                 if (err != null) return Task.FromResult(err);
-                var lists = a.Lists.Where(l => !J.B(l, "IsDelete")).OrderBy(l => J.S(l, "CreatedDate")).Select(l => l.DeepClone());
+                var lists = a.Lists.Where(l => !J.B(l, "IsDelete")).OrderBy(l => J.S(l, "CreatedDate")).Select(l => InStore(s, (JsonObject)l.DeepClone()));
                 return Task.FromResult(J.Ok(J.Array(lists)));
             }
         }
@@ -233,7 +233,15 @@ namespace SELLEZO.Server
         });
 
         static Task<IResult> Products(HttpContext ctx, BackendState s) =>
-            OnList(ctx, s, (a, list, _) => J.Ok(J.Array(Items(list).Select(x => x.Item.DeepClone()))));
+            OnList(ctx, s, (a, list, _) => J.Ok(J.Array(Items(InStore(s, (JsonObject)list.DeepClone())).Select(x => x.Item.DeepClone()))));
+
+        /// <summary>A list as the store sees it: a product is available there when the catalogue carries its code.</summary>
+        static JsonObject InStore(BackendState s, JsonObject list)
+        {
+            foreach (var p in Arr(list, "Products").OfType<JsonObject>())
+                p["IsAvailableInStore"] = ProductRoutes.ByCode(s, (long)J.D(p, "ProductWDCode")) != null;
+            return list;
+        }
 
         static Task<IResult> Sync(HttpContext ctx, BackendState s)
         {

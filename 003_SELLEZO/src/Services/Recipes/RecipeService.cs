@@ -81,13 +81,15 @@ namespace SELLEZO.Services.Recipes
         }
 
         /// <summary>
-        /// Returns null when the request throws; otherwise whatever string the backend sent.
+        /// Returns null when the request throws; otherwise whatever string the backend sent. The
+        /// favourite is saved for the signed-in member unless the caller named one.
         /// </summary>
         public async Task<string> SaveFavorites(SaveRecipeFavorites recipeFavorites)
         {
             string result = null;
             try
             {
+                recipeFavorites.MemberID ??= Helpers.CustomerInfoHelper.Instance.GetCustomerMemberId();
                 result=await restService.SaveRecipeFavorites(recipeFavorites);
             }
             catch (Exception ex)

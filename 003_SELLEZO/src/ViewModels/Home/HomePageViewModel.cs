@@ -1843,9 +1843,11 @@ namespace SELLEZO.ViewModels.Home
         List<ProductDisplay> MaptoProduct(List<ProductResult> productResult, List<PriceType> priceTypes)
         {
             bool isAlcoholPromoEnabled = CustomerInfoHelper.Instance.IsAlcoholPromoEligible();
+            var mapped = new List<ProductDisplay>();
 
             foreach (var result in productResult)
             {
+                ProductDisplay productDisplay;
                 Product product = SelectedShoppingList?.Products.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
                 if (product == null)
                 {
@@ -1869,10 +1871,10 @@ namespace SELLEZO.ViewModels.Home
 
                 UpdatePricingProperties(productDisplay.Product.PriceType, productDisplay, priceTypes, isAlcoholPromoEnabled);
                 productDisplay.Product.PromoEnddate = result.PromoEnddate;
-                Products.Add(productDisplay);
+                mapped.Add(productDisplay);
 
             }
-            return Products;
+            return mapped;
         }
 
         void LoadDefaultItems()

@@ -1033,7 +1033,7 @@ namespace SELLEZO.ViewModels.Profile
             AccountSettingsServices accountSettings = new AccountSettingsServices();
             // ConfigureAwait(true) resumes on the captured context, which is needed because the
             // bound MyInterestItems collection is assigned after this await.
-            var data = await accountSettings.GetCustomerPreference().ConfigureAwait(true);
+            var data = await accountSettings.GetCustomerPreferenceAsync().ConfigureAwait(true);
 
             try
             {
@@ -1185,7 +1185,7 @@ namespace SELLEZO.ViewModels.Profile
                     }
 
                     AccountSettingsServices accountSettings = new AccountSettingsServices();
-                    var response = await accountSettings.SaveCustomerPreference(data);
+                    var response = await accountSettings.SaveCustomerPreferenceAsync(data);
 
                     // Pending toggles are cleared only when the response carries a status.
                     // Otherwise they stay pending and are sent again with the next save.

@@ -2679,6 +2679,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList {
             // GetAllClippedCouponsAndDeals hides it.
             if (!IsCouponsLoaded) {
                 await this.ShowOrHideBusyIndicator(true);
+                await GetAllClippedCouponsAndDeals();
             }
         }
 

@@ -102,15 +102,16 @@ namespace SELLEZO.Views.Recipes
 
         /// <summary>
         /// ItemClickCommand is read when the selection changes rather than cached, so the latest
-        /// bound command runs. If the selection is cleared, SelectedItem is null and null is passed
-        /// to the command.
+        /// bound command runs. The selection is then cleared, so the same item can be tapped
+        /// again; clearing it runs no command.
         /// </summary>
         void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var carouselCollection = sender as CollectionView;
-            if (carouselCollection != null)
+            if (carouselCollection?.SelectedItem != null)
             {
                 ItemClickCommand?.Execute(carouselCollection.SelectedItem);
+                carouselCollection.SelectedItem = null;
             }
         }
 

@@ -23,15 +23,16 @@ namespace SELLEZO.Services.Recipes.Caching
     {
         /// <summary>
         /// futureMinutes is handed on as the expiry (the service keeps entries for whole days).
-        /// With failOnEmpty a missing cached value is fetched again instead of returned.
+        /// With failOnEmpty the server is asked first, so a read right after a change (a new
+        /// favourite) shows it; only when that gives nothing is the cached value returned.
         /// </summary>
         public static async Task<T> GetAsync<T>(this IRecipeCachingService service, string serviceName, int futureMinutes = 7, bool failOnEmpty = false,
             RecipeListPostData data = null)
         {
-            T result = await service.GetAsync<T>(serviceName, futureMinutes, false, data);
+            T result = await service.GetAsync<T>(serviceName, futureMinutes, failOnEmpty, data);
             if (failOnEmpty && result == null)
             {
-                result = await service.GetAsync<T>(serviceName, futureMinutes, true, data);
+                result = await service.GetAsync<T>(serviceName, futureMinutes, false, data);
             }
             return result;
         }

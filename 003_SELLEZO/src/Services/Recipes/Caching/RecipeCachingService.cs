@@ -37,6 +37,9 @@ namespace SELLEZO.Services.Recipes.Caching
                 // "ListRecipe5120".
                 if (recipeListPostData != null)
                 {
+                    // A query for one recipe (or for the recipes similar to it) is kept apart
+                    // from the plain lists.
+                    serviceKey += recipeListPostData.RecipeID;
                     if (recipeListPostData.CategoryFilter?.Count == 1)
                     {
                         serviceKey = serviceKey + recipeListPostData.CategoryFilter[0] + recipeListPostData.SortOrder + recipeListPostData.PaginationOffset;

@@ -18,12 +18,18 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLListDetail
         /// counters are reset. The product is recorded as checked only when the list is not in
         /// manage mode.
         /// </summary>
-        private void ChkProductCheckedChanged(object sender, System.EventArgs e)
+        private void ChkProductCheckedChanged(object sender, CheckedChangedEventArgs e)
         {
             if (this.Parent?.BindingContext != null)
             {
                 // parent container holds the instance of viewmodel for listview
                 SSLListDetailViewModel viewModel = this.Parent.BindingContext as SSLListDetailViewModel;
+                // The box also reports a change when the row is bound; only a box whose state
+                // differs from the list its product sits in was tapped.
+                if (!(this.BindingContext is ProductDisplay product) || viewModel.CheckedProductList?.Contains(product) == product.IsSelected)
+                {
+                    return;
+                }
                 if (viewModel.ShowStoreDetails)
                 {
                     viewModel.ShowStoreDetails = false;

@@ -1,0 +1,309 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using SELLEZO.Settings;
+using Xunit;
+
+namespace SELLEZO.Tests
+{
+    /// <summary>
+    /// The More tab (profile, preferences, my store, legal, pharmacy link, sign out), the inbox,
+    /// deep links and shortcuts, driven through the host's screen. Each test starts from SignIn
+    /// or SignOut and ends on a tab root (the More menu) or onboarding.
+    /// </summary>
+    [Collection("App")]
+    public class MoreTabTests
+    {
+        readonly AppFixture app;
+
+        public MoreTabTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        /// <summary>Runs an action and returns what the app printed to the console meanwhile.</summary>
+        static string Printed(Action action)
+        {
+            var original = Console.Out;
+            var capture = new StringWriter();
+            Console.SetOut(capture);
+            try { action(); }
+            finally { Console.SetOut(original); }
+            return capture.ToString();
+        }
+
+        /// <summary>
+        /// The More tab's menu: dialogs and popups are closed, the More tab selected, and its
+        /// sub-screens unwound with Android's back button.
+        /// </summary>
+        void OpenMenu()
+        {
+            for (int i = 0; i < 12; i++)
+            {
+                if (app.Screen.Dialog != null) { app.Screen.Back(); continue; }
+                var screen = app.Screen.Show();
+                if (screen.Contains("Tab \"More\" *") && screen.Contains("[Log Out]"))
+                    return;
+                if (screen.StartsWith("== ProfilePage"))
+                    app.Screen.Back();
+                else if (screen.Split('\n')[0].EndsWith("in MainPage > NavigationPage") && app.Screen.TopPage.Navigation.NavigationStack.Count <= 1)
+                    app.Screen.Tap("More");
+                else
+                    app.Screen.Back();
+            }
+            Assert.Contains("[Log Out]", app.Screen.Show());
+        }
+
+        /// <summary>Signed in, on the More menu.</summary>
+        void StartOnMenu()
+        {
+            app.SignIn();
+            OpenMenu();
+        }
+
+        /// <summary>Lets the app's timed steps (the pause after a save) run until the screen shows <paramref name="text"/>.</summary>
+        string WaitFor(string text, int seconds = 5)
+        {
+            var screen = app.Screen.Show();
+            for (int i = 0; i < seconds * 4 && !screen.Contains(text); i++)
+            {
+                Thread.Sleep(250);
+                app.Screen.Settle();
+                screen = app.Screen.Show();
+            }
+            Assert.Contains(text, screen);
+            return screen;
+        }
+
+        /// <summary>Taps the first <paramref name="button"/> after the element whose text starts with <paramref name="anchor"/>.</summary>
+        void TapAfter(string anchor, string button)
+        {
+            app.Screen.Show();
+            var items = app.Screen.Items.ToList();
+            int at = items.FindIndex(i => i.Text != null && i.Text.StartsWith(anchor));
+            Assert.True(at >= 0, "nothing reads " + anchor);
+            var target = items.Skip(at).First(i => i.Text == button);
+            app.Screen.Tap(target.Number);
+        }
+
+        /// <summary>Searches the store locator for a zip and taps the suggestion, then shows the list.</summary>
+        void SearchStores(string zip)
+        {
+            // The host waits for a quiet main thread after typing into the search box, which the
+            // open map never gives; a short wait is enough for the suggestions.
+            var wait = app.Screen.SettleTimeout;
+            app.Screen.SettleTimeout = TimeSpan.FromSeconds(1);
+            try { app.Screen.Type("City, state or ZIP", zip); }
+            finally { app.Screen.SettleTimeout = wait; }
+            app.Screen.Show();
+            app.Screen.Tap(app.Screen.Items.Last(i => i.Text == zip).Number);
+        }
+
+        /// <summary>Makes the store at <paramref name="street"/> (found by <paramref name="zip"/>) my store.</summary>
+        void MakeMyStore(string zip, string street, Action first = null)
+        {
+            app.Screen.Tap("Change my store");
+            Assert.StartsWith("== SelectStorePage", app.Screen.Show());
+            first?.Invoke();
+            SearchStores(zip);
+            if (app.Screen.Show().Contains("storelistviewicon"))
+                app.Screen.Tap("storelistviewicon");
+            var printed = Printed(() => TapAfter(street, "Make My Store"));
+            Assert.Contains("[toast] Your store has been updated.", printed);
+        }
+
+        [Fact]
+        public void My_profile_shows_the_member_and_saves_edited_personal_info()
+        {
+            StartOnMenu();
+            app.Screen.Tap("My Profile");
+            var profile = app.Screen.Show();
+            Assert.Contains("Jordan Reyes", profile);
+            Assert.Contains("jordan.reyes@example.com", profile);
+
+            app.Screen.Tap("Edit personal info");
+            // A blank first name is refused without a call.
+            app.Screen.Type("Jordan", "");
+            app.Screen.Tap("Save");
+            Assert.Contains("Please check the highlighted fields.", app.Screen.Show());
+
+            app.Screen.Type("First name", "Jordan");
+            app.Screen.Type("Address", "100 Main St");
+            var printed = Printed(() => app.Screen.Tap("Save"));
+            Assert.Contains("[toast] Your information has been updated.", printed);
+            // After its pause the form closes on My Profile; reopened, it shows the saved address.
+            WaitFor("[Edit personal info]");
+            app.Screen.Tap("Edit personal info");
+            Assert.Contains("Entry \"100 Main St\"", app.Screen.Show());
+            OpenMenu();
+        }
+
+        [Fact]
+        public void Change_password_refuses_a_new_password_that_breaks_the_rules()
+        {
+            StartOnMenu();
+            app.Screen.Tap("My Profile");
+            app.Screen.Tap("Change Password");
+
+            // A new password that breaks the rules is refused before any call.
+            app.Screen.Type("Current password", "Grocer#2024");
+            app.Screen.Type("New password", "short");
+            app.Screen.Type("Confirm new password", "short");
+            app.Screen.Show();
+            app.Screen.Tap(app.Screen.Items.Last(i => i.Text == "Change Password").Number);
+            Assert.Contains("Must contain 8 to 16 characters", app.Screen.Show());
+            OpenMenu();
+        }
+
+        [Fact]
+        public void My_interests_are_saved_to_the_server_and_read_back()
+        {
+            StartOnMenu();
+            app.Screen.Tap("My Preferences");
+            Assert.Contains("Riverside Plaza - #1234", app.Screen.Show());
+
+            app.Screen.Tap("Vegan");
+            app.Screen.Tap("Save interests");
+            OpenMenu();
+
+            app.Screen.Tap("My Preferences");
+            var screen = app.Screen.Show();
+            var vegan = screen.IndexOf("Label \"Vegan\"");
+            Assert.Contains("CheckBox [x]", screen.Substring(vegan - 30, 30));
+
+            // Toggle it back.
+            app.Screen.Tap("Vegan");
+            app.Screen.Tap("Save interests");
+            OpenMenu();
+        }
+
+        [Fact]
+        public void My_store_is_found_by_zip_and_made_my_store()
+        {
+            StartOnMenu();
+            app.Screen.Tap("My Preferences");
+            try
+            {
+                MakeMyStore("32073", "1520 Park Ave", () =>
+                {
+                    // A zip too short is refused with a message, without a search.
+                    var printed = Printed(() => SearchStores("3207"));
+                    Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
+                });
+                Assert.Contains("Park Avenue Center - #1240", WaitFor("Favorite Location"));
+            }
+            finally
+            {
+                // Back to the seeded store for the other tests.
+                OpenMenu();
+                app.Screen.Tap("My Preferences");
+                MakeMyStore("32204", "18 Riverside Ave");
+                Assert.Contains("Riverside Plaza - #1234", WaitFor("Favorite Location"));
+                OpenMenu();
+            }
+        }
+
+        [Fact]
+        public void My_store_details_show_hours_and_call_the_store()
+        {
+            StartOnMenu();
+            app.Screen.Tap("My Preferences");
+            app.Screen.Tap("Store details");
+            var details = app.Screen.Show();
+            Assert.Contains("18 Riverside Ave", details);
+            Assert.Contains("Store hours", details);
+
+            app.Screen.Tap("+1 (904) 555 - 0100");
+            Assert.Contains("PhoneNumberDeviceDialer", app.Screen.Show());
+            var printed = Printed(() => app.Screen.Tap("Call Now"));
+            Assert.Contains("[dialer]", printed);
+            OpenMenu();
+        }
+
+        [Fact]
+        public void Legal_policies_open_in_the_page_and_the_pharmacy_link_opens_the_store()
+        {
+            StartOnMenu();
+            app.Screen.Tap("Legal");
+            app.Screen.Tap("Privacy Policy");
+            Assert.Contains("privacypolicy", app.Screen.Show());
+            OpenMenu();
+
+            var printed = Printed(() => app.Screen.Tap("Get the pharmacy app"));
+            Assert.Contains("[launcher] https://play.google.com/store/apps/details?id=com.example.rx.android", printed);
+            OpenMenu();
+        }
+
+        [Fact]
+        public void Signing_out_returns_to_onboarding_with_the_local_data_cleared()
+        {
+            StartOnMenu();
+            app.Screen.Tap("Log Out");
+            Assert.StartsWith("== OnboardingPage", app.Screen.Show());
+            Assert.True(string.IsNullOrEmpty(ApplicationSettings.EnrollmentCustomerInfo));
+            app.SignIn();
+        }
+
+        [Fact]
+        public void A_pushed_message_shows_in_the_inbox_and_opens_its_link()
+        {
+            StartOnMenu();
+            app.Screen.Push("https://mellevio.example/home", "Double points today");
+            app.Screen.Tap("Inbox");
+            Assert.Contains("Double points today", app.Screen.Show());
+
+            app.Screen.Tap("Double points today");
+            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
+            OpenMenu();
+        }
+
+        [Fact]
+        public void Deep_links_and_shortcuts_open_their_screens()
+        {
+            StartOnMenu();
+            app.Screen.Open("https://mellevio.example/profile");
+            var screen = app.Screen.Show();
+            Assert.Contains("Tab \"More\" *", screen);
+            Assert.Contains("jordan.reyes@example.com", screen);
+
+            // The Rewards tab may greet with its congratulations popup.
+            app.Screen.Open("https://mellevio.example/rewards");
+            if (app.Screen.Show().Contains("(popup)"))
+                app.Screen.Back();
+            Assert.Contains("Tab \"Rewards\" *", app.Screen.Show());
+
+            app.Screen.Open("https://mellevio.example/coupons?cid=607201");
+            // Savings activates the coupon, or says it cannot.
+            if (app.Screen.Dialog != null)
+                app.Screen.Answer("OK");
+            Assert.Contains("Tab \"Savings\" *", app.Screen.Show());
+
+            app.Screen.Open("https://mellevio.example/weeklyad");
+            screen = app.Screen.Show();
+            Assert.Contains("Label \"Weekly Ad\"", screen);
+            Assert.Contains("Tab \"Savings\" *", screen);
+            app.Screen.Back();
+
+            app.Screen.Open("https://mellevio.example/mysterybonus");
+            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
+            app.Screen.Back();
+
+            // Links with an id open that recipe or list starter.
+            app.Screen.Open("https://mellevio.example/recipes?recipeid=R100");
+            Assert.StartsWith("== SingleRecipeDetailView", app.Screen.Show());
+            app.Screen.Open("https://mellevio.example/liststarters?liststarterid=LS1");
+            Assert.Contains("Breakfast Basics", app.Screen.Show());
+            app.Screen.Back();
+
+            // An unknown path falls back to Home.
+            app.Screen.Open("https://mellevio.example/nowhere");
+            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
+
+            app.Screen.Tap("List");
+            app.Screen.Open(App.AppShortcutUriBase + App.ShortcutOption1);
+            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
+            OpenMenu();
+        }
+    }
+}

@@ -336,7 +336,7 @@ namespace SELLEZO.ViewModels.Profile
                     {"MemberId", CustomerInfoHelper.Instance.GetCustomerMemberId() }
                 };
 
-                var getCustomerResponseV3 = await accountSettingsServices.ValidateSavePassword(parameters);
+                var getCustomerResponseV3 = await AccountSettingsServices.CurrentPasswordCheck(parameters);
 
                 //On success
                 if (getCustomerResponseV3 != null && getCustomerResponseV3.IsSuccess &&

@@ -94,7 +94,9 @@ namespace SELLEZO.Tests
             // open map never gives; a short wait is enough for the suggestions.
             var wait = app.Screen.SettleTimeout;
             app.Screen.SettleTimeout = TimeSpan.FromSeconds(1);
-            try { app.Screen.Type("City, state or ZIP", zip); }
+            app.Screen.Show();
+            var box = app.Screen.Items.First(i => i.Target?.GetType().Name == "AutoSuggestBox").Number;
+            try { app.Screen.Type(box, zip); }
             finally { app.Screen.SettleTimeout = wait; }
             app.Screen.Show();
             app.Screen.Tap(app.Screen.Items.Last(i => i.Text == zip).Number);
@@ -154,6 +156,35 @@ namespace SELLEZO.Tests
             app.Screen.Tap(app.Screen.Items.Last(i => i.Text == "Change Password").Number);
             Assert.Contains("Must contain 8 to 16 characters", app.Screen.Show());
             OpenMenu();
+        }
+
+        [Fact]
+        public void Change_password_refuses_a_wrong_current_one_and_saves_the_new_one()
+        {
+            StartOnMenu();
+            try
+            {
+                Assert.Contains("Incorrect password", ChangePassword("Wrong#2024", "Newpass#2025"));
+                Assert.Contains("[toast] Your password has been changed.", Printed(() => ChangePassword(AppFixture.Password, "Newpass#2025")));
+            }
+            finally
+            {
+                ChangePassword("Newpass#2025", AppFixture.Password);
+            }
+        }
+
+        /// <summary>Fills the change-password form from the More menu and submits it; returns the screen after.</summary>
+        string ChangePassword(string current, string updated)
+        {
+            OpenMenu();
+            app.Screen.Tap("My Profile");
+            app.Screen.Tap("Change Password");
+            app.Screen.Type("Current password", current);
+            app.Screen.Type("New password", updated);
+            app.Screen.Type("Confirm new password", updated);
+            app.Screen.Show();
+            app.Screen.Tap(app.Screen.Items.Last(i => i.Text == "Change Password").Number);
+            return app.Screen.Show();
         }
 
         [Fact]

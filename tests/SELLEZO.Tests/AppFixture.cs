@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Microsoft.AspNetCore.Builder;
+using Rg.Plugins.Popup.Services;
+using SELLEZO.Controls;
 using SELLEZO.AndroidHost;
 using SELLEZO.Server;
 using Xunit;
@@ -58,17 +62,39 @@ namespace SELLEZO.Tests
         }
 
         /// <summary>
-        /// Android's back button until only a tab's root or the onboarding screen is left.
+        /// Android's back button until only a tab's root or the onboarding screen is left: an open
+        /// dialog is dismissed, and a toast or busy indicator (which back does not close) is waited out.
         /// </summary>
         void CloseOpenScreens()
         {
-            for (int i = 0; i < 10 && Screen.Dialog == null; i++)
+            for (int i = 0; i < 12; i++)
             {
+                // Back does not close a toast or busy indicator that stays, and would close the app under it.
+                if (!WaitOutToastsAndBusyIndicators())
+                    return;
+                if (Screen.Dialog != null)
+                {
+                    Screen.Back();
+                    continue;
+                }
                 var header = Screen.Show().Split('\n')[0];
                 if (header.StartsWith("== OnboardingPage") || header.Contains("in MainPage > NavigationPage") && Screen.TopPage.Navigation.NavigationStack.Count <= 1)
                     return;
                 Screen.Back();
             }
+        }
+
+        /// <summary>Waits up to 15 s while a toast or a busy indicator is the top popup; false if one stays.</summary>
+        bool WaitOutToastsAndBusyIndicators()
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                if (Screen.OnMain(() => PopupNavigation.Instance.PopupStack.LastOrDefault()) is not (ToastPopup or SSLBusyIndicator))
+                    return true;
+                Thread.Sleep(250);
+                Screen.Settle();
+            }
+            return false;
         }
 
         public void Dispose()

@@ -43,6 +43,17 @@ namespace SELLEZO.Tests
                     .Select(p => p["ProductWDCode"]?.ToString() + ":" + p["TagLine2"]?.ToString()));
         }
 
+        /// <summary>Takes the items whose <paramref name="field"/> reads <paramref name="value"/> off all of Jordan's lists on the server.</summary>
+        void DropFromLists(string field, string value)
+        {
+            lock (State.Gate)
+                foreach (var list in Jordan.Lists)
+                    foreach (var key in new[] { "Products", "AdhocProducts" })
+                        if (list[key] is JsonArray items)
+                            foreach (var item in items.OfType<JsonObject>().Where(p => p[field]?.ToString() == value).ToList())
+                                items.Remove(item);
+        }
+
         /// <summary>Takes the coupons off the server wallet and signs in afresh, so the app holds no clip of them.</summary>
         void FreshWithout(params string[] campaigns)
         {
@@ -207,6 +218,8 @@ namespace SELLEZO.Tests
         [Fact]
         public void A_coupons_details_list_its_products_and_one_is_added_to_the_list()
         {
+            // Another job may have left the salmon on a list, where the details offer "-" instead of "+".
+            DropFromLists("ProductWDCode", "50041");
             FreshWithout("607204");
             Screen.Tap("Savings");
             Screen.Tap("20% off Fresh Atlantic Salmon fillets.");
@@ -226,7 +239,8 @@ namespace SELLEZO.Tests
         [Fact]
         public void A_weekly_ad_deal_is_added_to_the_list()
         {
-            app.SignIn();
+            DropFromLists("DealId", "990002");
+            FreshWithout();
             Screen.Tap("Savings");
             Screen.Tap("Weekly Ad");
             Screen.Tap("weeklyad");
@@ -244,6 +258,7 @@ namespace SELLEZO.Tests
                 Assert.Contains(Jordan.Lists.SelectMany(l => (l["AdhocProducts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()),
                     p => p["DealId"]?.ToString() == "990002");
             BackHome();
+            DropFromLists("DealId", "990002");
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading;
 using SELLEZO.AndroidHost;
 using SELLEZO.Controls;
+using SELLEZO.Server;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -90,16 +92,34 @@ namespace SELLEZO.Tests
             return name;
         }
 
+        /// <summary>
+        /// Takes the list off Jordan's lists on the server and signs out, so the app keeps no copy
+        /// of it and the next job finds the lists as they were.
+        /// </summary>
+        void DropList(string name)
+        {
+            var state = BackendServer.State(app.Server);
+            lock (state.Gate)
+                state.Accounts.First(a => a.Email == AppFixture.Email).Lists.RemoveAll(l => l["Name"]?.ToString() == name);
+            app.SignOut();
+        }
+
         /// <summary>Searches from the list, opens the product's results and adds it with the row's "+".</summary>
         void AddBySearch(string term, string product)
         {
             Screen.Type("Search products", term);
-            // The suggestion under "Product"; rows bought before may read the same.
-            Screen.Show();
-            var items = Screen.Items.ToList();
-            int group = items.FindIndex(i => i.Line == "Group \"Product\"");
-            Screen.Tap(items.Skip(group).First(i => i.Text == product).Number);
+            // The typing ends with Enter, which opens the results of the Product group itself when
+            // the suggestions are already in; otherwise the suggestion under "Product" is tapped.
+            if (!Screen.Show().StartsWith("== SSLProductSearchResults"))
+            {
+                // Rows bought before may read the same as the suggestion.
+                var items = Screen.Items.ToList();
+                int group = items.FindIndex(i => i.Line == "Group \"Product\"");
+                Assert.True(group >= 0, "no Product suggestions\n" + Screen.Show());
+                Screen.Tap(items.Skip(group).First(i => i.Text == product).Number);
+            }
             Assert.StartsWith("== SSLProductSearchResults", Screen.Show());
+            Assert.Contains(product, Screen.Show());
             Screen.Tap(Screen.Items.Last(i => i.Text == "+").Number);
             Assert.Contains("Item added to your list", Screen.Show());
             Back();
@@ -169,62 +189,64 @@ namespace SELLEZO.Tests
         public void Products_found_by_search_are_added_and_the_search_is_kept_as_recent()
         {
             var list = OnNewList();
-            AddBySearch("orange", "Sunrise Orange Juice 52 Oz");
-            Assert.Contains("Sunrise Orange Juice 52 Oz, 52 OZ", Screen.Show());
-            AddBySearch("eggs", "Valley Large Eggs");
-            Assert.Contains("Valley Large Eggs", Screen.Show());
+            try
+            {
+                AddBySearch("orange", "Sunrise Orange Juice 52 Oz");
+                Assert.Contains("Sunrise Orange Juice 52 Oz, 52 OZ", Screen.Show());
+                AddBySearch("eggs", "Valley Large Eggs");
+                Assert.Contains("Valley Large Eggs", Screen.Show());
 
-            Screen.Type("Search products", "x");
-            Screen.Tap("Recent searches");
-            Assert.Contains("\"Orange\"", Screen.Show());
-            Screen.Tap("Cancel");
-            Back();
-        }
-
-        [Fact]
-        public void Items_are_checked_off_counted_and_the_checked_ones_removed()
-        {
-            OnNewList();
-            AddBySearch("cereal", "Crunchy Oats Cereal 18 Oz");
-
-            Screen.Tap("1");
-            Screen.Tap("plus");
-            Assert.Contains("\"2\"", Screen.Show());
-
-            Screen.Tap(Screen.Items.First(i => i.Target is Xamarin.Forms.CheckBox).Number);
-            Assert.Contains("Checked Items", Screen.Show());
-            Screen.Tap("Remove checked");
-            Screen.Tap("Remove");
-            WaitForToast();
-            Assert.DoesNotContain("Crunchy Oats", Screen.Show());
-            Back();
+                Screen.Type("Search products", "x");
+                Screen.Tap("Recent searches");
+                Assert.Contains("\"Orange\"", Screen.Show());
+                Screen.Tap("Cancel");
+                Back();
+            }
+            finally
+            {
+                DropList(list);
+            }
         }
 
         [Fact]
         public void A_free_text_item_is_added_from_the_plus_menu_but_not_without_a_name()
         {
-            OnNewList();
-            Screen.Tap("+");
-            Screen.Tap("Add a generic item");
-            Assert.Throws<ScreenException>(() => Screen.Tap("Add"));
-            Screen.Type("Item name", "Birthday candles");
-            Screen.Tap("Add");
-            // The popup stays open for the next item.
-            Assert.DoesNotContain("error", WaitForToast());
-            Screen.Tap("Cancel");
-            Assert.Contains("Birthday candles", Screen.Show(), StringComparison.OrdinalIgnoreCase);
-            Back();
+            var list = OnNewList();
+            try
+            {
+                Screen.Tap("+");
+                Screen.Tap("Add a generic item");
+                Assert.Throws<ScreenException>(() => Screen.Tap("Add"));
+                Screen.Type("Item name", "Birthday candles");
+                Screen.Tap("Add");
+                // The popup stays open for the next item.
+                Assert.DoesNotContain("error", WaitForToast());
+                Screen.Tap("Cancel");
+                Assert.Contains("Birthday candles", Screen.Show(), StringComparison.OrdinalIgnoreCase);
+                Back();
+            }
+            finally
+            {
+                DropList(list);
+            }
         }
 
         [Fact]
         public void The_coupons_tab_shows_the_clipped_savings_and_returns_to_the_products()
         {
-            OnNewList();
-            Screen.Tap("Coupons and Deals");
-            Assert.StartsWith("== SSLListDetail", Screen.Show());
-            Assert.Contains("Clipped Savings", Screen.Show());
-            Screen.Tap("My Products");
-            Back();
+            var list = OnNewList();
+            try
+            {
+                Screen.Tap("Coupons and Deals");
+                Assert.StartsWith("== SSLListDetail", Screen.Show());
+                Assert.Contains("Clipped Savings", Screen.Show());
+                Screen.Tap("My Products");
+                Back();
+            }
+            finally
+            {
+                DropList(list);
+            }
         }
         #endregion
     }

@@ -224,7 +224,9 @@ namespace SELLEZO.Server
         static Task<IResult> DeleteProducts(HttpContext ctx, BackendState s) => OnList(ctx, s, (a, list, body) =>
         {
             var ids = body is JsonArray arr ? arr.Select(J.Text).ToHashSet() : null;
-            if (ids == null || ids.Count == 0) return J.Status(400, "Item ids are expected.");
+            if (ids == null) return J.Status(400, "Item ids are expected.");
+            // A move always sends the destination's merged items, often none: nothing to delete.
+            if (ids.Count == 0) return J.Ok(JsonValue.Create(true));
             var hits = Items(list).Where(x => ids.Contains(J.S(x.Item, "id"))).ToList();
             if (hits.Count == 0) return J.Status(404, "None of the items is on the list.");
             foreach (var (owner, item) in hits) owner.Remove(item);

@@ -758,7 +758,8 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                                 if (success)
                                 {
                                     await moveProductVM.ListDetailVM.RefreshCurrentShoppingListAsync();
-                                    await parentVM.LoadShoppingList(true);
+                                    // Only the favourites constructor sets parentVM; a move reaches the organizer through the list.
+                                    await moveProductVM.ListDetailVM.parentVM.LoadShoppingList(true);
                                     MessagingCenter.Send<string>("RefreshHomeRecommendations", "RefreshHomeRecommendations");
                                 }
                                 else

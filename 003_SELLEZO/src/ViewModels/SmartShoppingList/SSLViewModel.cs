@@ -258,17 +258,16 @@ namespace SELLEZO.ViewModels.SmartShoppingList
         {
             try
             {
-                // The busy indicator counts as shown only when it is the topmost popup. A busy
-                // indicator lower in the stack does not count, so a show request can push a second
-                // one.
-                var isBusyIndicatorOn = PopupNavigation.Instance.PopupStack.Count > 0 && PopupNavigation.Instance.PopupStack.Last() is SSLBusyIndicator;
+                // A busy indicator anywhere in the stack counts as shown, so a show request never
+                // pushes a second one and a hide request removes it even under another popup.
+                var isBusyIndicatorOn = PopupNavigation.Instance.PopupStack.Any(p => p is SSLBusyIndicator);
                 if (isScreenBusy && !isBusyIndicatorOn)
                 {
                     await PopupNavigation.Instance.PushAsync(new SSLBusyIndicator(this));
                 }
                 else if (!isScreenBusy && isBusyIndicatorOn)
                 {
-                    var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+                    var popup = PopupNavigation.Instance.PopupStack.LastOrDefault(p => p is SSLBusyIndicator);
                     if (popup != null)
                     {
                         await PopupNavigation.Instance.RemovePageAsync(popup);

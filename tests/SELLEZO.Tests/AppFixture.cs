@@ -24,6 +24,12 @@ namespace SELLEZO.Tests
         public WebApplication Server { get; }
         public Screen Screen { get; }
 
+        /// <summary>The stand-in server's state; lock its Gate while reading or changing it.</summary>
+        public BackendState State => BackendServer.State(Server);
+
+        /// <summary>The seeded account the tests sign in with.</summary>
+        public Account Jordan => State.Accounts.First(a => a.Email == Email);
+
         public AppFixture()
         {
             DataFolder.Use(Path.Combine(Path.GetTempPath(), "sellezo-tests-" + Guid.NewGuid().ToString("N")));
@@ -95,6 +101,51 @@ namespace SELLEZO.Tests
                 Screen.Settle();
             }
             return false;
+        }
+
+        /// <summary>What the app writes on Console.Out while <paramref name="action"/> runs.</summary>
+        public static string Printed(Action action)
+        {
+            var original = Console.Out;
+            var capture = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(capture));
+            try { action(); }
+            finally { Console.SetOut(original); }
+            return capture.ToString();
+        }
+
+        /// <summary>Lets the app's timers and timed steps run until the screen shows <paramref name="text"/>; fails if it never does.</summary>
+        public string WaitFor(string text, int seconds = 5)
+        {
+            var screen = Screen.Show();
+            for (int i = 0; i < seconds * 4 && !screen.Contains(text); i++)
+            {
+                Thread.Sleep(250);
+                Screen.Settle();
+                screen = Screen.Show();
+            }
+            Assert.Contains(text, screen);
+            return screen;
+        }
+
+        /// <summary>The toast popup stays its length in seconds and swallows back; waits until it is gone.</summary>
+        public void WaitOutToast()
+        {
+            for (int i = 0; i < 60 && Screen.Show().StartsWith("== ToastPopup"); i++)
+            {
+                Thread.Sleep(250);
+                Screen.Settle();
+            }
+        }
+
+        /// <summary>Taps the first item reading <paramref name="button"/> after the label <paramref name="row"/>.</summary>
+        public void TapInRow(string row, string button)
+        {
+            Screen.Show();
+            var items = Screen.Items.ToList();
+            int at = items.FindIndex(i => i.Text == row);
+            Assert.True(at >= 0, "no row " + row + "\n" + Screen.Show());
+            Screen.Tap(items.Skip(at).First(i => i.Text == button).Number);
         }
 
         public void Dispose()

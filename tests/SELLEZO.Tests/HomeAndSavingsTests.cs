@@ -26,28 +26,24 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
-        BackendState State => BackendServer.State(app.Server);
-
-        Account Jordan => State.Accounts.First(a => a.Email == AppFixture.Email);
-
         string WalletState(string campaignId)
         {
-            lock (State.Gate) return Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
+            lock (app.State.Gate) return app.Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
         }
 
         /// <summary>Product codes on all of Jordan's lists on the server.</summary>
         string ListedProducts()
         {
-            lock (State.Gate)
-                return string.Join(",", Jordan.Lists.SelectMany(l => (l["Products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+            lock (app.State.Gate)
+                return string.Join(",", app.Jordan.Lists.SelectMany(l => (l["Products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
                     .Select(p => p["ProductWDCode"]?.ToString() + ":" + p["TagLine2"]?.ToString()));
         }
 
         /// <summary>Takes the items whose <paramref name="field"/> reads <paramref name="value"/> off all of Jordan's lists on the server.</summary>
         void DropFromLists(string field, string value)
         {
-            lock (State.Gate)
-                foreach (var list in Jordan.Lists)
+            lock (app.State.Gate)
+                foreach (var list in app.Jordan.Lists)
                     foreach (var key in new[] { "Products", "AdhocProducts" })
                         if (list[key] is JsonArray items)
                             foreach (var item in items.OfType<JsonObject>().Where(p => p[field]?.ToString() == value).ToList())
@@ -57,40 +53,9 @@ namespace SELLEZO.Tests
         /// <summary>Takes the coupons off the server wallet and signs in afresh, so the app holds no clip of them.</summary>
         void FreshWithout(params string[] campaigns)
         {
-            lock (State.Gate) Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
+            lock (app.State.Gate) app.Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
             app.SignOut();
             app.SignIn();
-        }
-
-        /// <summary>Runs an action and returns what the app printed to the console meanwhile.</summary>
-        static string Printed(Action action)
-        {
-            var original = Console.Out;
-            var capture = new StringWriter();
-            Console.SetOut(capture);
-            try { action(); }
-            finally { Console.SetOut(original); }
-            return capture.ToString();
-        }
-
-        /// <summary>The toast popup stays its length in seconds and swallows back; waits until it is gone.</summary>
-        void WaitForToast()
-        {
-            for (int i = 0; i < 60 && Screen.Show().StartsWith("== ToastPopup"); i++)
-            {
-                Thread.Sleep(250);
-                Screen.Settle();
-            }
-        }
-
-        /// <summary>Taps the first item reading <paramref name="button"/> after the label <paramref name="row"/>.</summary>
-        void TapInRow(string row, string button)
-        {
-            Screen.Show();
-            var items = Screen.Items.ToList();
-            int at = items.FindIndex(i => i.Text == row);
-            Assert.True(at >= 0, "no row " + row + "\n" + Screen.Show());
-            Screen.Tap(items.Skip(at).First(i => i.Text == button).Number);
         }
 
         /// <summary>Back until a tab root shows, then the Home tab.</summary>
@@ -98,7 +63,7 @@ namespace SELLEZO.Tests
         {
             for (int i = 0; i < 8 && !Screen.Show().Split('\n')[0].Contains("in MainPage > NavigationPage"); i++)
             {
-                WaitForToast();
+                app.WaitOutToast();
                 Screen.Back();
             }
             Screen.Tap("Home");
@@ -149,7 +114,7 @@ namespace SELLEZO.Tests
             BackHome();
 
             // The same tile again: the coupon is already in the wallet, so nothing is clipped twice.
-            var printed = Printed(() => Screen.Tap("InfiniteTile1"));
+            var printed = AppFixture.Printed(() => Screen.Tap("InfiniteTile1"));
             Assert.Contains("[toast] Coupon Already Added.", printed);
             Assert.Contains("Tab \"Home\" *", Screen.Show());
         }
@@ -159,7 +124,7 @@ namespace SELLEZO.Tests
         {
             FreshWithout("607203");
             Screen.Tap("Home");
-            TapInRow("Buy 2, get 1 free: Crunchy Oats Cereal, 18 oz.", "Add Coupon");
+            app.TapInRow("Buy 2, get 1 free: Crunchy Oats Cereal, 18 oz.", "Add Coupon");
             Assert.Equal("LOADED", WalletState("607203"));
             var home = Screen.Show();
             Assert.Contains("Coupon Added", home);
@@ -170,18 +135,18 @@ namespace SELLEZO.Tests
         {
             app.SignIn();
             Screen.Tap("Home");
-            TapInRow("Picked For You", "See all");
+            app.TapInRow("Picked For You", "See all");
             var page = Screen.Show();
             Assert.StartsWith("== RecommendedProductsView", page);
             Assert.Contains("3 results", page);
             Assert.Contains("$2.50", page);
 
-            TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "+");
-            WaitForToast();
+            app.TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "+");
+            app.WaitOutToast();
             Assert.Contains("50031:", ListedProducts());
 
-            TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "-");
-            WaitForToast();
+            app.TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "-");
+            app.WaitOutToast();
             Assert.DoesNotContain("50031:", ListedProducts());
             BackHome();
         }
@@ -210,7 +175,7 @@ namespace SELLEZO.Tests
             int salmon = sorted.LastIndexOf("Fresh Atlantic Salmon"), sourdough = sorted.LastIndexOf("Hearth Bakery Sourdough");
             Assert.True(salmon >= 0 && salmon < sourdough, sorted);
 
-            TapInRow("$2.00 off one Hearth Bakery Sourdough loaf.", "Add Coupon");
+            app.TapInRow("$2.00 off one Hearth Bakery Sourdough loaf.", "Add Coupon");
             Assert.Equal("LOADED", WalletState("607202"));
             BackHome();
         }
@@ -228,10 +193,10 @@ namespace SELLEZO.Tests
             Assert.Contains("Fresh Atlantic Salmon Fillet", details);
 
             Screen.Tap("+");
-            WaitForToast();
+            app.WaitOutToast();
             Assert.Contains("50041:", ListedProducts());
             Screen.Tap("-");
-            WaitForToast();
+            app.WaitOutToast();
             Assert.DoesNotContain("50041:", ListedProducts());
             BackHome();
         }
@@ -253,9 +218,9 @@ namespace SELLEZO.Tests
             Assert.DoesNotContain("[Add Deal]", deal);
 
             Screen.Tap("+");
-            WaitForToast();
-            lock (State.Gate)
-                Assert.Contains(Jordan.Lists.SelectMany(l => (l["AdhocProducts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()),
+            app.WaitOutToast();
+            lock (app.State.Gate)
+                Assert.Contains(app.Jordan.Lists.SelectMany(l => (l["AdhocProducts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()),
                     p => p["DealId"]?.ToString() == "990002");
             BackHome();
             DropFromLists("DealId", "990002");

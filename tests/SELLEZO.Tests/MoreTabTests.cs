@@ -22,17 +22,6 @@ namespace SELLEZO.Tests
             this.app = app;
         }
 
-        /// <summary>Runs an action and returns what the app printed to the console meanwhile.</summary>
-        static string Printed(Action action)
-        {
-            var original = Console.Out;
-            var capture = new StringWriter();
-            Console.SetOut(capture);
-            try { action(); }
-            finally { Console.SetOut(original); }
-            return capture.ToString();
-        }
-
         /// <summary>
         /// The More tab's menu: dialogs and popups are closed, the More tab selected, and its
         /// sub-screens unwound with Android's back button.
@@ -60,20 +49,6 @@ namespace SELLEZO.Tests
         {
             app.SignIn();
             OpenMenu();
-        }
-
-        /// <summary>Lets the app's timed steps (the pause after a save) run until the screen shows <paramref name="text"/>.</summary>
-        string WaitFor(string text, int seconds = 5)
-        {
-            var screen = app.Screen.Show();
-            for (int i = 0; i < seconds * 4 && !screen.Contains(text); i++)
-            {
-                Thread.Sleep(250);
-                app.Screen.Settle();
-                screen = app.Screen.Show();
-            }
-            Assert.Contains(text, screen);
-            return screen;
         }
 
         /// <summary>Taps the first <paramref name="button"/> after the element whose text starts with <paramref name="anchor"/>.</summary>
@@ -111,7 +86,7 @@ namespace SELLEZO.Tests
             SearchStores(zip);
             if (app.Screen.Show().Contains("storelistviewicon"))
                 app.Screen.Tap("storelistviewicon");
-            var printed = Printed(() => TapAfter(street, "Make My Store"));
+            var printed = AppFixture.Printed(() => TapAfter(street, "Make My Store"));
             Assert.Contains("[toast] Your store has been updated.", printed);
         }
 
@@ -132,10 +107,10 @@ namespace SELLEZO.Tests
 
             app.Screen.Type("First name", "Jordan");
             app.Screen.Type("Address", "100 Main St");
-            var printed = Printed(() => app.Screen.Tap("Save"));
+            var printed = AppFixture.Printed(() => app.Screen.Tap("Save"));
             Assert.Contains("[toast] Your information has been updated.", printed);
             // After its pause the form closes on My Profile; reopened, it shows the saved address.
-            WaitFor("[Edit personal info]");
+            app.WaitFor("[Edit personal info]");
             app.Screen.Tap("Edit personal info");
             Assert.Contains("Entry \"100 Main St\"", app.Screen.Show());
             OpenMenu();
@@ -165,7 +140,7 @@ namespace SELLEZO.Tests
             try
             {
                 Assert.Contains("Incorrect password", ChangePassword("Wrong#2024", "Newpass#2025"));
-                Assert.Contains("[toast] Your password has been changed.", Printed(() => ChangePassword(AppFixture.Password, "Newpass#2025")));
+                Assert.Contains("[toast] Your password has been changed.", AppFixture.Printed(() => ChangePassword(AppFixture.Password, "Newpass#2025")));
             }
             finally
             {
@@ -219,10 +194,10 @@ namespace SELLEZO.Tests
                 MakeMyStore("32073", "1520 Park Ave", () =>
                 {
                     // A zip too short is refused with a message, without a search.
-                    var printed = Printed(() => SearchStores("3207"));
+                    var printed = AppFixture.Printed(() => SearchStores("3207"));
                     Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
                 });
-                Assert.Contains("Park Avenue Center - #1240", WaitFor("Favorite Location"));
+                Assert.Contains("Park Avenue Center - #1240", app.WaitFor("Favorite Location"));
             }
             finally
             {
@@ -230,7 +205,7 @@ namespace SELLEZO.Tests
                 OpenMenu();
                 app.Screen.Tap("My Preferences");
                 MakeMyStore("32204", "18 Riverside Ave");
-                Assert.Contains("Riverside Plaza - #1234", WaitFor("Favorite Location"));
+                Assert.Contains("Riverside Plaza - #1234", app.WaitFor("Favorite Location"));
                 OpenMenu();
             }
         }
@@ -247,7 +222,7 @@ namespace SELLEZO.Tests
 
             app.Screen.Tap("+1 (904) 555 - 0100");
             Assert.Contains("PhoneNumberDeviceDialer", app.Screen.Show());
-            var printed = Printed(() => app.Screen.Tap("Call Now"));
+            var printed = AppFixture.Printed(() => app.Screen.Tap("Call Now"));
             Assert.Contains("[dialer]", printed);
             OpenMenu();
         }
@@ -261,7 +236,7 @@ namespace SELLEZO.Tests
             Assert.Contains("privacypolicy", app.Screen.Show());
             OpenMenu();
 
-            var printed = Printed(() => app.Screen.Tap("Get the pharmacy app"));
+            var printed = AppFixture.Printed(() => app.Screen.Tap("Get the pharmacy app"));
             Assert.Contains("[launcher] https://play.google.com/store/apps/details?id=com.example.rx.android", printed);
             OpenMenu();
         }

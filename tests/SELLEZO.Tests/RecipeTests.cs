@@ -107,17 +107,6 @@ namespace SELLEZO.Tests
                 Screen.Back();
         }
 
-        /// <summary>What the app writes on Console.Out while <paramref name="action"/> runs.</summary>
-        static string Output(Action action)
-        {
-            var old = Console.Out;
-            var writer = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(writer));
-            try { action(); }
-            finally { Console.SetOut(old); }
-            return writer.ToString();
-        }
-
         static int Number(string screen, string before)
         {
             var m = Regex.Match(screen, Regex.Escape(before) + @"\]\s*\n\s*\d+\s+Label ""(\d+)""");
@@ -176,7 +165,7 @@ namespace SELLEZO.Tests
             Assert.Contains("\"Similar Recipes\"", page);
             Assert.Contains("\"Overnight Oats with Banana\"", page);
 
-            var shared = Output(() => Screen.Tap("Share"));
+            var shared = AppFixture.Printed(() => Screen.Tap("Share"));
             Assert.Contains("[share] Spinach Omelette", shared);
             Assert.Contains("Whisk the eggs", shared);
 

@@ -29,24 +29,20 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
-        BackendState State => BackendServer.State(app.Server);
-
-        Account Jordan => State.Accounts.First(a => a.Email == AppFixture.Email);
-
         /// <summary>The server's state of the wallet account for a campaign, or null.</summary>
         string WalletState(string campaignId)
         {
-            lock (State.Gate) return Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
+            lock (app.State.Gate) return app.Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
         }
 
         /// <summary>Puts rewards back as seeded: no Mystery Bonus or booster active but the earned one, no congratulations seen.</summary>
         void ResetRewards()
         {
-            lock (State.Gate)
+            lock (app.State.Gate)
             {
-                foreach (var w in Jordan.Wallet.Where(w => (w.CampaignId.StartsWith("7073") || w.CampaignId.StartsWith("8074")) && w.CampaignId != "807403"))
+                foreach (var w in app.Jordan.Wallet.Where(w => (w.CampaignId.StartsWith("7073") || w.CampaignId.StartsWith("8074")) && w.CampaignId != "807403"))
                     w.State = "UNLOADED";
-                Jordan.Congrats.Clear();
+                app.Jordan.Congrats.Clear();
             }
             // The Rewards tab reloads its offers only when the server's answer differs from the last one the app saw.
             Settings.ApplicationSettings.AllRewardsHash = null;
@@ -74,16 +70,6 @@ namespace SELLEZO.Tests
             return Screen.Show();
         }
 
-        /// <summary>Taps the first item reading <paramref name="button"/> after the label <paramref name="row"/>.</summary>
-        void TapInRow(string row, string button)
-        {
-            Screen.Show();
-            var items = Screen.Items.ToList();
-            int at = items.FindIndex(i => i.Text == row);
-            Assert.True(at >= 0, "no row " + row + "\n" + Screen.Show());
-            Screen.Tap(items.Skip(at).First(i => i.Text == button).Number);
-        }
-
         /// <summary>The wallet sheet's switch (the page shows one sheet).</summary>
         void ToggleWallet()
         {
@@ -100,28 +86,6 @@ namespace SELLEZO.Tests
             }
         }
 
-        /// <summary>Waits until the toast popup the app showed has gone by itself.</summary>
-        void WaitOutToast()
-        {
-            for (int i = 0; i < 60 && Screen.Show().StartsWith("== ToastPopup"); i++)
-            {
-                Thread.Sleep(250);
-                Screen.Settle();
-            }
-        }
-
-        /// <summary>Gives the app's timers (1 s tutorial delay, for one) time to fire.</summary>
-        string WaitFor(string text)
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                var screen = Screen.Show();
-                if (screen.Contains(text)) return screen;
-                Thread.Sleep(200);
-                Screen.Settle();
-            }
-            return Screen.Show();
-        }
         #endregion
 
         [Fact]
@@ -196,8 +160,8 @@ namespace SELLEZO.Tests
                 Assert.StartsWith("== MyClippedSavingPopUpView", screen);
                 Assert.Contains("Save $1.00 on one Sunrise Orange Juice, 52 oz.", screen);
 
-                TapInRow("Save $1.00 on one Sunrise Orange Juice, 52 oz.", "Remove");
-                WaitOutToast();
+                app.TapInRow("Save $1.00 on one Sunrise Orange Juice, 52 oz.", "Remove");
+                app.WaitOutToast();
                 Assert.Equal("UNLOADED", WalletState("607201"));
                 // The removed row stays until the list is opened again, without its Remove button.
                 Assert.DoesNotContain("[Remove]", Screen.Show());
@@ -210,7 +174,7 @@ namespace SELLEZO.Tests
             }
             finally
             {
-                lock (State.Gate) Jordan.Wallet.First(w => w.CampaignId == "607201").State = "LOADED";
+                lock (app.State.Gate) app.Jordan.Wallet.First(w => w.CampaignId == "607201").State = "LOADED";
                 while (Screen.Show().StartsWith("== MyClippedSavingPopUpView")) Screen.Back();
                 ToggleWallet();
             }
@@ -220,12 +184,12 @@ namespace SELLEZO.Tests
         public void A_Mystery_Bonus_is_activated_and_deactivated_from_the_Rewards_tab()
         {
             OnRewards(reset: true);
-            TapInRow("Shop 3 times", "Redeem");
+            app.TapInRow("Shop 3 times", "Redeem");
             Assert.Equal("LOADED", WalletState("707301"));
             var screen = Screen.Show();
             Assert.Contains("Label \"Active\"", screen);
 
-            TapInRow("Shop 3 times", "Cancel");
+            app.TapInRow("Shop 3 times", "Cancel");
             Assert.Equal("UNLOADED", WalletState("707301"));
             Assert.DoesNotContain("Label \"Active\"", Screen.Show());
         }
@@ -234,8 +198,8 @@ namespace SELLEZO.Tests
         public void Only_one_Mystery_Bonus_is_active_at_a_time()
         {
             OnRewards(reset: true);
-            TapInRow("Shop 3 times", "Redeem");
-            TapInRow("Spend $100", "Redeem");
+            app.TapInRow("Shop 3 times", "Redeem");
+            app.TapInRow("Spend $100", "Redeem");
             Assert.Equal("UNLOADED", WalletState("707301"));
             Assert.Equal("LOADED", WalletState("707302"));
             ResetRewards();
@@ -245,18 +209,18 @@ namespace SELLEZO.Tests
         public void A_Mystery_Bonus_the_server_refuses_stays_inactive()
         {
             OnRewards(reset: true);
-            var reward = State.Offer("707301");
+            var reward = app.State.Offer("707301");
             var end = reward["CouponEndDate"].DeepClone();
-            lock (State.Gate) reward["CouponEndDate"] = DateTime.Today.AddDays(-1).ToString("yyyy-MM-ddTHH:mm:ss");
+            lock (app.State.Gate) reward["CouponEndDate"] = DateTime.Today.AddDays(-1).ToString("yyyy-MM-ddTHH:mm:ss");
             try
             {
-                TapInRow("Shop 3 times", "Redeem");
+                app.TapInRow("Shop 3 times", "Redeem");
                 Assert.NotEqual("LOADED", WalletState("707301"));
                 Assert.DoesNotContain("Label \"Active\"", Screen.Show());
             }
             finally
             {
-                lock (State.Gate) reward["CouponEndDate"] = end;
+                lock (app.State.Gate) reward["CouponEndDate"] = end;
             }
         }
 
@@ -276,13 +240,13 @@ namespace SELLEZO.Tests
             Assert.Contains("3 results", screen);
             Assert.Contains(" 0 of 2", screen);
 
-            TapInRow("Sunrise Orange Juice 52 Oz, 52 OZ", "+");
+            app.TapInRow("Sunrise Orange Juice 52 Oz, 52 OZ", "+");
             Assert.Contains(" 1 of 2", Screen.Show());
-            lock (State.Gate)
-                Assert.Contains(Jordan.Lists.SelectMany(l => J.Objects(J.Get(l, "Products"))), p => (long)J.D(p, "ProductWDCode") == 50011);
+            lock (app.State.Gate)
+                Assert.Contains(app.Jordan.Lists.SelectMany(l => J.Objects(J.Get(l, "Products"))), p => (long)J.D(p, "ProductWDCode") == 50011);
 
-            TapInRow("Sunrise Orange Juice 52 Oz, 52 OZ", "-");
-            WaitOutToast();
+            app.TapInRow("Sunrise Orange Juice 52 Oz, 52 OZ", "-");
+            app.WaitOutToast();
             Screen.Tap("Done");
             while (!Screen.Show().StartsWith("== RewardsPage")) Screen.Back();
             // The active booster is listed on the tab, and its details offer the same products.
@@ -317,7 +281,7 @@ namespace SELLEZO.Tests
             Assert.Contains("You earned 200 bonus points!", screen);
 
             Screen.Tap("Awesome!");
-            lock (State.Gate) Assert.Contains(Jordan.Congrats, c => J.S(c, "CampaignID") == "807403");
+            lock (app.State.Gate) Assert.Contains(app.Jordan.Congrats, c => J.S(c, "CampaignID") == "807403");
 
             screen = OnRewards(dismissCongrats: false);
             Assert.StartsWith("== RewardsPage", screen);
@@ -331,15 +295,15 @@ namespace SELLEZO.Tests
             Screen.Tap("Home");
             Screen.Tap("Rewards");
             DismissCongrats();
-            Assert.Contains("Start saving", WaitFor("Start saving"));
+            Assert.Contains("Start saving", app.WaitFor("Start saving"));
 
             Screen.Tap("Start saving");
             Assert.DoesNotContain("Start saving", Screen.Show());
             Assert.False(Settings.ApplicationSettings.RewardsTutorialEnabled);
-            lock (State.Gate) Assert.Equal("false", Jordan.Customer["RewardsTutorialEnabled"]?.ToString().ToLowerInvariant());
+            lock (app.State.Gate) Assert.Equal("false", app.Jordan.Customer["RewardsTutorialEnabled"]?.ToString().ToLowerInvariant());
 
             // The "?" beside Mystery Bonus shows its steps.
-            TapInRow("Mystery Bonus", "?");
+            app.TapInRow("Mystery Bonus", "?");
             var screen = Screen.Show();
             Assert.StartsWith("== TutorialModelPage", screen);
             Assert.Contains("Unlock a Mystery Bonus when you reach the goal.", screen);

@@ -164,6 +164,17 @@ namespace SELLEZO.AndroidHost
                             s.Row = new Row { Owner = box, Item = suggestion };
                         }
                     return;
+                case Xamarin.Forms.GoogleMaps.Map map:
+                    // No map is drawn; its pins are listed to be tapped as a finger taps a marker.
+                    var mapNode = Add(parent, "Map", null, "(" + map.Pins.Count + " pins)", map);
+                    foreach (var pin in map.Pins)
+                    {
+                        // A marker without a title reads as what the app tagged it with, else its position.
+                        var marker = !string.IsNullOrEmpty(pin.Label) ? pin.Label : !string.IsNullOrEmpty(pin.Address) ? pin.Address
+                            : pin.Tag?.ToString() ?? pin.Position.Latitude + "," + pin.Position.Longitude;
+                        Add(mapNode, "Pin", marker, Quote(marker), pin).Item.Owner = map;
+                    }
+                    return;
                 case Switch toggle:
                     Add(parent, "Switch", null, toggle.IsToggled ? "on" : "off", toggle);
                     return;

@@ -433,6 +433,9 @@ namespace SELLEZO.AndroidHost
                     }
                     TapElement(item.Owner as Element);
                     return;
+                case Xamarin.Forms.GoogleMaps.Pin pin when item.Owner is Xamarin.Forms.GoogleMaps.Map map:
+                    map.SendPinClicked(pin);
+                    return;
                 case string suggestionText when item.Owner is AutoSuggestBox box:
                     box.ChooseSuggestion(item.Row.Item);
                     Focus(box, false);
@@ -554,7 +557,8 @@ namespace SELLEZO.AndroidHost
                 case AutoSuggestBox box:
                     Focus(box, true);
                     box.TypeText(text);
-                    MainLooper.RunUntilIdle(SettleTimeout, Quiet);
+                    // Settle, not RunUntilIdle: a repeating timer or handler that never ends must not hold typing for SettleTimeout.
+                    Settle();
                     // Suggestions the app opens stay listed to be tapped (tapping the box submits the text as typed).
                     if (box.IsSuggestionListOpen && box.ItemsSource?.Count > 0) return;
                     box.SubmitQuery();

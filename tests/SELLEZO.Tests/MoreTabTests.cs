@@ -65,14 +65,8 @@ namespace SELLEZO.Tests
         /// <summary>Searches the store locator for a zip and taps the suggestion, then shows the list.</summary>
         void SearchStores(string zip)
         {
-            // The host waits for a quiet main thread after typing into the search box, which the
-            // open map never gives; a short wait is enough for the suggestions.
-            var wait = app.Screen.SettleTimeout;
-            app.Screen.SettleTimeout = TimeSpan.FromSeconds(1);
             app.Screen.Show();
-            var box = app.Screen.Items.First(i => i.Target?.GetType().Name == "AutoSuggestBox").Number;
-            try { app.Screen.Type(box, zip); }
-            finally { app.Screen.SettleTimeout = wait; }
+            app.Screen.Type(app.Screen.Items.First(i => i.Target?.GetType().Name == "AutoSuggestBox").Number, zip);
             app.Screen.Show();
             app.Screen.Tap(app.Screen.Items.Last(i => i.Text == zip).Number);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using SELLEZO.Data;
 using SELLEZO.Services;
@@ -13,12 +14,17 @@ namespace SELLEZO.Helpers
     /// </summary>
     public static class InboxHelper
     {
+        // Each tab's inbox view refreshes on the same request; one copy runs at a time, so a
+        // message is checked and stored once.
+        static readonly SemaphoreSlim refreshing = new SemaphoreSlim(1, 1);
+
         /// <summary>
         /// Reads the messages the platform inbox holds and stores the ones not stored yet. Stored
         /// messages keep their read status.
         /// </summary>
         public static async Task RefreshMessage()
         {
+            await refreshing.WaitAsync().ConfigureAwait(false);
             try
             {
                 var inboxManager = DependencyService.Get<IInboxManager>();
@@ -41,6 +47,10 @@ namespace SELLEZO.Helpers
             catch (Exception ex)
             {
                 ErrorHelper.LoggingError(ex, "", "", "", "RefreshMessage");
+            }
+            finally
+            {
+                refreshing.Release();
             }
         }
 

@@ -159,8 +159,13 @@ namespace Xamarin.Forms.Platform.Android
 
         void OnApplicationPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(Application.MainPage))
-                Show(application.MainPage);
+            if (e.PropertyName != nameof(Application.MainPage))
+                return;
+            // Android's platform starts over with the new MainPage: the modal pages over the old one go with it.
+            var navigation = application.MainPage?.Navigation;
+            for (int i = navigation?.ModalStack.Count ?? 0; i > 0; i--)
+                navigation.PopModalAsync(false);
+            Show(application.MainPage);
         }
 
         void OnModalPushed(object sender, ModalPushedEventArgs e) => UpdateVisible();

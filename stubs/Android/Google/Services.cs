@@ -1,7 +1,7 @@
 // Stands in for Google Play services (advertising id, availability), Firebase (app, analytics, remote config),
 // Play Core (in-app update, review, tasks) and Square.Picasso as the head calls them. Plain device/service
 // behaviour: the advertising id is made once and kept in the data folder, analytics events go to the log,
-// remote config answers its XML defaults (no server), Play reports no update, Picasso downloads with HttpClient.
+// remote config answers its XML defaults (no server), Play reports an update only when StoreVersionCode is newer, Picasso downloads with HttpClient.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -276,13 +276,18 @@ namespace Com.Google.Android.Play.Core.Appupdate
 
     public static class AppUpdateManagerFactory
     {
+        /// <summary>The version code the Play Store offers; at or below the installed one (the default), no update is available.</summary>
+        public static long StoreVersionCode { get; set; }
+
         public static IAppUpdateManager Create(Context context) => new Manager();
 
-        /// <summary>The installed version is the newest the store has.</summary>
+        /// <summary>An update is available when the store offers a newer version code than the installed one.</summary>
         sealed class Manager : Java.Lang.Object, IAppUpdateManager
         {
             public PlayTask AppUpdateInfo =>
-                PlayTask.FromResult(new AppUpdateInfo(UpdateAvailability.UpdateNotAvailable, (int)AndroidDevice.VersionCode));
+                PlayTask.FromResult(StoreVersionCode > AndroidDevice.VersionCode
+                    ? new AppUpdateInfo(UpdateAvailability.UpdateAvailable, (int)StoreVersionCode)
+                    : new AppUpdateInfo(UpdateAvailability.UpdateNotAvailable, (int)AndroidDevice.VersionCode));
 
             public bool StartUpdateFlowForResult(AppUpdateInfo appUpdateInfo, int appUpdateType, Activity activity, int requestCode)
             {

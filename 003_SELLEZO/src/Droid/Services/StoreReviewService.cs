@@ -39,8 +39,9 @@ namespace SELLEZO.Droid.Services
         }
 
         /// <summary>
-        /// The same listener is attached to the launch task, so OnComplete runs for both tasks.
-        /// Exceptions from LaunchReview are only written to the console.
+        /// Launches the review flow once the request task completes; the launch task gets no
+        /// listener, so the flow is launched once. Exceptions from LaunchReview are only written
+        /// to the console.
         /// </summary>
         public class OnCompleteListener : Java.Lang.Object, IOnCompleteListener
         {
@@ -71,8 +72,7 @@ namespace SELLEZO.Droid.Services
             {
                 // The request result is read as a ReviewInfo and handed to the launch call.
                 var reviewInfo = p0.GetResult(Class.FromType(typeof(ReviewInfo)));
-                Task flow = _reviewManager.LaunchReviewFlow(MainActivity.Instance, (ReviewInfo)reviewInfo);
-                flow.AddOnCompleteListener(new OnCompleteListener(_reviewManager));
+                _reviewManager.LaunchReviewFlow(MainActivity.Instance, (ReviewInfo)reviewInfo);
             }
 
             public OnCompleteListener(IReviewManager reviewManager)

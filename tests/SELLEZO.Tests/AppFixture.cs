@@ -103,6 +103,14 @@ namespace SELLEZO.Tests
             return false;
         }
 
+        /// <summary>Takes the coupons off the server wallet and signs in afresh, so the app holds no clip of them.</summary>
+        public void FreshWithout(params string[] campaigns)
+        {
+            lock (State.Gate) Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
+            SignOut();
+            SignIn();
+        }
+
         /// <summary>What the app writes on Console.Out while <paramref name="action"/> runs.</summary>
         public static string Printed(Action action)
         {

@@ -50,14 +50,6 @@ namespace SELLEZO.Tests
                                 items.Remove(item);
         }
 
-        /// <summary>Takes the coupons off the server wallet and signs in afresh, so the app holds no clip of them.</summary>
-        void FreshWithout(params string[] campaigns)
-        {
-            lock (app.State.Gate) app.Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
-            app.SignOut();
-            app.SignIn();
-        }
-
         /// <summary>Back until a tab root shows, then the Home tab.</summary>
         void BackHome()
         {
@@ -104,7 +96,7 @@ namespace SELLEZO.Tests
         [Fact]
         public void A_promo_tile_clips_its_coupon_into_the_wallet_once()
         {
-            FreshWithout("607204");
+            app.FreshWithout("607204");
             Screen.Tap("InfiniteTile1");
             Assert.Equal("LOADED", WalletState("607204"));
             Assert.Contains("Tab \"Savings\" *", Screen.Show());
@@ -122,7 +114,7 @@ namespace SELLEZO.Tests
         [Fact]
         public void The_coupon_of_the_week_is_clipped_from_Home()
         {
-            FreshWithout("607203");
+            app.FreshWithout("607203");
             Screen.Tap("Home");
             app.TapInRow("Buy 2, get 1 free: Crunchy Oats Cereal, 18 oz.", "Add Coupon");
             Assert.Equal("LOADED", WalletState("607203"));
@@ -154,7 +146,7 @@ namespace SELLEZO.Tests
         [Fact]
         public void Coupons_filter_by_category_sort_and_clip_on_the_Savings_tab()
         {
-            FreshWithout("607202", "607204");
+            app.FreshWithout("607202", "607204");
             var coupons = OnCoupons();
             Assert.Contains("available coupons", coupons);
 
@@ -185,7 +177,7 @@ namespace SELLEZO.Tests
         {
             // Another job may have left the salmon on a list, where the details offer "-" instead of "+".
             DropFromLists("ProductWDCode", "50041");
-            FreshWithout("607204");
+            app.FreshWithout("607204");
             Screen.Tap("Savings");
             Screen.Tap("20% off Fresh Atlantic Salmon fillets.");
             var details = Screen.Show();
@@ -205,7 +197,7 @@ namespace SELLEZO.Tests
         public void A_weekly_ad_deal_is_added_to_the_list()
         {
             DropFromLists("DealId", "990002");
-            FreshWithout();
+            app.FreshWithout();
             Screen.Tap("Savings");
             Screen.Tap("Weekly Ad");
             Screen.Tap("weeklyad");

@@ -30,17 +30,10 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
+        /// <summary>The seeded customer's flag on the server, lower-cased.</summary>
         string CustomerFlag(string name)
         {
             lock (app.State.Gate) return app.Jordan.Customer[name]?.ToString().ToLowerInvariant();
-        }
-
-        /// <summary>Signed in on Home with the coupons off the server wallet, so the app holds no clip of them.</summary>
-        void FreshWithout(params string[] campaigns)
-        {
-            lock (app.State.Gate) app.Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
-            app.SignOut();
-            app.SignIn();
         }
         #endregion
 
@@ -100,7 +93,7 @@ namespace SELLEZO.Tests
         {
             try
             {
-                FreshWithout(OatsCoupon, SalmonCoupon);
+                app.FreshWithout(OatsCoupon, SalmonCoupon);
                 Screen.Tap("Savings");
                 Screen.Tap("Coupons");
 

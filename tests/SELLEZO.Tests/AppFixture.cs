@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Rg.Plugins.Popup.Services;
@@ -109,6 +110,51 @@ namespace SELLEZO.Tests
             lock (State.Gate) Jordan.Wallet.RemoveAll(w => campaigns.Contains(w.CampaignId));
             SignOut();
             SignIn();
+        }
+
+        /// <summary>A name no other test uses.</summary>
+        public static string Unique(string name) => name + " " + Guid.NewGuid().ToString("N").Substring(0, 5);
+
+        /// <summary>
+        /// Puts a list holding the catalogue products <paramref name="codes"/> on Jordan's lists on
+        /// the server, last changed at <paramref name="updated"/>, as another phone would.
+        /// </summary>
+        public void ServerList(string name, DateTimeOffset updated, params long[] codes)
+        {
+            lock (State.Gate)
+            {
+                var items = new JsonArray();
+                foreach (var code in codes)
+                {
+                    var p = (JsonObject)State.Products.OfType<JsonObject>().First(x => (long)x["ProductWDCode"] == code).DeepClone();
+                    p["id"] = Guid.NewGuid().ToString();
+                    p["PrimaryUPC"] = p["PrimaryUPC"]?.ToString();
+                    p["Quantity"] = 1;
+                    p["IsAdhoc"] = false;
+                    p["IsChecked"] = false;
+                    items.Add(p);
+                }
+                Jordan.Lists.Add(new JsonObject
+                {
+                    ["Id"] = Guid.NewGuid().ToString(),
+                    ["Name"] = name,
+                    ["CustomerId"] = Jordan.MemberId,
+                    ["CreatedBy"] = Jordan.MemberId,
+                    ["IsDelete"] = false,
+                    ["CreatedDate"] = DateTimeOffset.Now.ToString("o"),
+                    ["UpdatedDate"] = updated.ToString("o"),
+                    ["Products"] = items,
+                    ["AdhocProducts"] = new JsonArray()
+                });
+            }
+        }
+
+        /// <summary>Pulls the list view down to refresh, as the gesture does.</summary>
+        public void PullToRefresh()
+        {
+            Screen.Show();
+            var list = (Xamarin.Forms.ListView)Screen.Items.First(i => i.Target is Xamarin.Forms.ListView lv && lv.RefreshCommand != null).Target;
+            Screen.Do(() => list.RefreshCommand.Execute(null));
         }
 
         /// <summary>What the app writes on Console.Out while <paramref name="action"/> runs.</summary>

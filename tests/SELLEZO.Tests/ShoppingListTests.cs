@@ -28,8 +28,6 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
-        static string Unique(string name) => name + " " + Guid.NewGuid().ToString("N").Substring(0, 5);
-
         /// <summary>Signed in, on the List tab's organizer.</summary>
         void OnOrganizer()
         {
@@ -53,14 +51,31 @@ namespace SELLEZO.Tests
             throw new Exception("the toast stayed");
         }
 
+        /// <summary>Waits while a busy indicator or a toast is the top popup, as a user waits for it to go.</summary>
+        void Quiet()
+        {
+            for (int i = 0; i < 60 && Screen.OnMain(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.LastOrDefault()) is ToastPopup or SSLBusyIndicator; i++)
+            {
+                Thread.Sleep(250);
+                Screen.Settle();
+            }
+        }
+
         /// <summary>Taps the button reading <paramref name="button"/> that follows the label <paramref name="row"/>.</summary>
         void TapInRow(string row, string button)
         {
-            Screen.Show();
-            var items = Screen.Items.ToList();
-            int at = items.FindIndex(i => i.Text == row);
-            Assert.True(at >= 0, "no row " + row + "\n" + Screen.Show());
-            var target = items.Skip(at).First(i => i.Text == button);
+            Quiet();
+            // A row's counter opens a moment after the tap that asks for it.
+            ScreenItem target = null;
+            for (int i = 0; i < 20 && target == null; i++)
+            {
+                if (i > 0) { Thread.Sleep(100); Screen.Settle(); }
+                Screen.Show();
+                var items = Screen.Items.ToList();
+                int at = items.FindIndex(x => x.Text == row);
+                target = at < 0 ? null : items.Skip(at).FirstOrDefault(x => x.Text == button);
+            }
+            Assert.True(target != null, "no " + button + " in row " + row + "\n" + Screen.Show());
             Screen.Tap(target.Number);
         }
 
@@ -85,7 +100,7 @@ namespace SELLEZO.Tests
         string OnNewList()
         {
             OnOrganizer();
-            var name = Unique("Week");
+            var name = AppFixture.Unique("Week");
             CreateList(name);
             Screen.Tap(name);
             Assert.StartsWith("== SSLListDetail", Screen.Show());
@@ -131,6 +146,18 @@ namespace SELLEZO.Tests
             Screen.Back();
             WaitForToast();
         }
+
+        /// <summary>Signed in, with a list of the given products made on the server and synced in, opened.</summary>
+        string OnServerList(params long[] codes)
+        {
+            OnOrganizer();
+            var name = AppFixture.Unique("Server");
+            app.ServerList(name, DateTimeOffset.Now, codes);
+            app.PullToRefresh();
+            Screen.Tap(name);
+            Assert.StartsWith("== SSLListDetail", Screen.Show());
+            return name;
+        }
         #endregion
 
         #region lists
@@ -138,7 +165,7 @@ namespace SELLEZO.Tests
         public void Lists_are_created_renamed_and_deleted_on_the_organizer()
         {
             OnOrganizer();
-            var name = Unique("Party");
+            var name = AppFixture.Unique("Party");
             CreateList(name);
 
             Screen.Tap("Edit");
@@ -241,6 +268,336 @@ namespace SELLEZO.Tests
                 Assert.StartsWith("== SSLListDetail", Screen.Show());
                 Assert.Contains("Clipped Savings", Screen.Show());
                 Screen.Tap("My Products");
+                Back();
+            }
+            finally
+            {
+                DropList(list);
+            }
+        }
+        #endregion
+
+        #region sync and reorder
+        [Fact]
+        public void A_list_made_elsewhere_shows_after_a_pull_to_refresh()
+        {
+            OnOrganizer();
+            var name = AppFixture.Unique("Elsewhere");
+            try
+            {
+                app.ServerList(name, DateTimeOffset.Now, 50011);
+                Assert.DoesNotContain(name, Screen.Show());
+                app.PullToRefresh();
+                Assert.Contains(name, Screen.Show());
+            }
+            finally
+            {
+                DropList(name);
+            }
+        }
+
+        [Fact]
+        public void Lists_dragged_into_a_new_order_keep_it_after_a_sync()
+        {
+            OnOrganizer();
+            var name = AppFixture.Unique("Top");
+            try
+            {
+                app.ServerList(name, DateTimeOffset.Now, 50011);
+                app.PullToRefresh();
+                Screen.Tap("Edit");
+                var vm = (SELLEZO.ViewModels.SmartShoppingList.SSLListOrganizerViewModel)Screen.TopPage.BindingContext;
+                Assert.True(vm.AllowOrdering);
+                // The drag moves the new list (last) to the top.
+                Screen.Do(() => vm.ShoppingLists.ChangeOrdinal(vm.ShoppingLists.Count - 1, 0));
+                Screen.Tap("Done");
+                app.PullToRefresh();
+                var screen = Screen.Show();
+                Assert.True(screen.IndexOf(name) < screen.IndexOf("Jordan's Shopping List"), screen);
+            }
+            finally
+            {
+                DropList(name);
+            }
+        }
+        #endregion
+
+        #region working a list
+        /// <summary>Ticks the check box of the row <paramref name="product"/>.</summary>
+        void Check(string product)
+        {
+            Quiet();
+            var items = Screen.Items.ToList();
+            int at = items.FindIndex(i => i.Text == product);
+            Assert.True(at >= 0, "no row " + product + "\n" + Screen.Show());
+            Screen.Tap(items.Take(at).Last(i => i.Target is Xamarin.Forms.CheckBox).Number);
+        }
+
+        [Fact]
+        public void An_item_is_moved_to_another_list_once_one_is_chosen()
+        {
+            var list = OnServerList(50011, 50031);
+            var other = AppFixture.Unique("Other");
+            try
+            {
+                Screen.Tap("...");
+                Screen.Tap("Move items");
+                Screen.Tap("Crunchy Oats Cereal 18 Oz, 18 OZ");
+                Screen.Tap("Move");
+                Assert.StartsWith("== SSLChooseListView", Screen.Show());
+                // Select with no list chosen does nothing.
+                Screen.Tap("Select");
+                Assert.StartsWith("== SSLChooseListView", Screen.Show());
+                Screen.Tap("Add new list");
+                Screen.Type("List name", other);
+                Screen.Tap("Create");
+                WaitForToast();
+                Assert.DoesNotContain("Crunchy Oats", Screen.Show());
+                lock (app.State.Gate)
+                    Assert.Contains("50031", app.Jordan.Lists.First(l => l["Name"]?.ToString() == other).ToJsonString());
+                Back();
+            }
+            finally
+            {
+                lock (app.State.Gate) app.Jordan.Lists.RemoveAll(l => l["Name"]?.ToString() == other);
+                DropList(list);
+            }
+        }
+
+        /// <summary>The server's copy of the product <paramref name="code"/> on the list <paramref name="name"/>, null when it is not there.</summary>
+        JsonNode OnServer(string name, long code)
+        {
+            lock (app.State.Gate)
+                return app.Jordan.Lists.First(l => l["Name"]?.ToString() == name)["Products"]?.AsArray()
+                    .FirstOrDefault(p => (long)p["ProductWDCode"] == code)?.DeepClone();
+        }
+
+        /// <summary>Waits for the app's queued product updates to reach the server.</summary>
+        void WaitForServer(Func<bool> done)
+        {
+            for (int i = 0; i < 40 && !done(); i++)
+            {
+                Thread.Sleep(250);
+                Screen.Settle();
+            }
+            Quiet();
+            Assert.True(done(), Screen.Show());
+        }
+
+        /// <summary>Opens Filter and Sort from the list's "..." menu.</summary>
+        void OpenFilterAndSort()
+        {
+            Quiet();
+            Assert.True(Screen.Show().StartsWith("== SSLListDetail"), Screen.Show());
+            Screen.Tap("...");
+            Screen.Tap("Filter and Sort");
+            Assert.StartsWith("== SSLListFilterSortView", Screen.Show());
+        }
+
+        /// <summary>Flips the "Hide checked items" switch of Filter and Sort.</summary>
+        void ToggleHideChecked()
+        {
+            Screen.Show();
+            var items = Screen.Items.ToList();
+            int at = items.FindIndex(i => i.Text == "Hide checked items");
+            Screen.Tap(items.Skip(at).First(i => i.Target is Xamarin.Forms.Switch).Number);
+        }
+
+        [Fact]
+        public void Checked_items_are_hidden_shown_again_and_cleared()
+        {
+            var list = OnServerList(50011, 50031, 50061);
+            try
+            {
+                Check("Crunchy Oats Cereal 18 Oz, 18 OZ");
+                Quiet();
+                Assert.Contains("Checked Items", Screen.Show());
+                WaitForServer(() => (bool?)OnServer(list, 50031)?["IsChecked"] == true);
+
+                OpenFilterAndSort();
+                ToggleHideChecked();
+                Screen.Tap("Apply");
+                Assert.DoesNotContain("Crunchy Oats", Screen.Show());
+                Screen.Tap("Show checked items");
+                Assert.Contains("Crunchy Oats", Screen.Show());
+
+                // Cancel keeps the checked item; Remove takes it off the list and the server.
+                Screen.Tap("Remove checked");
+                Screen.Tap("Cancel");
+                Assert.Contains("Crunchy Oats", Screen.Show());
+                Screen.Tap("Remove checked");
+                Screen.Tap("Remove");
+                WaitForToast();
+                Assert.DoesNotContain("Crunchy Oats", Screen.Show());
+                Assert.Contains("Sunrise Orange Juice", Screen.Show());
+                Assert.Null(OnServer(list, 50031));
+                Back();
+            }
+            finally
+            {
+                // The setting is the app's, not the list's: it is set back before the list goes.
+                try
+                {
+                    Quiet();
+                    if (Screen.Show().StartsWith("== SSLListDetail"))
+                    {
+                        OpenFilterAndSort();
+                        if (Screen.Items.Any(i => i.Target is Xamarin.Forms.Switch sw && sw.IsToggled && Screen.Items.ToList().IndexOf(i) < Screen.Items.ToList().FindIndex(x => x.Text == "Hide images")))
+                            ToggleHideChecked();
+                        Screen.Tap("Apply");
+                    }
+                }
+                finally
+                {
+                    DropList(list);
+                }
+            }
+        }
+
+        [Fact]
+        public void Quantities_change_on_the_counter_and_the_list_sorts_by_category()
+        {
+            var list = OnServerList(50011, 50031, 50061);
+            try
+            {
+                TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "1");
+                TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "plus");
+                TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "plus");
+                WaitForServer(() => (int?)OnServer(list, 50031)?["Quantity"] == 3);
+                TapInRow("Crunchy Oats Cereal 18 Oz, 18 OZ", "minus");
+                WaitForServer(() => (int?)OnServer(list, 50031)?["Quantity"] == 2);
+
+                // By aisle the cereal (aisle 5) leads; by category Beverages comes before Breakfast.
+                var screen = Screen.Show();
+                Assert.True(screen.IndexOf("Crunchy Oats") < screen.IndexOf("Sunrise Orange"), screen);
+                OpenFilterAndSort();
+                Screen.Type("Aisle", "Category");
+                Screen.Tap("Apply");
+                screen = Screen.Show();
+                Assert.True(screen.IndexOf("Sunrise Orange") < screen.IndexOf("Crunchy Oats"), screen);
+                Assert.Contains("\"Beverages\"", screen);
+            }
+            finally
+            {
+                try
+                {
+                    Quiet();
+                    if (Screen.Show().StartsWith("== SSLListDetail"))
+                    {
+                        OpenFilterAndSort();
+                        Screen.Type(Screen.Items.First(i => i.Target is Xamarin.Forms.Picker).Number, "Aisle");
+                        Screen.Tap("Apply");
+                    }
+                }
+                finally
+                {
+                    DropList(list);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_new_term_entered_at_once_shows_its_own_products_not_the_last_ones()
+        {
+            var list = OnNewList();
+            try
+            {
+                Screen.Type("Search products", "eggs");
+                Assert.StartsWith("== SSLProductSearchResults", Screen.Show());
+                Back();
+                Screen.Type(Screen.Items.First(i => i.Target is Xamarin.Forms.Entry).Number, "milk");
+                var screen = Screen.Show();
+                Assert.StartsWith("== SSLProductSearchResults", screen);
+                Assert.Contains("Valley 2% Milk", screen);
+                Assert.DoesNotContain("Eggs", screen);
+                Back();
+                Screen.Tap("Cancel");
+                Back();
+            }
+            finally
+            {
+                DropList(list);
+            }
+        }
+
+        [Fact]
+        public void The_clean_up_prompt_shows_for_a_list_untouched_over_375_days()
+        {
+            var old = AppFixture.Unique("Old");
+            try
+            {
+                foreach (var answer in new[] { "Cancel", "Manage List" })
+                {
+                    app.SignOut();
+                    app.ServerList(old, DateTimeOffset.Now.AddDays(-400), 50011);
+                    app.SignIn();
+                    Screen.Tap("List");
+                    var screen = app.WaitFor("SSLCleanUpPromptView");
+                    Screen.Tap(answer);
+                    screen = Screen.Show();
+                    Assert.StartsWith("== SSLListOrganizer", screen);
+                    // Manage puts the organizer in edit mode, where the lists can be deleted.
+                    Assert.Equal(answer == "Manage List", screen.Contains("Delete list"));
+                    if (answer == "Manage List")
+                        Screen.Tap("Done");
+                    lock (app.State.Gate)
+                        app.Jordan.Lists.RemoveAll(l => l["Name"]?.ToString() == old);
+                }
+            }
+            finally
+            {
+                DropList(old);
+            }
+        }
+
+        [Fact]
+        public void All_items_moved_into_a_list_holding_one_of_them_add_up_its_quantity()
+        {
+            var list = OnServerList(50011, 50031);
+            var target = AppFixture.Unique("Target");
+            try
+            {
+                app.ServerList(target, DateTimeOffset.Now, 50031);
+                app.PullToRefresh();
+                Screen.Tap("...");
+                Screen.Tap("Move items");
+                Screen.Tap("Select all");
+                Screen.Tap("Move");
+                // The list the items come from cannot take them.
+                Screen.Tap(list);
+                Screen.Tap("Select");
+                Assert.StartsWith("== SSLChooseListView", Screen.Show());
+                Screen.Tap(target);
+                Screen.Tap("Select");
+                WaitForToast();
+                Assert.DoesNotContain("Crunchy Oats", Screen.Show());
+                WaitForServer(() => (int?)OnServer(target, 50031)?["Quantity"] == 2);
+                lock (app.State.Gate)
+                    Assert.Equal(2, app.Jordan.Lists.First(l => l["Name"]?.ToString() == target)["Products"].AsArray().Count);
+                Back();
+            }
+            finally
+            {
+                lock (app.State.Gate) app.Jordan.Lists.RemoveAll(l => l["Name"]?.ToString() == target);
+                DropList(list);
+            }
+        }
+
+        [Fact]
+        public void An_items_note_is_edited_in_its_details()
+        {
+            var list = OnServerList(50031);
+            try
+            {
+                Screen.Tap("Crunchy Oats Cereal 18 Oz, 18 OZ");
+                Assert.StartsWith("== SSLProductOverview", Screen.Show());
+                Screen.Tap("Note");
+                Screen.Type("Note", "Two boxes");
+                Screen.Tap("Done");
+                WaitForToast();
+                Assert.Contains("Two boxes", Screen.Show());
+
+                Back();
                 Back();
             }
             finally

@@ -117,8 +117,8 @@ namespace SELLEZO.Server
         static async Task<IResult> CouponsByList(HttpContext ctx, BackendState s)
         {
             var body = await J.Body(ctx);
+            // A free-text item sends code 0, and a list of only such items sends none: no coupons then.
             var codes = J.Strings(body, "WDCodes").Select(c => long.TryParse(c, out var l) ? l : -1).Where(c => c > 0).ToList();
-            if (codes.Count == 0) return J.Status(400, "WDCodes are required.");
             lock (s.Gate)
             {
                 var map = new JsonObject();

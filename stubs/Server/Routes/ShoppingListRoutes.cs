@@ -118,7 +118,10 @@ namespace SELLEZO.Server
             }
         }
 
-        /// <summary>Replaces a list's name and items with the ones sent (rename, reorder, move items, check off).</summary>
+        /// <summary>
+        /// Renames a list and adds or updates the items sent (same id: updated in place; new: added).
+        /// Items not sent stay: a rename sends none, a move or "add all favourites" sends only the new ones.
+        /// </summary>
         static async Task<IResult> UpdateList(HttpContext ctx, BackendState s)
         {
             var body = await J.Body(ctx) as JsonObject ?? throw new BadRequest("a shopping list is expected");
@@ -133,11 +136,11 @@ namespace SELLEZO.Server
                 if (name != null) J.Set(list, "Name", name.Trim());
                 foreach (var key in new[] { "Products", "AdhocProducts" })
                     if (J.Get(body, key) is JsonArray items)
-                    {
-                        var copy = (JsonArray)items.DeepClone();
-                        foreach (var p in copy.OfType<JsonObject>()) if (EmptyId(J.S(p, "id"))) J.Set(p, "id", Guid.NewGuid().ToString());
-                        J.Set(list, key, copy);
-                    }
+                        foreach (var p in items.OfType<JsonObject>())
+                        {
+                            var bad = Replace(list, p, true);
+                            if (bad != null) return bad;
+                        }
                 if (J.Get(body, "IsDelete") != null) J.Set(list, "IsDelete", J.B(body, "IsDelete"));
                 Touch(list);
                 return J.Ok(list.DeepClone());
@@ -237,11 +240,18 @@ namespace SELLEZO.Server
         static Task<IResult> Products(HttpContext ctx, BackendState s) =>
             OnList(ctx, s, (a, list, _) => J.Ok(J.Array(Items(InStore(s, (JsonObject)list.DeepClone())).Select(x => x.Item.DeepClone()))));
 
-        /// <summary>A list as the store sees it: a product is available there when the catalogue carries its code.</summary>
+        /// <summary>
+        /// A list as the store sees it: a product is available there when the catalogue carries its
+        /// code, and has coupons when a live offer names it.
+        /// </summary>
         static JsonObject InStore(BackendState s, JsonObject list)
         {
             foreach (var p in Arr(list, "Products").OfType<JsonObject>())
-                p["IsAvailableInStore"] = ProductRoutes.ByCode(s, (long)J.D(p, "ProductWDCode")) != null;
+            {
+                var catalogue = ProductRoutes.ByCode(s, (long)J.D(p, "ProductWDCode"));
+                p["IsAvailableInStore"] = catalogue != null;
+                p["HasCoupons"] = catalogue != null && ProductRoutes.OffersFor(s, catalogue).Any();
+            }
             return list;
         }
 
@@ -254,7 +264,7 @@ namespace SELLEZO.Server
             }
         }
 
-        /// <summary>A list product as a favourite (the favourite model spells its price names in lower camel case).</summary>
+        /// <summary>A list product as a favourite, under the id it was sent with (the favourite model spells its price names in lower camel case).</summary>
         static JsonObject Favorite(Account a, JsonObject p)
         {
             var f = new JsonObject();
@@ -265,7 +275,9 @@ namespace SELLEZO.Server
                 if (key == "promo_Enddate") key = "PromoEnddate";
                 f[key] = kv.Value?.DeepClone();
             }
-            f["Id"] = Guid.NewGuid().ToString();
+            // The app keeps the id it sent as the favourite's id, to remove it by later.
+            var id = J.S(p, "id");
+            f["Id"] = EmptyId(id) ? Guid.NewGuid().ToString() : id;
             f["CustomerId"] = a.MemberId;
             f["CreatedBy"] = a.MemberId;
             f["IsFavorite"] = true;

@@ -59,12 +59,14 @@ namespace SELLEZO.ViewModels.SmartShoppingList
 
         async void SaveCommandMehodAsync()
         {
+            // Nothing to save until another category is picked (only UnSelectOtherCatagory sets
+            // selectCategory; the current one leaves the button blurred).
+            if (selectCategory == null || BlurButton)
+                return;
             await ShowOrHideBusyIndicator(true);
             // The old description is passed to UpdateProduct with the new one already set on the
             // product, so the update knows what it changed from.
             var ogCat = prodcutViewModel.SelectedProduct.Product.CatDesc;
-            // Needs a category picked through UnSelectOtherCatagory first, since only that sets
-            // selectCategory.
             prodcutViewModel.SelectedProduct.Product.CatDesc = selectCategory.CategoryDesc;
             var isProductUpdate = await prodcutViewModel.UpdateProduct(prodcutViewModel.SelectedProduct.Product, ogCat, ProductUpdateType.Category);
             await ShowOrHideBusyIndicator(false);

@@ -598,6 +598,9 @@ namespace SELLEZO.ViewModels.SmartShoppingList
 
         private async void AddProductsToList()
         {
+            // Select does nothing until a list is chosen; a move also needs a list other than
+            // its source (the blurred button).
+            if (selectedShoppingList == null || (isFromMoveProductScreen && BlurButton)) return;
             if (elm.SetClicked("AddProductsToList")) return;
             if (isFromSingleRecipeScreen || isFromDealOrCoupon)
             {

@@ -2290,8 +2290,11 @@ namespace SELLEZO.ViewModels.SmartShoppingList {
                     ErrorHelper.ReportError(ex);
                 }
 
-                if (AllSearchResultList != null && AllSearchResultList.Count > 0) {
-                    var results = new List<ProductResult>(this.allSearchResultList.FirstOrDefault(x => x.Key.Equals("Product")));
+                // Results without a Product group (only categories, or the recent searches still
+                // shown) open no page.
+                var productGroup = this.allSearchResultList?.FirstOrDefault(x => x.Key.Equals("Product"));
+                if (productGroup != null) {
+                    var results = new List<ProductResult>(productGroup);
                     // EnterPressed can run from Task.Run after a search completes, so the popup
                     // push is sent to the main thread.
                     await Device.InvokeOnMainThreadAsync(async () => {

@@ -258,8 +258,9 @@ namespace SELLEZO.ViewModels.SmartShoppingList
         {
             try
             {
-                // A busy indicator anywhere in the stack counts as shown, so a show request never
-                // pushes a second one and a hide request removes it even under another popup.
+                // A busy indicator anywhere in the stack counts as shown, and a hide request removes
+                // it even under another popup. Two show requests that overlap can each push one, so
+                // a hide removes every busy indicator still on the stack.
                 var isBusyIndicatorOn = PopupNavigation.Instance.PopupStack.Any(p => p is SSLBusyIndicator);
                 if (isScreenBusy && !isBusyIndicatorOn)
                 {
@@ -267,10 +268,12 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                 }
                 else if (!isScreenBusy && isBusyIndicatorOn)
                 {
-                    var popup = PopupNavigation.Instance.PopupStack.LastOrDefault(p => p is SSLBusyIndicator);
-                    if (popup != null)
+                    foreach (var popup in PopupNavigation.Instance.PopupStack.Where(p => p is SSLBusyIndicator).ToList())
                     {
-                        await PopupNavigation.Instance.RemovePageAsync(popup);
+                        if (PopupNavigation.Instance.PopupStack.Contains(popup))
+                        {
+                            await PopupNavigation.Instance.RemovePageAsync(popup);
+                        }
                     }
                 }
                 else if (PopupNavigation.Instance.PopupStack.Count > 1 && PopupNavigation.Instance.PopupStack[PopupNavigation.Instance.PopupStack.Count - 2] is SSLBusyIndicator && PopupNavigation.Instance.PopupStack.Last() is ToastPopup)

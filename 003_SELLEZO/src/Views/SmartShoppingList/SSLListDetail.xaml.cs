@@ -178,6 +178,12 @@ namespace SELLEZO.Views.SmartShoppingList
 
         }
 
+        /// <summary>The switch has set IsShowCouponEnabled through its binding; the view model saves it and loads the coupons.</summary>
+        private void ShowCouponsToggled(object sender, ToggledEventArgs e)
+        {
+            ViewModel?.ShowCouponToggleCommand.Execute(null);
+        }
+
         private void searchEntry_Completed(object sender, EventArgs e)
         {
             // While a search is still running, Enter only records the flag and EnterPressed is not
@@ -200,8 +206,9 @@ namespace SELLEZO.Views.SmartShoppingList
         {
             // When they type something, we want to refresh the shopping list with the text they've
             // typed - if nothing showed up, the list will be empty and they can add text themselves
-            // otherwise they can click the results that are shown
-           Task.Run(async () => await ViewModel.SearchEvent());
+            // otherwise they can click the results that are shown. SearchEvent starts here, not
+            // on a worker, so IsSearching is set before a Completed that follows at once.
+            _ = ViewModel.SearchEvent();
 
             
         }

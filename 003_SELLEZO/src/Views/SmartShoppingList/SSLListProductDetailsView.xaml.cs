@@ -14,6 +14,11 @@ namespace SELLEZO.Views.SmartShoppingList
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SSLListProductDetailsView : SSLPopupPage
     {
+        SSLListProductDetailsViewModel ViewModel => (SSLListProductDetailsViewModel)BindingContext;
+
+        // Opened from the favourites, the product comes without its coupons.
+        readonly bool couponsToLoad;
+
         public SSLListProductDetailsView(ProductDisplay product)
         {
             InitializeComponent();
@@ -30,12 +35,30 @@ namespace SELLEZO.Views.SmartShoppingList
         {
             InitializeComponent();
             BindingContext = new SSLListProductDetailsViewModel(product, parentViewModel, favoritesListViewModel, favoriteDisplay, shoppingList) { CurrentPage = this };
+            couponsToLoad = true;
         }
 
         public SSLListProductDetailsView(ProductDisplay product, SSLListOrganizerViewModel parentViewModel, SSLAddFromFavoritesViewModel addFromfavoritesListViewModel, FavoriteDisplay favoriteDisplay, ShoppingListDisplay shoppingList)
         {
             InitializeComponent();
             BindingContext = new SSLListProductDetailsViewModel(product, parentViewModel, addFromfavoritesListViewModel, favoriteDisplay, shoppingList) { CurrentPage = this };
+            couponsToLoad = true;
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            // Subscribed while shown and balanced in OnDisappearing, as the overview does.
+            ViewModel.SubscribeMessagingCenters();
+            if (couponsToLoad && ViewModel.CouponDealDisplays.Count == 0)
+                await ViewModel.LoadCoupons();
+            await ViewModel.LoadComplements();
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            ViewModel.UnSubscribeMessagingCentres();
         }
     }
 }

@@ -85,12 +85,11 @@ namespace SELLEZO.Services.SmartShoppingList.ProductSearch.SearchQueue
         {
             try
             {
-                //one live search - always clear the queue
+                //one live search - always clear the queue; the new request goes in at once, so
+                //no finishing search sees an empty queue in between
                 QueuedSearches.Clear();
-                await Task.Run(() =>
-                {
-                    QueuedSearches.Add(query);
-                });
+                QueuedSearches.Add(query);
+                await Task.CompletedTask;
             }
             catch (Exception ex)
             {

@@ -24,5 +24,12 @@ namespace SELLEZO.Views.SmartShoppingList.DataTemplates.SSLFavorite
                 viewModel?.ResetCountersAndSwipeCommand?.Execute(this.BindingContext);
             }
         }
+
+        /// <summary>A ticked or cleared row lets the list view model enable or disable its Done.</summary>
+        void CheckBoxCheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            var viewModel = this.Parent?.BindingContext as SSLFavoritesListViewModel;
+            viewModel?.ProductCheckedCommand?.Execute(this.BindingContext);
+        }
     }
 }

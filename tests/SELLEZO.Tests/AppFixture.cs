@@ -104,6 +104,12 @@ namespace SELLEZO.Tests
             return false;
         }
 
+        /// <summary>The server's state of the seeded account's wallet entry for a campaign, or null.</summary>
+        public string WalletState(string campaignId)
+        {
+            lock (State.Gate) return Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
+        }
+
         /// <summary>Takes the coupons off the server wallet and signs in afresh, so the app holds no clip of them.</summary>
         public void FreshWithout(params string[] campaigns)
         {

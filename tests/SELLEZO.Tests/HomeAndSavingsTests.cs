@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading;
 using SELLEZO.AndroidHost;
-using SELLEZO.Server;
 using Xunit;
 
 namespace SELLEZO.Tests
@@ -26,11 +25,6 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
-        string WalletState(string campaignId)
-        {
-            lock (app.State.Gate) return app.Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
-        }
-
         /// <summary>Product codes on all of Jordan's lists on the server.</summary>
         string ListedProducts()
         {
@@ -98,7 +92,7 @@ namespace SELLEZO.Tests
         {
             app.FreshWithout("607204");
             Screen.Tap("InfiniteTile1");
-            Assert.Equal("LOADED", WalletState("607204"));
+            Assert.Equal("LOADED", app.WalletState("607204"));
             Assert.Contains("Tab \"Savings\" *", Screen.Show());
 
             Screen.Tap("View savings");
@@ -117,7 +111,7 @@ namespace SELLEZO.Tests
             app.FreshWithout("607203");
             Screen.Tap("Home");
             app.TapInRow("Buy 2, get 1 free: Crunchy Oats Cereal, 18 oz.", "Add Coupon");
-            Assert.Equal("LOADED", WalletState("607203"));
+            Assert.Equal("LOADED", app.WalletState("607203"));
             var home = Screen.Show();
             Assert.Contains("Coupon Added", home);
         }
@@ -168,7 +162,7 @@ namespace SELLEZO.Tests
             Assert.True(salmon >= 0 && salmon < sourdough, sorted);
 
             app.TapInRow("$2.00 off one Hearth Bakery Sourdough loaf.", "Add Coupon");
-            Assert.Equal("LOADED", WalletState("607202"));
+            Assert.Equal("LOADED", app.WalletState("607202"));
             BackHome();
         }
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using SELLEZO.AndroidHost;
-using SELLEZO.Server;
 using Xunit;
 
 namespace SELLEZO.Tests
@@ -116,9 +115,8 @@ namespace SELLEZO.Tests
 
         string ListJson()
         {
-            var state = BackendServer.State(app.Server);
-            lock (state.Gate)
-                return string.Join("\n", state.ByEmail(AppFixture.Email).Lists.Select(l => l.ToJsonString()));
+            lock (app.State.Gate)
+                return string.Join("\n", app.Jordan.Lists.Select(l => l.ToJsonString()));
         }
 
         #endregion

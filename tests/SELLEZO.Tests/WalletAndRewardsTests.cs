@@ -29,12 +29,6 @@ namespace SELLEZO.Tests
         }
 
         #region helpers
-        /// <summary>The server's state of the wallet account for a campaign, or null.</summary>
-        string WalletState(string campaignId)
-        {
-            lock (app.State.Gate) return app.Jordan.Wallet.FirstOrDefault(w => w.CampaignId == campaignId)?.State;
-        }
-
         /// <summary>Puts rewards back as seeded: no Mystery Bonus or booster active but the earned one, no congratulations seen.</summary>
         void ResetRewards()
         {
@@ -162,7 +156,7 @@ namespace SELLEZO.Tests
 
                 app.TapInRow("Save $1.00 on one Sunrise Orange Juice, 52 oz.", "Remove");
                 app.WaitOutToast();
-                Assert.Equal("UNLOADED", WalletState("607201"));
+                Assert.Equal("UNLOADED", app.WalletState("607201"));
                 // The removed row stays until the list is opened again, without its Remove button.
                 Assert.DoesNotContain("[Remove]", Screen.Show());
 
@@ -185,12 +179,12 @@ namespace SELLEZO.Tests
         {
             OnRewards(reset: true);
             app.TapInRow("Shop 3 times", "Redeem");
-            Assert.Equal("LOADED", WalletState("707301"));
+            Assert.Equal("LOADED", app.WalletState("707301"));
             var screen = Screen.Show();
             Assert.Contains("Label \"Active\"", screen);
 
             app.TapInRow("Shop 3 times", "Cancel");
-            Assert.Equal("UNLOADED", WalletState("707301"));
+            Assert.Equal("UNLOADED", app.WalletState("707301"));
             Assert.DoesNotContain("Label \"Active\"", Screen.Show());
         }
 
@@ -200,8 +194,8 @@ namespace SELLEZO.Tests
             OnRewards(reset: true);
             app.TapInRow("Shop 3 times", "Redeem");
             app.TapInRow("Spend $100", "Redeem");
-            Assert.Equal("UNLOADED", WalletState("707301"));
-            Assert.Equal("LOADED", WalletState("707302"));
+            Assert.Equal("UNLOADED", app.WalletState("707301"));
+            Assert.Equal("LOADED", app.WalletState("707302"));
             ResetRewards();
         }
 
@@ -215,7 +209,7 @@ namespace SELLEZO.Tests
             try
             {
                 app.TapInRow("Shop 3 times", "Redeem");
-                Assert.NotEqual("LOADED", WalletState("707301"));
+                Assert.NotEqual("LOADED", app.WalletState("707301"));
                 Assert.DoesNotContain("Label \"Active\"", Screen.Show());
             }
             finally
@@ -232,7 +226,7 @@ namespace SELLEZO.Tests
             var screen = Screen.Show();
             Assert.StartsWith("== RewardsBoosterActivatePage", screen);
             Assert.Contains("Breakfast Booster", screen);
-            Assert.Equal("LOADED", WalletState("807401"));
+            Assert.Equal("LOADED", app.WalletState("807401"));
 
             Screen.Tap("See qualifying products");
             screen = Screen.Show();
@@ -266,8 +260,8 @@ namespace SELLEZO.Tests
             Screen.Back();
             Screen.Tap("Activate Booster");
             Screen.Back();
-            Assert.Equal("LOADED", WalletState("807401"));
-            Assert.Equal("LOADED", WalletState("807402"));
+            Assert.Equal("LOADED", app.WalletState("807401"));
+            Assert.Equal("LOADED", app.WalletState("807402"));
             Assert.DoesNotContain("Activate Booster", Screen.Show());
             ResetRewards();
         }

@@ -182,6 +182,124 @@ namespace SELLEZO.Services
             }
 
 
+            // A second copy of SearchMobileCustomerInfo: the one that builds is in AccountSettingsServices.cs.
+            #if DUPLICATE_MEMBER
+            public async System.Threading.Tasks.Task<SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse> SearchMobileCustomerInfo(string aMemberIDData)
+            {
+                SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse customerGetResponse
+                           = new Models.AccountSettings.AzureCustomerSaveResponse();
+
+                try
+                {
+                    bool doIHaveInternet = Helpers.ConnectivityHelper.DoIHaveInternet();
+
+                    if (!doIHaveInternet)
+                    {
+                        throw new SELLEZO.Exceptions.InternetNotAvailableException(" Internet not available");
+                    }
+                    else
+                    {
+                        bool isServerRunning =
+                            await Helpers.ConnectivityHelper.IsServerReachableAndRunning(
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL,
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                            SELLEZO.Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS);
+                        if (!isServerRunning)
+                        {
+                            throw new SELLEZO.Exceptions.ServerNotReachableException(" Server : " + SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL +
+                                " is not reachable.");
+                        }
+                        else
+                        {
+
+
+                            var model = new
+                            {
+                                CustomerAMemberID = aMemberIDData.ToString()
+                            };
+                            var client = new Flurl.Http.FlurlClient(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                            if (SELLEZO.Constants.HTTPStrings.source == "qa")
+                            {
+                                if (Device.RuntimePlatform == Device.Android)
+                                {
+                                    client = new Flurl.Http.FlurlClient(new System.Net.Http.HttpClient(DependencyService.Get<Helpers.IHTTPClientHandlerCreationService>()
+                                            .GetInsecureHandler()));
+                                    client.BaseUrl = SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                }
+                                else
+                                {
+                                    var httpClient = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler
+                                    {
+                                        ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                        {
+                                            var x = sender?.Headers?.Authorization;
+                                            return true;
+                                        }
+                                    }, false);
+                                    httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                                    client = new Flurl.Http.FlurlClient(httpClient);
+
+                                }
+                            }
+                            System.Net.Http.HttpResponseMessage result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/SearchMobileCustomerInfo")
+                                .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
+                                 .PostJsonAsync(model);
+
+
+                            if (result.IsSuccessStatusCode)
+                            {
+                                var apiResponse = await result.Content.ReadAsStringAsync();
+
+                                string responseRead = apiResponse;
+                                customerGetResponse = Newtonsoft.Json.JsonConvert.
+                                    DeserializeObject<SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse>(responseRead);
+
+
+                            }
+                        }
+                    }
+                    customerGetResponse.IsSuccess = true;
+                }
+                catch (SELLEZO.Exceptions.InternetNotAvailableException inaex)
+                {
+                    System.Console.WriteLine(
+                        "Internet Not available while in method SaveMobileCustomerInfo in the class Services.CustomerServices - " + inaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(inaex);
+
+                    customerGetResponse.IsSuccess = false;
+                    customerGetResponse.ErrorCode = "600";
+                    customerGetResponse.ResponseCode = 600;
+                    customerGetResponse.ExceptionMessage = inaex.Message;
+                    customerGetResponse.ErrorDescription = inaex.Message;
+                }
+                catch (SELLEZO.Exceptions.ServerNotReachableException snaex)
+                {
+                    System.Console.WriteLine(
+                                    "Server not reachable while in method SaveMobileCustomerInfo in the class Services.CustomerServices - " + snaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(snaex);
+
+                    customerGetResponse.IsSuccess = false;
+                    customerGetResponse.ErrorCode = "500";
+                    customerGetResponse.ResponseCode = 500;
+                    customerGetResponse.ExceptionMessage = snaex.Message;
+                    customerGetResponse.ErrorDescription = snaex.Message;
+
+                }
+                catch (Exception exception)
+                {
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(exception);
+                    customerGetResponse.IsSuccess = false;
+                    exception.Data.Add("BaseServer", SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    exception.Data.Add("DeviceToken", Settings.ApplicationSettings.DeviceToken);
+                    exception.Data.Add("DeviceId", Settings.ApplicationSettings.DeviceID);
+                    exception.Data.Add("ApplicationID", Settings.ApplicationSettings.ApplicationID);
+
+                }
+                return customerGetResponse;
+
+            }
+            #endif
+
 
 
             public async System.Threading.Tasks.Task<SELLEZO.Models.JALVIRIO.GetCustomerResponseV3> SaveCustomerInAzure(System.Collections.Generic.Dictionary<string, object> saveCustomerData,
@@ -647,6 +765,321 @@ namespace SELLEZO.Services
 
                 return loginCheckEmailResponse;
             }
+
+            // Second copies of GetAppVersion, GetCustomerByCriteria and GetCustomerRecord: the ones that build are in OffersServices.6.cs.
+            #if DUPLICATE_MEMBER
+            public async System.Threading.Tasks.Task<SELLEZO.Models.AppSettings.AppVersionsResponse> GetAppVersion()
+            {
+                SELLEZO.Models.AppSettings.AppVersionsResponse appVersionsResponse = new Models.AppSettings.AppVersionsResponse();
+
+                try
+                {
+                    bool doIHaveInternet = Helpers.ConnectivityHelper.DoIHaveInternet();
+
+                    if (!doIHaveInternet)
+                    {
+                        throw new SELLEZO.Exceptions.InternetNotAvailableException(" Internet not available");
+                    }
+                    else
+                    {
+                        bool isServerRunning =
+                            await Helpers.ConnectivityHelper.IsServerReachableAndRunning(
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL,
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                            SELLEZO.Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS);
+                        if (!isServerRunning)
+                        {
+                            throw new SELLEZO.Exceptions.ServerNotReachableException(" Server : " + SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL + " is not reachable.");
+                        }
+                        else
+                        {
+                            var model = new
+                            {
+                                DummyData = ""
+                            };
+                            var client = new Flurl.Http.FlurlClient(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                            if (SELLEZO.Constants.HTTPStrings.source == "qa")
+                            {
+                                if (Device.RuntimePlatform == Device.Android)
+                                {
+                                    client = new Flurl.Http.FlurlClient(new System.Net.Http.HttpClient(DependencyService.Get<Helpers.IHTTPClientHandlerCreationService>()
+                                            .GetInsecureHandler()));
+                                    client.BaseUrl = SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                }
+                                else
+                                {
+                                    var httpClient = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler
+                                    {
+                                        ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                        {
+                                            var x = sender?.Headers?.Authorization;
+                                            return true;
+                                        }
+                                    }, false);
+                                    httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                                    client = new Flurl.Http.FlurlClient(httpClient);
+                                }
+                            }
+                            var result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/GetAppVersion")
+                                .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
+                             .PostJsonAsync(model);
+
+                            if (result.IsSuccessStatusCode)
+                            {
+                                var apiResponse = await result.Content.ReadAsStringAsync();
+
+                                string responseRead = apiResponse;
+                                appVersionsResponse = Newtonsoft.Json.JsonConvert.
+                                    DeserializeObject<SELLEZO.Models.AppSettings.AppVersionsResponse>(responseRead);
+                            }
+                        }
+                    }
+
+                }
+                catch (SELLEZO.Exceptions.ServerNotReachableException snaex)
+                {
+                    System.Console.WriteLine(
+                        "Server is not reachable while in method LoginCheckEmail in the class Services.CustomerServices - " + snaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(snaex);
+                    appVersionsResponse.IsSuccess = false;
+                    appVersionsResponse.ErrorCode = "500";
+                    appVersionsResponse.ResponseCode = 500;
+                    appVersionsResponse.ExceptionMessage = snaex.Message;
+                    appVersionsResponse.ErrorDescription = snaex.Message;
+                }
+                catch (SELLEZO.Exceptions.InternetNotAvailableException inaex)
+                {
+                    System.Console.WriteLine(
+                        "Internet not available while in method LoginCheckEmail in the class Services.CustomerServices - " + inaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(inaex);
+
+                    appVersionsResponse.IsSuccess = false;
+                    appVersionsResponse.ErrorCode = "600";
+                    appVersionsResponse.ResponseCode = 600;
+                    appVersionsResponse.ExceptionMessage = inaex.Message;
+                    appVersionsResponse.ErrorDescription = inaex.Message;
+                }
+                catch (Exception exception)
+                {
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(exception);
+                    appVersionsResponse.IsSuccess = false;
+                    exception.Data.Add("BaseServer", SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    exception.Data.Add("DeviceToken", Settings.ApplicationSettings.DeviceToken);
+                    exception.Data.Add("DeviceId", Settings.ApplicationSettings.DeviceID);
+                    exception.Data.Add("ApplicationID", Settings.ApplicationSettings.ApplicationID);
+                }
+
+                return appVersionsResponse;
+            }
+
+            public async System.Threading.Tasks.Task<SELLEZO.Models.AccountSettings.CustomerSearchResponse> GetCustomerByCriteria(
+                SELLEZO.Models.AccountSettings.CustomerSearchRequest customer)
+            {
+                SELLEZO.Models.AccountSettings.CustomerSearchResponse customerSearchResponse
+                           = new Models.AccountSettings.CustomerSearchResponse();
+
+                try
+                {
+                    bool doIHaveInternet = Helpers.ConnectivityHelper.DoIHaveInternet();
+
+                    if (!doIHaveInternet)
+                    {
+                        throw new SELLEZO.Exceptions.InternetNotAvailableException(" Internet not available");
+                    }
+                    else
+                    {
+                        bool isServerRunning =
+                            await Helpers.ConnectivityHelper.IsServerReachableAndRunning(
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL,
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                            SELLEZO.Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS);
+                        if (!isServerRunning)
+                        {
+                            throw new SELLEZO.Exceptions.ServerNotReachableException(" Server : " + SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL +
+                                " is not reachable.");
+                        }
+                        else
+                        {
+                            var client = new Flurl.Http.FlurlClient(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                            if (SELLEZO.Constants.HTTPStrings.source == "qa")
+                            {
+                                if (Device.RuntimePlatform == Device.Android)
+                                {
+                                    client = new Flurl.Http.FlurlClient(new System.Net.Http.HttpClient(DependencyService.Get<Helpers.IHTTPClientHandlerCreationService>()
+                                            .GetInsecureHandler()));
+                                    client.BaseUrl = SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                }
+                                else
+                                {
+                                    var httpClient = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler
+                                    {
+                                        ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                        {
+                                            var x = sender?.Headers?.Authorization;
+                                            return true;
+                                        }
+                                    }, false);
+                                    httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                                    client = new Flurl.Http.FlurlClient(httpClient);
+                                }
+                            }
+                            var result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/GetCustomerByCriteria")
+                                .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
+                                .PostJsonAsync(customer);
+
+
+                            if (result.IsSuccessStatusCode)
+                            {
+                                var apiResponse = await result.Content.ReadAsStringAsync();
+
+                                string responseRead = apiResponse;
+                                customerSearchResponse = Newtonsoft.Json.JsonConvert.
+                                    DeserializeObject<SELLEZO.Models.AccountSettings.CustomerSearchResponse>(responseRead);
+                            }
+                        }
+                    }
+                    customerSearchResponse.IsSuccess = true; ;
+                }
+                catch (SELLEZO.Exceptions.InternetNotAvailableException inaex)
+                {
+                    System.Console.WriteLine(
+                        "Internet Not available while in method GetCustomerByCriteria in the class Services.CustomerServices - " + inaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(inaex);
+
+                    customerSearchResponse.IsSuccess = false;
+                    customerSearchResponse.ErrorCode = "600";
+                    customerSearchResponse.ResponseCode = 600;
+                    customerSearchResponse.ExceptionMessage = inaex.Message;
+                    customerSearchResponse.ErrorDescription = inaex.Message;
+                }
+                catch (SELLEZO.Exceptions.ServerNotReachableException snaex)
+                {
+                    System.Console.WriteLine(
+                                    "Server not reachable while in method GetCustomerByCriteria in the class Services.CustomerServices - " + snaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(snaex);
+
+                    customerSearchResponse.IsSuccess = false;
+                    customerSearchResponse.ErrorCode = "500";
+                    customerSearchResponse.ResponseCode = 500;
+                    customerSearchResponse.ExceptionMessage = snaex.Message;
+                    customerSearchResponse.ErrorDescription = snaex.Message;
+                }
+                catch (Exception exception)
+                {
+                    customerSearchResponse.IsSuccess = false;
+                    exception.Data.Add("BaseServer", SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL);
+                    exception.Data.Add("DeviceToken", Settings.ApplicationSettings.DeviceToken);
+                    exception.Data.Add("DeviceId", Settings.ApplicationSettings.DeviceID);
+                    exception.Data.Add("ApplicationID", Settings.ApplicationSettings.ApplicationID);
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(exception);
+                }
+                return customerSearchResponse;
+            }
+
+            public async System.Threading.Tasks.Task<SELLEZO.Models.AccountSettings.CustomerSearchResponse> GetCustomerRecord(
+                SELLEZO.Models.AccountSettings.CustomerRecordRequest customer)
+            {
+                SELLEZO.Models.AccountSettings.CustomerSearchResponse customerSearchResponse
+                           = new Models.AccountSettings.CustomerSearchResponse();
+
+                try
+                {
+                    bool doIHaveInternet = Helpers.ConnectivityHelper.DoIHaveInternet();
+
+                    if (!doIHaveInternet)
+                    {
+                        throw new SELLEZO.Exceptions.InternetNotAvailableException(" Internet not available");
+                    }
+                    else
+                    {
+                        bool isServerRunning =
+                            await Helpers.ConnectivityHelper.IsServerReachableAndRunning(
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL,
+                            SELLEZO.Constants.HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                            SELLEZO.Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS);
+                        if (!isServerRunning)
+                        {
+                            throw new SELLEZO.Exceptions.ServerNotReachableException(" Server : " + SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL +
+                                " is not reachable.");
+                        }
+                        else
+                        {
+                            var client = new Flurl.Http.FlurlClient(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                            if (SELLEZO.Constants.HTTPStrings.source == "qa")
+                            {
+                                if (Device.RuntimePlatform == Device.Android)
+                                {
+                                    client = new Flurl.Http.FlurlClient(new System.Net.Http.HttpClient(DependencyService.Get<Helpers.IHTTPClientHandlerCreationService>()
+                                            .GetInsecureHandler()));
+                                    client.BaseUrl = SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                }
+                                else
+                                {
+                                    var httpClient = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler
+                                    {
+                                        ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                        {
+                                            var x = sender?.Headers?.Authorization;
+                                            return true;
+                                        }
+                                    }, false);
+                                    httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                                    client = new Flurl.Http.FlurlClient(httpClient);
+                                }
+                            }
+                            var result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/GetCustomerRecord")
+                                .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
+                                .PostJsonAsync(customer);
+
+
+                            if (result.IsSuccessStatusCode)
+                            {
+                                var apiResponse = await result.Content.ReadAsStringAsync();
+
+                                string responseRead = apiResponse;
+                                customerSearchResponse = Newtonsoft.Json.JsonConvert.
+                                    DeserializeObject<SELLEZO.Models.AccountSettings.CustomerSearchResponse>(responseRead);
+                            }
+                        }
+                    }
+                    customerSearchResponse.IsSuccess = true; ;
+                }
+                catch (SELLEZO.Exceptions.InternetNotAvailableException inaex)
+                {
+                    System.Console.WriteLine(
+                        "Internet Not available while in method GetCustomerRecord in the class Services.CustomerServices - " + inaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(inaex);
+
+                    customerSearchResponse.IsSuccess = false;
+                    customerSearchResponse.ErrorCode = "600";
+                    customerSearchResponse.ResponseCode = 600;
+                    customerSearchResponse.ExceptionMessage = inaex.Message;
+                    customerSearchResponse.ErrorDescription = inaex.Message;
+                }
+                catch (SELLEZO.Exceptions.ServerNotReachableException snaex)
+                {
+                    System.Console.WriteLine(
+                                    "Server not reachable while in method GetCustomerRecord in the class Services.CustomerServices - " + snaex.ToString());
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(snaex);
+
+                    customerSearchResponse.IsSuccess = false;
+                    customerSearchResponse.ErrorCode = "500";
+                    customerSearchResponse.ResponseCode = 500;
+                    customerSearchResponse.ExceptionMessage = snaex.Message;
+                    customerSearchResponse.ErrorDescription = snaex.Message;
+                }
+                catch (Exception exception)
+                {
+                    customerSearchResponse.IsSuccess = false;
+                    exception.Data.Add("BaseServer", SELLEZO.Constants.HTTPStrings.JALVIRIO.ACCOUNT_SETTINGS_BASE_URL);
+                    exception.Data.Add("DeviceToken", Settings.ApplicationSettings.DeviceToken);
+                    exception.Data.Add("DeviceId", Settings.ApplicationSettings.DeviceID);
+                    exception.Data.Add("ApplicationID", Settings.ApplicationSettings.ApplicationID);
+                    Microsoft.AppCenter.Crashes.Crashes.TrackError(exception);
+                }
+                return customerSearchResponse;
+            }
+            #endif
 
             public async System.Threading.Tasks.Task<SELLEZO.Models.Profile.GetMyPreference> GetCustomerPreference()
             {

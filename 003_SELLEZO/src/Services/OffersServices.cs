@@ -664,6 +664,100 @@ namespace SELLEZO.Services
                 }
                 return recipeListResult;
             }
+            // A second copy of GetSimilarRecipes: the one that builds is in RecipeServices.cs.
+            #if DUPLICATE_MEMBER
+            /// <summary>
+            /// This posts to the same GetRecipes endpoint as GetRecipes but uses its own busy flag.
+            /// A similar-recipes call and a main list call can therefore be in flight together
+            /// without one returning null for the other. The return rules match GetRecipes.
+            /// </summary>
+            public async Task<RecipeListResult> GetSimilarRecipes(RecipeListPostData recipeListPostData)
+            {
+                var recipeListResult = new RecipeListResult();
+
+                try
+                {
+                    if (_isSimilarRecipeBusy)
+                        return null;
+                    _isSimilarRecipeBusy = true;
+                    if (ConnectivityHelper.DoIHaveInternet())
+                    {
+                        if (!await ConnectivityHelper.IsServerReachableAndRunning(HTTPStrings.JALVIRIO.PRODUCT_SEARCH_BASE_URL, HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT, HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS))
+                            throw new ServerNotReachableException(" Server : " + HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable.");
+
+                        var _flurlClient = new FlurlClient(HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                        if (HTTPStrings.source == "qa")
+                        {
+                            var platform = Device.RuntimePlatform;
+                            if (platform == Device.Android)
+                            {
+                                _flurlClient = new FlurlClient(new System.Net.Http.HttpClient(DependencyService.Get<IHTTPClientHandlerCreationService>().GetInsecureHandler()));
+                                _flurlClient.BaseUrl = HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                            }
+                            else
+                            {
+                                var httpClient = new HttpClient(new HttpClientHandler()
+                                {
+                                    ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                    {
+                                        var token = sender?.Headers?.Authorization;//accessToken
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+                                    }
+                                });
+                                httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                                _flurlClient = new FlurlClient(httpClient);
+                            }
+                        }
+
+                        // This is the same default query as in GetRecipes, so a null argument
+                        // fetches the general list rather than recipes related to any one recipe.
+                        if (recipeListPostData == null)
+                        {
+                            recipeListPostData = new RecipeListPostData(int.Parse(HTTPStrings.JALVIRIO.BANNER_ID), CustomerInfoHelper.Instance.GetCustomerMemberId(), 0, 40, "newest", null, null, null);
+                        }
+                        var json = JsonConvert.SerializeObject(recipeListPostData);
+                        var content = new StringContent(json, Encoding.UTF8, "application/json");
+                        var httpResponse = await _flurlClient.Request(string.Format("RecipeServiceAPI/Recipe/GetRecipes")).
+                            WithHeader(HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).
+                            AllowHttpStatus().PostAsync(content);
+                        if (httpResponse.IsSuccessStatusCode)
+                        {
+                            var jsonString = await httpResponse.Content.ReadAsStringAsync();
+                            recipeListResult = JsonConvert.DeserializeObject<RecipeListResult>(jsonString);
+                        }
+                    }
+                    else
+                        return null;
+                }
+                catch (InternetNotAvailableException ex)
+                {
+                    Console.WriteLine("Internet Not available while getting Similar Recipes in class Recipes , in the method GetSimilarRecipes - " + ex);
+                    Crashes.TrackError(ex);
+                    return null;
+                }
+                catch (ServerNotReachableException ex)
+                {
+                    Console.WriteLine("Server Not reachable while getting Similar Recipes in class Recipes , in the method GetSimilarRecipes - " + ex);
+                    Crashes.TrackError(ex);
+                    return null;
+                }
+                catch (Exception e)
+                {
+                    e.Data.Add("BaseServer", HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    e.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                    e.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                    e.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+                    Crashes.TrackError(e);
+                    return null;
+                }
+                finally
+                {
+                    Analytics.TrackEvent("GetRecipes");
+                    _isSimilarRecipeBusy = false;
+                }
+                return recipeListResult;
+            }
+            #endif
             /// <summary>
             /// This returns true only for a 2xx status, and false for no internet, any other status
             /// or an exception. There is no reachability probe before the post, so an unreachable

@@ -134,6 +134,214 @@ namespace SELLEZO.Services
 
             }
 
+            // Second copies of SaveRecipeLikes and SaveRecipeFavorites: the ones that build are in OffersServices.cs.
+            #if DUPLICATE_MEMBER
+            /// <summary>
+            /// To save whether the customer likes the given recipe.
+            /// </summary>
+            /// <param name="recipeId"></param>
+            /// <param name="isLike"></param>
+            /// <returns>true if the server accepted the like</returns>
+            public static async Task<bool> SaveRecipeLikes(string recipeId, bool isLike)
+            {
+
+                try
+                {
+
+                    if (!ConnectivityHelper.DoIHaveInternet())
+                        return false;
+
+                    if (!await ConnectivityHelper.IsServerReachableAndRunning(HTTPStrings.JALVIRIO.PRODUCT_SEARCH_BASE_URL, HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT, HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS))
+                        throw new ServerNotReachableException(" Server : " + HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable.");
+
+
+                    FlurlClient flurlClient = new FlurlClient(HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    if (HTTPStrings.source == "qa") {
+                        switch (Device.RuntimePlatform)
+                        {
+                            case Device.Android:
+                                var myhttp = new System.Net.Http.HttpClient(DependencyService.Get<IHTTPClientHandlerCreationService>().GetInsecureHandler());
+                                flurlClient = new FlurlClient(myhttp);
+                                flurlClient.BaseUrl = HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                break;
+
+                            default:
+                                HttpClientHandler httpClientHandler = new HttpClientHandler()
+                                {
+                                    ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                    {
+                                        var headers = sender?.Headers;
+                                        var auth = headers?.Authorization;
+                                        return true;
+                                    }
+                                };
+                                var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {
+                                    BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL)
+                                };
+                                flurlClient = new FlurlClient(httpClient);
+                                break;
+                        }
+                    }
+
+
+                    var  recipe = new
+                    {
+                        RecipeId=recipeId,
+                        MemberID= CustomerInfoHelper.Instance.GetCustomerMemberId(),
+                        RecipeLikesDate=DateTime.Now,
+                        IsLike= isLike
+                    };
+
+                    string doneString = JsonConvert.SerializeObject(recipe);
+                    var body = new StringContent(doneString, Encoding.UTF8, "application/json");
+
+                    var recipeListResultJsonResult = await flurlClient.Request($"RecipeServiceAPI/Recipe/SaveRecipeLikes") 
+                        .WithHeader(HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN)
+                        .AllowHttpStatus().PostAsync(body);
+                  
+                        if (recipeListResultJsonResult.IsSuccessStatusCode)
+                        {
+                            return true ;
+                        }
+                        else
+                        {
+                            return false ;
+                        }
+                    
+                    
+
+                }
+                catch (InternetNotAvailableException Ex)
+                {
+                    System.Console.WriteLine("Internet Not available while Saving RecipeLikes, in the method SaveRecipeLikes - " + Ex.ToString());
+                    Crashes.TrackError(Ex);
+                    return false;
+                }
+                catch (ServerNotReachableException Ex)
+                {
+                    System.Console.WriteLine("Server Not reachable while Saving RecipeLikes , in the method SaveRecipeLikes - " + Ex.ToString());
+                    Crashes.TrackError(Ex);
+                    return false;
+                }
+                catch (Exception Ex)
+                {
+                    Ex.Data.Add("BaseServer", HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    Ex.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                    Ex.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                    Ex.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+                    Crashes.TrackError(Ex);
+
+                    return false;
+                }
+                finally
+                {
+                    Analytics.TrackEvent(nameof(SaveRecipeLikes));
+                } 
+
+
+            }
+
+            /// <summary>
+            /// To save the given recipe as a favorite of the customer.
+            /// </summary>
+            /// <param name="recipe"></param>
+            /// <returns>The server's response text</returns>
+            public static async Task<string> SaveRecipeFavorites(SaveRecipeFavorites recipe )
+            {
+                string recipeListResult = null;
+                try
+                {
+
+                    if (!ConnectivityHelper.DoIHaveInternet())
+                        return null;
+
+                    if (!await ConnectivityHelper.IsServerReachableAndRunning(HTTPStrings.JALVIRIO.PRODUCT_SEARCH_BASE_URL, HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT, HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS))
+                        throw new ServerNotReachableException(" Server : " + HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable.");
+
+
+                    FlurlClient flurlClient = new FlurlClient(HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    if (HTTPStrings.source == "qa") {
+                        switch (Device.RuntimePlatform)
+                        {
+                            case Device.Android:
+                                var myhttp = new System.Net.Http.HttpClient(DependencyService.Get<IHTTPClientHandlerCreationService>().GetInsecureHandler());
+                                flurlClient = new FlurlClient(myhttp);
+                                flurlClient.BaseUrl = HTTPStrings.JALVIRIO.APIM_BASE_URL;
+                                break;
+
+                            default:
+                                HttpClientHandler httpClientHandler = new HttpClientHandler()
+                                {
+                                    ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
+                                    {
+                                        var headers = sender?.Headers;
+                                        var auth = headers?.Authorization;
+                                        return true;
+                                    }
+                                };
+                                var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {
+                                    BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL)
+                                };
+                                flurlClient = new FlurlClient(httpClient);
+                                break;
+                        }
+                    }
+
+
+                    recipe.MemberID = CustomerInfoHelper.Instance.GetCustomerMemberId();
+                    recipe.RecipeFavoritesDate = DateTime.Now;
+                    string doneString = JsonConvert.SerializeObject(recipe);
+                    var body = new StringContent(doneString, Encoding.UTF8, "application/json");
+
+                    var recipeListResultJsonResult = await flurlClient.Request("RecipeServiceAPI/Recipe/SaveRecipeFavorites").WithHeader(HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus().PostAsync(body);
+                   
+                        if (recipeListResultJsonResult.IsSuccessStatusCode)
+                        {
+                            var recipes = await recipeListResultJsonResult.Content.ReadAsStringAsync();
+
+                            recipeListResult = recipes;
+
+                            return recipeListResult;
+                        }
+                        else
+                        {
+                            return recipeListResult;
+                        }
+                   
+                    
+
+                }
+                catch (InternetNotAvailableException Ex)
+                {
+                    System.Console.WriteLine("Internet Not available while Saving Recipe Favorites in class Recipes , in the method SaveRecipeFavorites - " + Ex.ToString());
+                    Crashes.TrackError(Ex);
+                    return null;
+                }
+                catch (ServerNotReachableException Ex)
+                {
+                    System.Console.WriteLine("Server Not reachable while Saving Recipe Favorites in class Recipes , in the method SaveRecipeFavorites - " + Ex.ToString());
+                    Crashes.TrackError(Ex);
+                    return null;
+                }
+                catch (Exception Ex)
+                {
+                    Ex.Data.Add("BaseServer", HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                    Ex.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                    Ex.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                    Ex.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+                    Crashes.TrackError(Ex);
+
+                    return null;
+                }
+                finally
+                {
+                    Analytics.TrackEvent("SaveRecipeFavorites");
+                } 
+
+
+            }
+            #endif
+
             /// <summary>
             /// To get the recipe application settings.
             /// </summary>

@@ -31,6 +31,144 @@ namespace SELLEZO.Services
     {
 
 
+        // Second copies of GetCouponRedirectUrl and CheckCustomerByPhoneNumberAndChainId: the ones that build are in RestServices.5.cs.
+        #if DUPLICATE_MEMBER
+        public async Task<string> GetCouponRedirectUrl(string neptuneurl)
+        {
+            try
+            {
+                return "and-orette://deals/detail/from/Neptune/607134";
+            }
+            catch (Exception ex)
+            {
+
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Looks up the customer for enrollment. Returns the parsed body for 2xx and 400 responses,
+        /// and null when offline or on any failure.
+        /// </summary>
+        public async Task<GetCustomerResponseV5> CheckCustomerByPhoneNumberAndChainId(EnrollmentRequest enrollmentRequest)
+        {
+            try
+            {
+                // The request is built before the connectivity check, so a null enrollmentRequest
+                // fails here and is reported even when offline. AccountNumber comes from saved
+                // settings rather than from the enrollment request, so the phone number must be
+                // stored before this call.
+                CustomerLookupRequest request = new CustomerLookupRequest
+                {
+                    CustomerAttributes = enrollmentRequest.CustomerAttributes,
+                    CompanyId = ChainCode.COMPANYID,
+                    AccountNumber = ApplicationSettings.PhoneNumber,
+                    AccountType = 0,
+                    LastName = "1234",
+                    ZipCode = enrollmentRequest.PostalCode,
+                    BirthMonth = enrollmentRequest.CustomerAttributes["CustomerBirthday.BirthMonth"],
+                    BirthDay = enrollmentRequest.CustomerAttributes["CustomerBirthday.BirthDay"],
+                    BrandID = ChainCode.BRANDID
+                };
+
+                if (ConnectivityHelper.DoIHaveInternet())
+                {
+
+                    // The probe uses the same APIM base URL and port as the request below. An
+                    // unreachable server becomes ServerNotReachableException, so it is reported
+                    // through its own catch rather than the general one.
+                    bool serverReachable = await ConnectivityHelper.IsServerReachableAndRunning(
+                        Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL,
+                        HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                        Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS
+                    );
+
+                    if (!serverReachable)
+                    {
+                        throw new ServerNotReachableException(
+                            " Server : " + Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable."
+                        );
+                    }
+                }
+                else
+                {
+                    // No internet yields null without any report. Every caught failure below also
+                    // returns null.
+                    return null;
+                }
+
+                ApplicationType applicationType = Utils.GetApplicationType();
+
+                // A new client is created per call. When the source is "qa" it is replaced by the
+                // one UpdateClientForQAEnv builds, which uses a fresh handler.
+                FlurlClient client = new FlurlClient(Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                if (Constants.HTTPStrings.source == "qa")
+                {
+                    client = UpdateClientForQAEnv(client, Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                }
+
+                // A 400 is accepted rather than thrown, so its body is still deserialized into
+                // GetCustomerResponseV5 and returned. A non-null result therefore does not mean
+                // the lookup succeeded. Any other non-2xx status throws into the general catch and
+                // yields null.
+                var results = await client
+                    .Request("Customer/LoadCustomer")
+                    .WithHeader(
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY,
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN
+                     )
+                    .WithHeader(
+                        HTTPStrings.JALVIRIO.APIM_CHANNEL_HEADER,
+                        applicationType.ToString()
+                     )
+                    .WithHeader(
+                        HTTPStrings.JALVIRIO.APIM_CHANNEL_VERSION_HEADER,
+                        Utils.GetApplicationVersion()
+                     )
+.AllowHttpStatus("2xx,400")
+                    .SetQueryParam("api-version", "1.0", NullValueHandling.Ignore)
+                    .SetQueryParam("companyId", ChainCode.COMPANYID, NullValueHandling.Ignore)
+                    .SetQueryParam("includeCustomerAccounts", false, NullValueHandling.Ignore)
+                    .SetQueryParam("includeCards", false, NullValueHandling.Ignore)
+                    .SetQueryParam("includeChildAccounts", false, NullValueHandling.Ignore)
+                    .PostJsonAsync(request)
+                    .ReceiveJson<GetCustomerResponseV5>()
+                    .ConfigureAwait(false);
+
+                return results;
+
+            }
+            catch (InternetNotAvailableException internetException)
+            {
+                // The two specific catches must stay ahead of the general one, since C# rejects a
+                // derived-type catch placed after a catch of Exception. These two skip the Data
+                // tagging done there.
+                Console.WriteLine("Internet not available." + internetException.ToString());
+                ErrorHelper.ReportError(internetException, false, "", "", false);
+                return null;
+            }
+            catch (ServerNotReachableException serverException)
+            {
+                Console.WriteLine(
+                    "Server not reachable." + serverException.ToString()
+                );
+                ErrorHelper.ReportError(serverException, false, "", "", false);
+                return null;
+            }
+            catch (Exception ex)
+            {
+                // Server and device details are attached to the exception before reporting, so the
+                // report shows which environment the failure came from.
+                ex.Data.Add("BaseServer", HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                ex.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                ex.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                ex.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+                ErrorHelper.ReportError(ex, false, "", "", false);
+                return null;
+            }
+        }
+        #endif
+
         /// <summary>
         /// Sends the enrollment verification email. Returns the parsed body for 2xx and 400
         /// responses, and null on any failure.
@@ -356,6 +494,193 @@ namespace SELLEZO.Services
 
 
 
+        // Second copies of GetCustomerRewardPromotions and GetPersonalizedTiles: the ones that build are in RestServices.7.cs.
+        #if DUPLICATE_MEMBER
+        /// <summary>
+        /// Fetches reward promotions for the current store, member and client session. Returns the
+        /// parsed body for 2xx and 400 responses, and null when offline or on failure.
+        /// </summary>
+        public async Task<RewardPromoResponse> GetCustomerRewardPromotions()
+        {
+            try
+            {
+                if (ConnectivityHelper.DoIHaveInternet())
+                {
+                    bool serverReachable = await ConnectivityHelper.IsServerReachableAndRunning(
+                        Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL,
+                        HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                        Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS
+                    );
+
+                    if (!serverReachable)
+                    {
+                        throw new ServerNotReachableException(
+                            " Server : " + Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable."
+                        );
+                    }
+                }
+                else
+                {
+                    return null;
+                }
+
+
+                FlurlClient client = new FlurlClient(Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                if (Constants.HTTPStrings.source == "qa")
+                {
+                    client = UpdateClientForQAEnv(client, Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                }
+
+                // Null store, member or session ids are left out of the query instead of being
+                // sent empty.
+                var results = await client
+                    .Request("CustomerRewardPromotion/GetPromotionsForCustomer")
+                    .WithHeader(
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY,
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN
+                     ).AllowHttpStatus(
+                     "2xx,400"
+                 )
+                    .SetQueryParam(
+                           "api-version",
+                           "1.0",
+                           NullValueHandling.Ignore
+                        )
+                    .SetQueryParam(
+                        Constants.HTTPStrings.Global.QUERY_PARAM_KEY_STOREID,
+                        CustomerInfoHelper.Instance.GetCustomerStoreId(),
+                        NullValueHandling.Ignore
+                    )
+                    .SetQueryParam(
+                        Constants.HTTPStrings.Global.QUERY_PARAM_KEY_MEMBERID,
+                        CustomerInfoHelper.Instance.GetCustomerMemberId(),
+                        NullValueHandling.Ignore
+                    )
+                   .SetQueryParam(
+                      Constants.HTTPStrings.Global.QUERY_PARAM_KEY_CLIENTSESSIONID,
+                      CustomerInfoHelper.Instance.GetCustomerClientSesssionId(),
+                      NullValueHandling.Ignore
+                   )
+                .GetJsonAsync<RewardPromoResponse>()
+                .ConfigureAwait(false);
+
+                return results;
+
+            }
+            catch (InternetNotAvailableException internetException)
+            {
+                ErrorHelper.ReportError(internetException, false, "", "", false);
+                return null;
+            }
+            catch (ServerNotReachableException serverException)
+            {
+                ErrorHelper.ReportError(serverException, false, "", "", false);
+                return null;
+            }
+            catch (Exception ex)
+            {
+                ex.Data.Add("BaseServer", HTTPStrings.JALVIRIO.MOBILE_FIRST_APIM_BASE_URL);
+                ex.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                ex.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                ex.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+
+                ErrorHelper.ReportError(ex, false, "", "", false);
+                return null;
+            }
+        }
+
+
+        /// <summary>
+        /// Uses the same query shape as GetCustomerRewardPromotions; only the route and response
+        /// type differ.
+        /// </summary>
+        public async Task<PersonalizedPromosResponse> GetPersonalizedTiles()
+        {
+            try
+            {
+                if (ConnectivityHelper.DoIHaveInternet())
+                {
+                    bool serverReachable = await ConnectivityHelper.IsServerReachableAndRunning(
+                        Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL,
+                        HTTPStrings.JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT,
+                        Constants.HTTPStrings.Global.SERVER_RESPONSE_TIMEOUT_IN_MILLISECONDS
+                    );
+
+                    if (!serverReachable)
+                    {
+                        throw new ServerNotReachableException(
+                            " Server : " + Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL + " is not reachable."
+                        );
+                    }
+                }
+                else
+                {
+                    return null;
+                }
+
+
+                FlurlClient client = new FlurlClient(Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                if (Constants.HTTPStrings.source == "qa")
+                {
+                    client = UpdateClientForQAEnv(client, Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
+                }
+
+                var results = await client
+                    .Request("ProductCategory/GetShoppingTrip")
+                    .WithHeader(
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY,
+                        HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN
+                     ).AllowHttpStatus(
+                     "2xx,400"
+                 )
+                    .SetQueryParam(
+                           "api-version",
+                           "1.0",
+                           NullValueHandling.Ignore
+                        )
+                    .SetQueryParam(
+                        Constants.HTTPStrings.Global.QUERY_PARAM_KEY_STOREID,
+                        CustomerInfoHelper.Instance.GetCustomerStoreId(),
+                        NullValueHandling.Ignore
+                    )
+                    .SetQueryParam(
+                        Constants.HTTPStrings.Global.QUERY_PARAM_KEY_MEMBERID,
+                        CustomerInfoHelper.Instance.GetCustomerMemberId(),
+                        NullValueHandling.Ignore
+                    )
+                   .SetQueryParam(
+                      Constants.HTTPStrings.Global.QUERY_PARAM_KEY_CLIENTSESSIONID,
+                      CustomerInfoHelper.Instance.GetCustomerClientSesssionId(),
+                      NullValueHandling.Ignore
+                   )
+                .GetJsonAsync<PersonalizedPromosResponse>()
+                .ConfigureAwait(false);
+
+                return results;
+
+            }
+            catch (InternetNotAvailableException internetException)
+            {
+                ErrorHelper.ReportError(internetException, false, "", "", false);
+                return null;
+            }
+            catch (ServerNotReachableException serverException)
+            {
+                ErrorHelper.ReportError(serverException, false, "", "", false);
+                return null;
+            }
+            catch (Exception ex)
+            {
+                ex.Data.Add("BaseServer", HTTPStrings.JALVIRIO.MOBILE_FIRST_APIM_BASE_URL);
+                ex.Data.Add("DeviceToken", ApplicationSettings.DeviceToken);
+                ex.Data.Add("DeviceId", ApplicationSettings.DeviceID);
+                ex.Data.Add("ApplicationID", ApplicationSettings.ApplicationID);
+
+                ErrorHelper.ReportError(ex, false, "", "", false);
+                return null;
+            }
+        }
+        #endif
 
 
         /// <summary>

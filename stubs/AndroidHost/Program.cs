@@ -1,4 +1,4 @@
-// The console program that plays the phone (see /work/shared/DESIGN.md, "How the program starts here"):
+// The console program that plays the phone (see ../shared/DESIGN.md, "How the program starts here"):
 //   dotnet run --project stubs/AndroidHost [-- --server URL] [--data DIR] [--manifest PATH]
 // It starts the backend stand-in (or uses --server), gives the app a data folder, points the app's server setting
 // at the backend, starts the manifest's launcher activity, prints the screen and reads one command a line.

@@ -359,13 +359,6 @@ namespace SELLEZO
 
         protected override void OnAppLinkRequestReceived(Uri uri)
         {
-            // An app link that is not a shortcut goes through the deep link routes.
-            if (uri != null && !uri.ToString().StartsWith(AppShortcutUriBase, StringComparison.OrdinalIgnoreCase))
-            {
-                DeepLinkHelper.DeepLinkRouting(uri.ToString(), IntentMode.DeepLink);
-                return;
-            }
-
             var uri1 = uri?.ToString().Replace(AppShortcutUriBase, "");
             if (!string.IsNullOrEmpty(uri1))
             {

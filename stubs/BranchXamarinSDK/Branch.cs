@@ -41,8 +41,11 @@ namespace BranchXamarinSDK
         public string BranchKey { get; }
         public bool TrackingDisabled { get; private set; }
 
-        /// <summary>Hosts whose links are Branch links; other links reach the app as non-Branch links.</summary>
-        public ISet<string> LinkDomains { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>
+        /// Hosts whose links are Branch links (the link domain that Branch's dashboard gives the app's key; the host
+        /// sets it); other links reach the app as non-Branch links.
+        /// </summary>
+        public static ISet<string> LinkDomains { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Events sent while tracking was enabled, oldest first.</summary>
         public IReadOnlyList<BranchEvent> SentEvents

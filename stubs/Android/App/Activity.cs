@@ -111,7 +111,7 @@ namespace Android.App
         internal void DoCreate(Bundle b) => OnCreate(b);
         internal void DoStart() => OnStart();
         internal void DoRestart() => OnRestart();
-        internal void DoResume() { OnResume(); OnPostResume(); }
+        internal void DoResume() { OnResume(); OnPostResume(); ActivityHost.Resumed(this); }
         internal void DoPause() => OnPause();
         internal void DoStop() => OnStop();
         internal void DoDestroy() => OnDestroy();
@@ -136,6 +136,9 @@ namespace Android.App
 
         /// <summary>Raised when an activity has finished and been destroyed.</summary>
         public static event EventHandler<Activity> ActivityDestroyed;
+
+        /// <summary>Raised when an activity has resumed (what Application.ActivityLifecycleCallbacks learn on Android).</summary>
+        public static event EventHandler<Activity> ActivityResumed;
 
         /// <summary>Creates the activity and runs OnCreate, OnStart and OnResume; the one below is paused and stopped.</summary>
         public static Activity Start(Type activityType, Intent intent = null, Bundle savedInstanceState = null)
@@ -211,6 +214,8 @@ namespace Android.App
         /// <summary>Sends a result to an activity, as when a screen it started returns.</summary>
         public static void DeliverResult(Activity activity, int requestCode, Result resultCode, Intent data = null) =>
             activity.DoActivityResult(requestCode, resultCode, data);
+
+        internal static void Resumed(Activity activity) => ActivityResumed?.Invoke(null, activity);
 
         internal static void Finished(Activity activity) => MainLooper.Post(() => Destroy(activity));
 

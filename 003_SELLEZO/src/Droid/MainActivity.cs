@@ -138,6 +138,7 @@ namespace SELLEZO.Droid
             CarouselViewRenderer.Init();
 
             GetSubscriberKey();
+            RegisterInboxResponseListener();
             ArePlayServicesAvailable();
             RequestLocationAndStoragePermission();
             EnableBeacon();
@@ -152,6 +153,21 @@ namespace SELLEZO.Droid
                 OnReady = sdk =>
                 {
                     vkey = sdk.RegistrationManager.ContactKey;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Registers ResponseListener with the inbox, so a push that arrives while the app is
+        /// open sets the bell's dot at once.
+        /// </summary>
+        void RegisterInboxResponseListener()
+        {
+            Com.Salesforce.Marketingcloud.MarketingCloudSdk.RequestSdk(new MarketingCloudSdkDelegate
+            {
+                OnReady = sdk =>
+                {
+                    sdk.InboxMessageManager.RegisterInboxResponseListener(new ResponseListener());
                 }
             });
         }

@@ -128,6 +128,7 @@ namespace SELLEZO.AndroidHost
     public static class Launcher
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        static XElement started;
 
         /// <summary>
         /// Reads <paramref name="manifestPath"/> (default: AndroidManifest.xml or Properties/AndroidManifest.xml beside
@@ -149,6 +150,13 @@ namespace SELLEZO.AndroidHost
                     && f.Elements("category").Any(x => (string)x.Attribute(android + "name") == "android.intent.category.LAUNCHER")));
             if (launcher == null)
                 throw new LauncherNotFoundException("no launcher activity: " + manifestPath + " has no activity with a MAIN/LAUNCHER intent filter.");
+            // The app as installed: the launcher whose intent filters Opens reads, the package facts of Essentials' AppInfo,
+            // and the link domain that Branch's dashboard gives the app's key.
+            started = launcher;
+            Xamarin.Essentials.AppInfo.PackageName = package;
+            Xamarin.Essentials.AppInfo.VersionString = (string)root.Attribute(android + "versionName");
+            Xamarin.Essentials.AppInfo.BuildString = (string)root.Attribute(android + "versionCode");
+            BranchXamarinSDK.Branch.LinkDomains.Add(SELLEZO.Settings.ApplicationSettings.BranchDeepLinkDomain);
             string name = (string)(launcher.Attribute(android + "targetActivity") ?? launcher.Attribute(android + "name"));
             if (string.IsNullOrEmpty(name))
                 throw new LauncherNotFoundException("no launcher activity: the launcher in " + manifestPath + " has no android:name.");
@@ -171,6 +179,17 @@ namespace SELLEZO.AndroidHost
             return found ?? throw new LauncherNotFoundException("no launcher activity: " + manifestPath + " names " + name
                 + ", and no loaded assembly has that Activity (by [Register], [Activity(Name)] or type name).");
         }
+
+        /// <summary>
+        /// Whether an intent filter of the launcher that Find read takes <paramref name="uri"/> as a VIEW intent (action VIEW,
+        /// category DEFAULT, its scheme and host among the filter's data), as Android resolves a link or shortcut URI.
+        /// </summary>
+        public static bool Opens(Uri uri) => started != null && started.Elements("intent-filter").Any(f =>
+            f.Elements("action").Any(x => (string)x.Attribute(android + "name") == "android.intent.action.VIEW")
+            && f.Elements("category").Any(x => (string)x.Attribute(android + "name") == "android.intent.category.DEFAULT")
+            && f.Elements("data").Any(d => (string)d.Attribute(android + "scheme") == uri.Scheme)
+            && (f.Elements("data").All(d => d.Attribute(android + "host") == null)
+                || f.Elements("data").Any(d => (string)d.Attribute(android + "host") == uri.Host)));
 
         /// <summary>A type by full name among loaded assemblies, loading <paramref name="assemblyName"/> first if it can.</summary>
         public static Type FindType(string fullName, string assemblyName = null)

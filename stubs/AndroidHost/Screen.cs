@@ -184,10 +184,14 @@ namespace SELLEZO.AndroidHost
                 throw new ScreenException("the scanner is not scanning" + (formats?.Count > 0 ? " (or not for " + chosen + ")" : ""));
         });
 
-        /// <summary>Android delivers a link (app link, shortcut) to the running app: a VIEW intent with the URI.</summary>
+        /// <summary>
+        /// Android delivers a link (app link, shortcut) to the running app as a VIEW intent with the URI, when an intent
+        /// filter of the manifest's launcher takes it; otherwise no app on the phone opens it.
+        /// </summary>
         public void Open(string uri) => Do(() =>
         {
             if (!Uri.TryCreate(uri, UriKind.Absolute, out var parsed)) throw new ScreenException("not an absolute URI: " + uri);
+            if (!Launcher.Opens(parsed)) throw new ScreenException("no app on the phone opens " + uri);
             ActivityHost.NewIntent(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri)));
             // Forms' Android activity hands VIEW intents with data to Application.OnAppLinkRequestReceived; the Android
             // stand-in's FormsAppCompatActivity does not, so the host does it here.

@@ -5,7 +5,10 @@ using System.Reflection;
 
 namespace Xamarin.Essentials
 {
-    /// <summary>The installed app's package facts; the host sets them from the manifest, else the entry assembly's.</summary>
+    /// <summary>
+    /// The installed app's package facts: the host sets them from the manifest it started (package, versionName,
+    /// versionCode), else the entry assembly's.
+    /// </summary>
     public static class AppInfo
     {
         static readonly AssemblyName entry = (Assembly.GetEntryAssembly() ?? typeof(AppInfo).Assembly).GetName();
@@ -13,6 +16,7 @@ namespace Xamarin.Essentials
         public static string Name { get; set; } = entry.Name;
         public static string PackageName { get; set; } = entry.Name.ToLowerInvariant();
         public static string VersionString { get; set; } = (entry.Version ?? new Version(1, 0, 0)).ToString(3);
+        public static string BuildString { get; set; } = (entry.Version ?? new Version(1, 0, 0)).Build.ToString();
     }
 
     public static class VersionTracking

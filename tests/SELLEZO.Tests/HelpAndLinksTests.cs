@@ -91,6 +91,29 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
+        public void A_push_while_the_app_is_on_savings_sets_the_bells_dot_at_once()
+        {
+            // Signing out empties the inbox, so the bell starts without its dot.
+            app.SignOut();
+            app.SignIn();
+            app.Screen.Tap("Savings");
+            Assert.Contains("ImageButton [notificationicon.png]", app.Screen.Show());
+
+            app.Screen.Push("https://mellevio.example/home", "Fresh deals this week");
+            Assert.Contains("ImageButton [notificationawarenessdot.png]", app.Screen.Show());
+        }
+
+        [Fact]
+        public void A_link_of_another_host_is_refused_by_the_phone()
+        {
+            app.SignIn();
+            app.Screen.Tap("More");
+            var refused = Assert.Throws<AndroidHost.ScreenException>(() => app.Screen.Open("https://mellevio.example.com/rewards"));
+            Assert.Contains("no app on the phone opens", refused.Message);
+            Assert.Contains("Tab \"More\" *", app.Screen.Show());
+        }
+
+        [Fact]
         public void Deep_links_without_an_id_open_home_and_the_coupon_recipe_and_list_starter_lists()
         {
             app.SignIn();

@@ -211,7 +211,7 @@ namespace SELLEZO.Tests
         public void Add_a_recipes_ingredients_to_the_shopping_list()
         {
             ListTab();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R103");
+            Screen.Open("https://mellevio.example/recipes?recipeid=R103");
             Screen.Tap("Add ingredients to list");
             var popup = Screen.Show();
             Assert.StartsWith("== RecipeAddToShopinglistView (popup)", popup);
@@ -325,7 +325,7 @@ namespace SELLEZO.Tests
         public void Printing_without_a_print_engine_ends_in_the_apps_error_toast()
         {
             app.SignIn();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R100");
+            Screen.Open("https://mellevio.example/recipes?recipeid=R100");
             Assert.StartsWith("== SingleRecipeDetailView (popup)", Screen.Show());
             Screen.Tap("Print");
             Assert.Contains("An error has occured.", Screen.Show());
@@ -337,7 +337,7 @@ namespace SELLEZO.Tests
         {
             ListTab();
             var before = ListJson();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R102");
+            Screen.Open("https://mellevio.example/recipes?recipeid=R102");
             Screen.Tap("Add ingredients to list");
             Screen.Tap("Deselect all");
             Screen.Tap("Add 0 items");
@@ -356,9 +356,9 @@ namespace SELLEZO.Tests
         public void A_deep_link_to_an_unknown_recipe_stays_on_Home()
         {
             Home();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R999");
+            Screen.Open("https://mellevio.example/recipes?recipeid=R999");
             Assert.Contains("in MainPage", Screen.Show().Split('\n')[0]);
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=r101");
+            Screen.Open("https://mellevio.example/recipes?recipeid=r101");
             Assert.Contains("\"Spinach Omelette\"", Screen.Show());
             BackToTab();
         }

@@ -62,6 +62,10 @@ namespace SELLEZO.Server
         public readonly Dictionary<string, (double Lat, double Lon)> PostalCodes = new Dictionary<string, (double, double)>();
         /// <summary>Recipe id → (liker id → like or dislike).</summary>
         public readonly Dictionary<string, Dictionary<string, bool>> RecipeLikes = new Dictionary<string, Dictionary<string, bool>>();
+        /// <summary>Member id → the device id a rating came from while that member was signed in.</summary>
+        public readonly Dictionary<string, string> MemberDevices = new Dictionary<string, string>();
+        /// <summary>The account last signed in (its token issued last): a rating sends only the device id.</summary>
+        public Account SignedIn;
         int _next = 1000;
 
         public static BackendState Load(string path)
@@ -138,6 +142,7 @@ namespace SELLEZO.Server
         {
             var t = NewToken();
             Tokens[t] = a;
+            SignedIn = a;
             return t;
         }
 

@@ -222,6 +222,8 @@ namespace SELLEZO.Server
                         ["AddressType"] = 1, ["AddressLine1"] = J.S(body, "Address1"), ["AddressLine2"] = J.S(body, "Address2"), ["City"] = J.S(body, "city"),
                         ["State"] = J.S(body, "state"), ["Country"] = J.S(body, "country"), ["PostalCode"] = J.S(body, "zip_code"), ["lastUpdateDate"] = J.Iso(DateTime.Now), ["lastUpdateSource"] = "mobile"
                     });
+                // A new member starts with the first-use tutorials on; the app turns each off when it is closed.
+                foreach (var flag in new[] { "ShoppingListTutorialEnabled", "SavingsTutorialEnabled", "RewardsTutorialEnabled" }) a.Customer[flag] = true;
                 Apply(a.Customer, fields);
                 if (!string.IsNullOrEmpty(phone)) a.Customer["MobilePhone"] = Account.Digits(phone);
                 a.Customer["EnrollmentStatus"] = "E";

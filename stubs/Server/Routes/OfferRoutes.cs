@@ -209,7 +209,7 @@ namespace SELLEZO.Server
             {
                 var (a, err) = Wallet(s, body);
                 if (err != null) return err;
-                var purchases = a.Transactions.Where(t => J.S(t, "Event") == "CREDIT").ToList();
+                var purchases = a.Transactions.Where(t => J.S(t, "Event") == "CREDIT" && (J.S(t, "ReasonCode") ?? "").StartsWith("PURCHASE")).ToList();
                 var items = J.Objects(s.Rewards).Where(Live).Select(o =>
                 {
                     var c = Coupon(o, a.Wallet.FirstOrDefault(w => w.CampaignId == J.S(o, "CouponID")));

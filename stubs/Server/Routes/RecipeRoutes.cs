@@ -55,7 +55,7 @@ namespace SELLEZO.Server
             o["Likes"] = up; o["Dislikes"] = down;
             o["PercentageLike"] = Rating(s, id);
             o["RecipeFavorite"] = member != null && member.FavoriteRecipes.Contains(id);
-            o["RecipeLike"] = member != null && likes != null && likes.TryGetValue(member.MemberId, out var l) ? l : (bool?)null;
+            o["RecipeLike"] = member != null && likes != null && s.MemberDevices.TryGetValue(member.MemberId, out var device) && likes.TryGetValue(device, out var l) ? l : (bool?)null;
             return o;
         }
 
@@ -208,6 +208,7 @@ namespace SELLEZO.Server
             {
                 if (Find(s, id) == null) return J.Status(404, "Unknown recipe.");
                 s.Like(id, by, like);
+                if (s.SignedIn != null) s.MemberDevices[s.SignedIn.MemberId] = by;
                 return J.Ok(JsonValue.Create(true));
             }
         }

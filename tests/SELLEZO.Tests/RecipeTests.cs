@@ -363,6 +363,16 @@ namespace SELLEZO.Tests
             BackToTab();
         }
 
+        [Fact]
+        public void A_second_yes_on_a_recipe_is_not_sent_again()
+        {
+            app.SignIn();
+            Screen.Open("https://mellevio.example.com/recipes?recipeid=R102");
+            Screen.Tap("Yes");
+            Assert.DoesNotContain("SaveRecipeLikes", AppFixture.Printed(() => Screen.Tap("Yes")));
+            BackToTab();
+        }
+
         #endregion
     }
 }

@@ -250,6 +250,37 @@ namespace SELLEZO.Tests
             }
         }
 
+        [Fact]
+        public void A_newly_enrolled_member_sees_the_savings_tutorial_once()
+        {
+            app.SignOut();
+            var email = $"tutorial.shopper{DateTime.Now.Ticks % 10000}@example.com";
+            try
+            {
+                Screen.Tap("Sign Up");
+                Fill(0, email);
+                Fill(1, $"555301{DateTime.Now.Ticks % 10000:0000}");
+                Fill(2, "Robin");
+                Fill(3, "Shopper");
+                Fill(4, "32204");
+                Screen.Tap("Next");
+                Screen.Type("Password", "Robin#2025");
+                Screen.Type("Confirm password", "Robin#2025");
+                AcceptTerms();
+                Screen.Tap("Submit");
+
+                Screen.Tap("Savings");
+                app.WaitFor("Start saving");
+                Screen.Tap("Start saving");
+                lock (app.State.Gate)
+                    Assert.Equal("false", app.State.ByEmail(email).Customer["SavingsTutorialEnabled"]?.ToString().ToLowerInvariant());
+            }
+            finally
+            {
+                app.SignOut();
+            }
+        }
+
         // ---- helpers ----
 
         /// <summary>Back to the onboarding screen, its entry emptied for the next sign-in.</summary>

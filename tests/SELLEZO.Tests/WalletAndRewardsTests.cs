@@ -304,5 +304,12 @@ namespace SELLEZO.Tests
             Screen.Tap("Done");
             Assert.StartsWith("== RewardsPage", Screen.Show());
         }
+
+        [Fact]
+        public void Mystery_Bonus_progress_counts_purchases_only()
+        {
+            // Three purchases and one bonus credit since "Shop 3 times" began.
+            Assert.Contains("Label \"3/3\"", OnRewards(reset: true));
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace SELLEZO.Controls
     /// </summary>
     public class BindableListView : ListView
     {
-        public static readonly BindableProperty AllowOrderingProperty = BindableProperty.Create(nameof(AllowOrdering), typeof(bool), typeof(BindableListView), false);
+        public static readonly BindableProperty AllowOrderingProperty = BindableProperty.Create(nameof(AllowOrdering), typeof(bool), typeof(BindableListView), false, propertyChanged: (list, oldValue, newValue) => DragAndDropListView.Sorting.SetIsSortable(list, (bool)newValue));
         public bool AllowOrdering
         {
             get => (bool)GetValue(AllowOrderingProperty);

@@ -23,6 +23,8 @@ namespace SELLEZO.Views.SmartShoppingList
                 InitializeComponent();
                 viewModel = new SSLListOrganizerViewModel();
                 BindingContext = viewModel;
+                // The Android ListViewOrderableEffect lets rows be dragged into a new order while the list's AllowOrdering is on.
+                ShoppingLists.Effects.Add(Effect.Resolve("Mireren.ListViewOrderableEffect"));
                 // The page draws its own SSLToolBar in row 0 instead.
                 NavigationPage.SetHasNavigationBar(this, false);
             }

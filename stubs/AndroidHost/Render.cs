@@ -250,11 +250,23 @@ namespace SELLEZO.AndroidHost
 
         static IEnumerable<Element> Children(Element element)
         {
-            var children = ((IElementController)element).LogicalChildren.AsEnumerable();
+            var all = ((IElementController)element).LogicalChildren.ToList();
+            var children = all.AsEnumerable();
+            // A grid draws its children in order: one that a later child covers is hidden.
             if (element is Grid)
-                children = children.OrderBy(c => c is BindableObject b ? Grid.GetRow(b) : 0).ThenBy(c => c is BindableObject b ? Grid.GetColumn(b) : 0);
+                children = all.Where((c, i) => !all.Skip(i + 1).Any(later => Covers(later, c))).OrderBy(c => c is BindableObject b ? Grid.GetRow(b) : 0).ThenBy(c => c is BindableObject b ? Grid.GetColumn(b) : 0);
             return children.ToList();
         }
+
+        /// <summary>
+        /// Whether <paramref name="over"/>, a later child of the same grid, hides <paramref name="under"/> as on a phone:
+        /// visible, opaque and filling cells that hold all of it.
+        /// </summary>
+        static bool Covers(Element over, Element under) =>
+            over is View v && under is BindableObject u && v.IsVisible && v.Opacity >= 1 && v.BackgroundColor.A >= 1
+            && v.HorizontalOptions.Alignment == LayoutAlignment.Fill && v.VerticalOptions.Alignment == LayoutAlignment.Fill
+            && Grid.GetRow(v) <= Grid.GetRow(u) && Grid.GetRow(v) + Grid.GetRowSpan(v) >= Grid.GetRow(u) + Grid.GetRowSpan(u)
+            && Grid.GetColumn(v) <= Grid.GetColumn(u) && Grid.GetColumn(v) + Grid.GetColumnSpan(v) >= Grid.GetColumn(u) + Grid.GetColumnSpan(u);
 
         void WalkListView(ListView list, Node parent)
         {

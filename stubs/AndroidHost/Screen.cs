@@ -134,9 +134,23 @@ namespace SELLEZO.AndroidHost
                         var (url, message) = Split(rest);
                         Push(Require(url, "push URL TEXT"), message);
                         break;
+                    case "drag":
+                        var (from, to) = Split(rest);
+                        if (!int.TryParse(from, out var f) || !int.TryParse(to, out var t)) throw new ScreenException("usage: drag FROM TO");
+                        Drag(f, t);
+                        break;
+                    case "wait":
+                        if (!double.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var seconds) || seconds < 0)
+                            throw new ScreenException("usage: wait SECONDS");
+                        Wait(TimeSpan.FromSeconds(seconds));
+                        break;
+                    case "notifications":
+                        if (rest != "on" && rest != "off") throw new ScreenException("usage: notifications on|off");
+                        Notifications(rest == "on");
+                        break;
                     case "back": Back(); break;
                     case "quit": Quit(); return "";
-                    default: throw new ScreenException("commands: show, tap N|TEXT, type N TEXT, answer BUTTON, scan TEXT, open URI, push URL TEXT, back, quit");
+                    default: throw new ScreenException("commands: show, tap N|TEXT, type N TEXT, drag FROM TO, answer BUTTON, scan TEXT, open URI, push URL TEXT, wait SECONDS, notifications on|off, back, quit");
                 }
             }
             catch (ScreenException e)
@@ -157,6 +171,41 @@ namespace SELLEZO.AndroidHost
 
         /// <summary>Types into the first visible text field whose text or placeholder is <paramref name="field"/>.</summary>
         public void Type(string field, string text) => Do(() => { NoDialog(); TypeInto(FindItem(field, i => i.Target is InputView || i.Target is SearchBar || i.Target is AutoSuggestBox || i.Target is Picker || i.Target is EntryCell), text ?? ""); });
+
+        /// <summary>
+        /// Long-presses the row numbered <paramref name="from"/> (or an element in it) and drops it on the row numbered
+        /// <paramref name="to"/>, in a list that the app's ordering effect lets be sorted. What the effect's drop does, with
+        /// no native adapter to run: ChangeOrdinal on the list's items.
+        /// </summary>
+        public void Drag(int from, int to) => Do(() =>
+        {
+            NoDialog();
+            Row row = RowOf(Item(from)), target = RowOf(Item(to));
+            if (row == null || target == null || row.Owner != target.Owner || !(row.Owner is ListView list))
+                throw new ScreenException("drag takes two rows of one list");
+            if (!list.Effects.OfType<SELLEZO.Droid.Renderers.DragAndDropListView.ListViewSortableEffect>().Any()
+                || !SELLEZO.Controls.DragAndDropListView.Sorting.GetIsSortable(list))
+                throw new ScreenException("the list's rows cannot be dragged now");
+            (list.ItemsSource as SELLEZO.Controls.DragAndDropListView.IOrderable)?.ChangeOrdinal(row.Index, target.Index);
+        });
+
+        /// <summary>The user waits: the main thread runs for <paramref name="time"/> (the app's timers with it).</summary>
+        public void Wait(TimeSpan time) => Do(() =>
+        {
+            for (var end = DateTime.UtcNow + time; DateTime.UtcNow < end; Thread.Sleep(10))
+                MainLooper.RunPending();
+        });
+
+        /// <summary>
+        /// The user leaves the app for Android's settings, turns its notifications on or off there and comes back
+        /// (OnPause, OnStop: the Forms app sleeps; OnRestart, OnStart, OnResume: it resumes).
+        /// </summary>
+        public void Notifications(bool on) => Do(() =>
+        {
+            ActivityHost.Sleep();
+            AndroidDevice.NotificationsEnabled = on;
+            ActivityHost.Wake();
+        });
 
         /// <summary>Presses <paramref name="button"/> in the open alert or action sheet (for a prompt: the text typed, or Cancel).</summary>
         public void Answer(string button) => Do(() =>
@@ -400,6 +449,15 @@ namespace SELLEZO.AndroidHost
             var item = Items.FirstOrDefault(i => i.Number == number);
             if (item == null) throw new ScreenException($"no element {number} (show numbers them)");
             return item;
+        }
+
+        // The list row an item is, or is inside.
+        Row RowOf(ScreenItem item)
+        {
+            if (item.Row != null) return item.Row;
+            for (var e = item.Target as Element; e != null; e = e.Parent)
+                if (rows.TryGetValue(e, out var row)) return row;
+            return null;
         }
 
         ScreenItem FindItem(string text, Func<ScreenItem, bool> filter = null)

@@ -1,5 +1,6 @@
 // Stands in for the phone the Android head runs on: app identity (from AndroidManifest.xml when one sits beside the
-// app), its data folder, the display, the granted permissions, and the app's generated Resource ids.
+// app), its data folder, the display, the granted permissions and notification setting, and the app's generated
+// Resource ids.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,6 +46,9 @@ namespace Android.App
 
         /// <summary>How the user answers a permission prompt: true grants what was asked.</summary>
         public static bool GrantPermissionRequests { get; set; } = true;
+
+        /// <summary>Whether the app's notifications are on in Android's settings (the user turns them off there).</summary>
+        public static bool NotificationsEnabled { get; set; } = true;
 
         internal static Type LauncherType { get; set; }
 

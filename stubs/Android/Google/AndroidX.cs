@@ -87,8 +87,8 @@ namespace AndroidX.Core.App
     {
         NotificationManagerCompat() { }
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
-        /// <summary>Notifications are on unless the host has taken the permission away.</summary>
-        public bool AreNotificationsEnabled() => true;
+        /// <summary>Whether the user has left the app's notifications on in Android's settings (AndroidDevice.NotificationsEnabled).</summary>
+        public bool AreNotificationsEnabled() => AndroidDevice.NotificationsEnabled;
     }
 
     public static class NotificationCompat

@@ -213,6 +213,21 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
+        public void The_weekly_ad_covers_the_coupon_list_and_a_tap_on_a_deal_opens_the_deal()
+        {
+            app.SignIn();
+            Screen.Tap("Savings");
+            Screen.Tap("Weekly Ad");
+            Screen.Tap("weeklyad");
+            Assert.DoesNotContain("20% off Fresh Atlantic Salmon fillets.", Screen.Show());
+            Screen.Tap("Fresh Atlantic Salmon");
+            var deal = Screen.Show();
+            Assert.StartsWith("== CouponAndDealsDetailsView", deal);
+            Assert.Contains("8.99/lb", deal);
+            BackHome();
+        }
+
+        [Fact]
         public void The_scanner_finds_a_product_by_barcode_and_a_coupon_by_QR_code()
         {
             app.SignIn();

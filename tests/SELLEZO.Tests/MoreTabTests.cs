@@ -305,5 +305,29 @@ namespace SELLEZO.Tests
             Assert.Contains("Tab \"Home\" *", app.Screen.Show());
             OpenMenu();
         }
+
+        [Fact]
+        public void The_notifications_view_shows_Off_while_they_are_off_in_Android_settings_and_On_again()
+        {
+            StartOnMenu();
+            app.Screen.Tap("Notifications");
+            try
+            {
+                // The page reads the setting again when it next appears.
+                app.Screen.Notifications(false);
+                app.Screen.Tap("Home");
+                app.Screen.Tap("More");
+                Assert.Contains("Label \"Off\"", app.Screen.Show());
+                app.Screen.Notifications(true);
+                app.Screen.Tap("Home");
+                app.Screen.Tap("More");
+                Assert.Contains("Label \"On\"", app.Screen.Show());
+            }
+            finally
+            {
+                Android.App.AndroidDevice.NotificationsEnabled = true;
+            }
+            OpenMenu();
+        }
     }
 }

@@ -306,10 +306,9 @@ namespace SELLEZO.Tests
                 app.ServerList(name, DateTimeOffset.Now, 50011);
                 app.PullToRefresh();
                 Screen.Tap("Edit");
-                var vm = (SELLEZO.ViewModels.SmartShoppingList.SSLListOrganizerViewModel)Screen.TopPage.BindingContext;
-                Assert.True(vm.AllowOrdering);
-                // The drag moves the new list (last) to the top.
-                Screen.Do(() => vm.ShoppingLists.ChangeOrdinal(vm.ShoppingLists.Count - 1, 0));
+                // The new list is dragged onto the seeded one's row.
+                Screen.Show();
+                Screen.Drag(Screen.Items.First(i => i.Text == name).Number, Screen.Items.First(i => i.Text == "Jordan's Shopping List").Number);
                 Screen.Tap("Done");
                 app.PullToRefresh();
                 var screen = Screen.Show();

@@ -2023,7 +2023,7 @@ namespace SELLEZO.ViewModels.Home
             else
             {
                 await ShowOrHideBusyIndicator(false);
-                Toast.ShowToastAsync(ToastType.Error, Strings.PRODUCT_EXIST);
+                Toast.ShowToastAsync(ToastType.Error, string.Format(Strings.PRODUCT_EXIST, SelectedShoppingList.Name));
             }
         }
 

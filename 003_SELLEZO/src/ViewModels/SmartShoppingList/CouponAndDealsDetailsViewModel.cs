@@ -1118,7 +1118,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                         {
                             if (currentCouponDeal.IsDeal)
                             {
-                                var product = AdhocProductFromDeal(productResult.Deal);
+                                var product = AdhocProductFromDeal(currentCouponDeal.DealData);
                                 product.ProductId = productResult.ProductId;
                                 isCouponOrDealAdded = success = await sslOrganizerService.AddProduct(product, selectedShoppingList.Id.ToString());
                             }

@@ -24,5 +24,14 @@ namespace SELLEZO.Views.SmartShoppingList
                 CurrentPage = this
             };
         }
+
+        /// <summary>
+        /// Runs the search for the page's term; results handed in for that term are kept.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            await ((SSLProductSearchResultsViewModel)BindingContext).SearchEvent();
+        }
     }
 }

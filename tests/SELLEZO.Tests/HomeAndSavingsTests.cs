@@ -195,6 +195,9 @@ namespace SELLEZO.Tests
             Screen.Tap("Savings");
             Screen.Tap("Weekly Ad");
             Screen.Tap("weeklyad");
+            // The flyer opens in ad view, which the native renderer draws; list view shows the deals.
+            Assert.DoesNotContain("Valley Large Eggs", Screen.Show());
+            Screen.Tap("List view");
             Assert.Contains("Valley Large Eggs", Screen.Show());
 
             Screen.Tap("Valley Large Eggs");
@@ -239,6 +242,27 @@ namespace SELLEZO.Tests
             Assert.Contains("$2.00 off one Hearth Bakery Sourdough loaf.", coupon);
             Assert.Contains("Hearth Bakery Sourdough Bread, 24 OZ", coupon);
             BackHome();
+        }
+
+        [Fact]
+        public void A_weekly_ad_deal_on_a_catalogue_product_is_added_to_the_list()
+        {
+            DropFromLists("DealId", "990001");
+            app.FreshWithout();
+            Screen.Tap("Savings");
+            Screen.Tap("Weekly Ad");
+            Screen.Tap("weeklyad");
+            Screen.Tap("List view");
+            Screen.Tap("Sunrise Orange Juice");
+            Assert.Contains("Sunrise Orange Juice 52 Oz, 52 OZ", Screen.Show());
+
+            Screen.Tap("+");
+            app.WaitOutToast();
+            lock (app.State.Gate)
+                Assert.Contains(app.Jordan.Lists.SelectMany(l => (l["AdhocProducts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()),
+                    p => p["DealId"]?.ToString() == "990001");
+            BackHome();
+            DropFromLists("DealId", "990001");
         }
     }
 }

@@ -7,9 +7,8 @@ using Xunit;
 namespace SELLEZO.Tests
 {
     /// <summary>
-    /// Help from the More tab, the inbox bell on the other tabs, the deep links the More tab tests
-    /// leave out and the three app shortcuts, driven through the host's screen. Each test ends on
-    /// a tab root.
+    /// Help from the More tab, the inbox from its bell and the More menu, the deep links and the
+    /// three app shortcuts, driven through the host's screen. Each test ends on a tab root.
     /// </summary>
     [Collection("App")]
     public class HelpAndLinksTests
@@ -75,18 +74,23 @@ namespace SELLEZO.Tests
         {
             app.SignIn();
             app.Screen.Push("https://mellevio.example/profile", "Check your profile details");
-            app.Screen.Tap("Savings");
+            // The tab, not the Savings page's own title, which another test may have left showing.
+            app.Screen.Show();
+            app.Screen.Tap(app.Screen.Items.Last(i => i.Kind == "Tab" && i.Text == "Savings").Number);
             TapBell();
-            var inbox = app.Screen.Show();
+            // The inbox reads its messages from the app's database off the main thread.
+            var inbox = app.WaitFor("Check your profile details");
             Assert.Contains("Tab \"Savings\" *", inbox);
-            Assert.Contains("Check your profile details", inbox);
 
+            // The message is marked read off the main thread before its link opens My Profile.
             app.Screen.Tap("Check your profile details");
-            var screen = app.Screen.Show();
+            var screen = app.WaitFor(AppFixture.Email);
             Assert.Contains("Tab \"More\" *", screen);
-            Assert.Contains(AppFixture.Email, screen);
-            // Back closes My Profile, on the More menu.
+            // Back closes My Profile, on the More menu, whose Inbox shows the same message.
             app.Screen.Back();
+            app.Screen.Tap("Inbox");
+            app.WaitFor("Check your profile details");
+            app.Screen.Tap("Close");
             Assert.Contains("[Log Out]", app.Screen.Show());
         }
 
@@ -99,12 +103,11 @@ namespace SELLEZO.Tests
             Assert.Contains("Tab \"Home\" *", app.Screen.Show());
 
             app.Screen.Open("https://mellevio.example/recipes");
-            Assert.Contains("All Recipes", app.Screen.Show());
+            app.WaitFor("All Recipes");
             BackToTab();
 
             app.Screen.Open("https://mellevio.example/liststarters");
-            var starters = app.Screen.Show();
-            Assert.StartsWith("== SSLListStarterSeeAllPage (popup)", starters);
+            var starters = app.WaitFor("== SSLListStarterSeeAllPage (popup)");
             Assert.Contains("Breakfast Basics", starters);
             BackToTab();
 
@@ -142,13 +145,20 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
-        public void Links_with_an_unknown_coupon_or_recipe_id_stay_put()
+        public void Links_with_an_id_clip_the_coupon_or_open_the_list_starter_and_unknown_ids_stay_put()
         {
-            app.SignIn();
+            app.FreshWithout("607202");
             app.Screen.Tap("More");
-            // Savings finds no such coupon and says so.
+            // Savings lists the coupons, then clips the linked one into the wallet.
+            app.Screen.Open("https://mellevio.example/coupons?cid=607202");
+            app.WaitFor("Coupon Added", 10);
+            Assert.Equal("LOADED", app.WalletState("607202"));
+
+            // Signed in afresh, Savings has not listed its coupons yet; it finds no such coupon and says so.
+            app.FreshWithout();
+            app.Screen.Tap("More");
             app.Screen.Open("https://mellevio.example/coupons?cid=999999");
-            Assert.Contains("This coupon has expired.", app.Screen.Dialog);
+            app.WaitFor("This coupon has expired.", 10);
             app.Screen.Answer("OK");
             Assert.Contains("Tab \"Savings\" *", app.Screen.Show());
             BackToTab();
@@ -158,6 +168,10 @@ namespace SELLEZO.Tests
             var screen = app.Screen.Show();
             Assert.StartsWith("== HomePage", screen);
             Assert.Contains("Tab \"Home\" *", screen);
+
+            app.Screen.Open("https://mellevio.example/liststarters?liststarterid=LS1");
+            Assert.Contains("Breakfast Basics", app.WaitFor("== ListStarterDetailViewAndroid (popup)"));
+            BackToTab();
         }
     }
 }

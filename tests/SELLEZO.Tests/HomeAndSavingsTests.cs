@@ -61,7 +61,8 @@ namespace SELLEZO.Tests
             app.SignIn();
             Screen.Tap("Savings");
             Screen.Tap("Coupons");
-            return Screen.Show();
+            // The coupon list is built off the main thread.
+            return app.WaitFor("Label \"All\"", 10);
         }
         #endregion
 

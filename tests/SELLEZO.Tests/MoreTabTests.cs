@@ -8,9 +8,9 @@ using Xunit;
 namespace SELLEZO.Tests
 {
     /// <summary>
-    /// The More tab (profile, preferences, my store, legal, pharmacy link, sign out), the inbox,
-    /// deep links and shortcuts, driven through the host's screen. Each test starts from SignIn
-    /// or SignOut and ends on a tab root (the More menu) or onboarding.
+    /// The More tab (profile, preferences, my store, legal, pharmacy link, sign out), driven
+    /// through the host's screen. Each test starts from SignIn or SignOut and ends on a tab root
+    /// (the More menu) or onboarding.
     /// </summary>
     [Collection("App")]
     public class MoreTabTests
@@ -49,39 +49,6 @@ namespace SELLEZO.Tests
         {
             app.SignIn();
             OpenMenu();
-        }
-
-        /// <summary>Taps the first <paramref name="button"/> after the element whose text starts with <paramref name="anchor"/>.</summary>
-        void TapAfter(string anchor, string button)
-        {
-            app.Screen.Show();
-            var items = app.Screen.Items.ToList();
-            int at = items.FindIndex(i => i.Text != null && i.Text.StartsWith(anchor));
-            Assert.True(at >= 0, "nothing reads " + anchor);
-            var target = items.Skip(at).First(i => i.Text == button);
-            app.Screen.Tap(target.Number);
-        }
-
-        /// <summary>Searches the store locator for a zip and taps the suggestion, then shows the list.</summary>
-        void SearchStores(string zip)
-        {
-            app.Screen.Show();
-            app.Screen.Type(app.Screen.Items.First(i => i.Target?.GetType().Name == "AutoSuggestBox").Number, zip);
-            app.Screen.Show();
-            app.Screen.Tap(app.Screen.Items.Last(i => i.Text == zip).Number);
-        }
-
-        /// <summary>Makes the store at <paramref name="street"/> (found by <paramref name="zip"/>) my store.</summary>
-        void MakeMyStore(string zip, string street, Action first = null)
-        {
-            app.Screen.Tap("Change my store");
-            Assert.StartsWith("== SelectStorePage", app.Screen.Show());
-            first?.Invoke();
-            SearchStores(zip);
-            if (app.Screen.Show().Contains("storelistviewicon"))
-                app.Screen.Tap("storelistviewicon");
-            var printed = AppFixture.Printed(() => TapAfter(street, "Make My Store"));
-            Assert.Contains("[toast] Your store has been updated.", printed);
         }
 
         [Fact]
@@ -179,32 +146,6 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
-        public void My_store_is_found_by_zip_and_made_my_store()
-        {
-            StartOnMenu();
-            app.Screen.Tap("My Preferences");
-            try
-            {
-                MakeMyStore("32073", "1520 Park Ave", () =>
-                {
-                    // A zip too short is refused with a message, without a search.
-                    var printed = AppFixture.Printed(() => SearchStores("3207"));
-                    Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
-                });
-                Assert.Contains("Park Avenue Center - #1240", app.WaitFor("Favorite Location"));
-            }
-            finally
-            {
-                // Back to the seeded store for the other tests.
-                OpenMenu();
-                app.Screen.Tap("My Preferences");
-                MakeMyStore("32204", "18 Riverside Ave");
-                Assert.Contains("Riverside Plaza - #1234", app.WaitFor("Favorite Location"));
-                OpenMenu();
-            }
-        }
-
-        [Fact]
         public void My_store_details_show_hours_and_call_the_store()
         {
             StartOnMenu();
@@ -243,67 +184,6 @@ namespace SELLEZO.Tests
             Assert.StartsWith("== OnboardingPage", app.Screen.Show());
             Assert.True(string.IsNullOrEmpty(ApplicationSettings.EnrollmentCustomerInfo));
             app.SignIn();
-        }
-
-        [Fact]
-        public void A_pushed_message_shows_in_the_inbox_and_opens_its_link()
-        {
-            StartOnMenu();
-            app.Screen.Push("https://mellevio.example/home", "Double points today");
-            app.Screen.Tap("Inbox");
-            Assert.Contains("Double points today", app.Screen.Show());
-
-            app.Screen.Tap("Double points today");
-            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
-            OpenMenu();
-        }
-
-        [Fact]
-        public void Deep_links_and_shortcuts_open_their_screens()
-        {
-            StartOnMenu();
-            app.Screen.Open("https://mellevio.example/profile");
-            var screen = app.Screen.Show();
-            Assert.Contains("Tab \"More\" *", screen);
-            Assert.Contains("jordan.reyes@example.com", screen);
-
-            // The Rewards tab may greet with its congratulations popup.
-            app.Screen.Open("https://mellevio.example/rewards");
-            if (app.Screen.Show().Contains("(popup)"))
-                app.Screen.Back();
-            Assert.Contains("Tab \"Rewards\" *", app.Screen.Show());
-
-            app.Screen.Open("https://mellevio.example/coupons?cid=607201");
-            // Savings activates the coupon, or says it cannot.
-            if (app.Screen.Dialog != null)
-                app.Screen.Answer("OK");
-            Assert.Contains("Tab \"Savings\" *", app.Screen.Show());
-
-            app.Screen.Open("https://mellevio.example/weeklyad");
-            screen = app.Screen.Show();
-            Assert.Contains("Label \"Weekly Ad\"", screen);
-            Assert.Contains("Tab \"Savings\" *", screen);
-            app.Screen.Back();
-
-            app.Screen.Open("https://mellevio.example/mysterybonus");
-            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
-            app.Screen.Back();
-
-            // Links with an id open that recipe or list starter.
-            app.Screen.Open("https://mellevio.example/recipes?recipeid=R100");
-            Assert.StartsWith("== SingleRecipeDetailView", app.Screen.Show());
-            app.Screen.Open("https://mellevio.example/liststarters?liststarterid=LS1");
-            Assert.Contains("Breakfast Basics", app.Screen.Show());
-            app.Screen.Back();
-
-            // An unknown path falls back to Home.
-            app.Screen.Open("https://mellevio.example/nowhere");
-            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
-
-            app.Screen.Tap("List");
-            app.Screen.Open(App.AppShortcutUriBase + App.ShortcutOption1);
-            Assert.Contains("Tab \"Home\" *", app.Screen.Show());
-            OpenMenu();
         }
     }
 }

@@ -96,6 +96,7 @@ namespace SELLEZO.Tests
                 app.FreshWithout(OatsCoupon, SalmonCoupon);
                 Screen.Tap("Savings");
                 Screen.Tap("Coupons");
+                app.WaitFor("Label \"All\"", 10);
 
                 // The last check was 31 days ago: the clip checks again and records today.
                 ApplicationSettings.LastAppReviewStatusDate = DateTime.Now.AddDays(-31);

@@ -352,17 +352,6 @@ namespace SELLEZO.Tests
             BackToTab();
         }
 
-        [Fact]
-        public void A_deep_link_to_an_unknown_recipe_stays_on_Home()
-        {
-            Home();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R999");
-            Assert.Contains("in MainPage", Screen.Show().Split('\n')[0]);
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=r101");
-            Assert.Contains("\"Spinach Omelette\"", Screen.Show());
-            BackToTab();
-        }
-
         #endregion
     }
 }

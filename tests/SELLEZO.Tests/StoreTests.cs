@@ -212,6 +212,11 @@ namespace SELLEZO.Tests
                 var printed = AppFixture.Printed(() => Search("Orange Park, FL"));
                 Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
 
+                // A zip too short is refused with the same message, without a search.
+                app.WaitOutToast();
+                printed = AppFixture.Printed(() => Search("3207"));
+                Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
+
                 app.WaitOutToast();
                 printed = AppFixture.Printed(() => Search("Nowhere, ZZ, USA"));
                 Assert.Contains("[toast] There are no MelleVio stores near Nowhere, ZZ.", printed);

@@ -208,8 +208,8 @@ namespace SELLEZO.Tests
             lock (app.State.Gate) reward["CouponEndDate"] = DateTime.Today.AddDays(-1).ToString("yyyy-MM-ddTHH:mm:ss");
             try
             {
-                app.TapInRow("Shop 3 times", "Redeem");
-                Assert.NotEqual("LOADED", app.WalletState("707301"));
+                var printed = AppFixture.Printed(() => app.TapInRow("Shop 3 times", "Redeem"));
+                Assert.Contains("[toast] Failed !", printed);
                 Assert.DoesNotContain("Label \"Active\"", Screen.Show());
             }
             finally

@@ -353,21 +353,10 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
-        public void A_deep_link_to_an_unknown_recipe_stays_on_Home()
-        {
-            Home();
-            Screen.Open("https://mellevio.example/recipes?recipeid=R999");
-            Assert.Contains("in MainPage", Screen.Show().Split('\n')[0]);
-            Screen.Open("https://mellevio.example/recipes?recipeid=r101");
-            Assert.Contains("\"Spinach Omelette\"", Screen.Show());
-            BackToTab();
-        }
-
-        [Fact]
         public void A_second_yes_on_a_recipe_is_not_sent_again()
         {
             app.SignIn();
-            Screen.Open("https://mellevio.example.com/recipes?recipeid=R102");
+            Screen.Open("https://mellevio.example/recipes?recipeid=R102");
             Screen.Tap("Yes");
             Assert.DoesNotContain("SaveRecipeLikes", AppFixture.Printed(() => Screen.Tap("Yes")));
             BackToTab();

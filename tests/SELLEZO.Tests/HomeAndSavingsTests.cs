@@ -224,6 +224,7 @@ namespace SELLEZO.Tests
             Screen.Tap("Weekly Ad");
             Screen.Tap("weeklyad");
             Assert.DoesNotContain("20% off Fresh Atlantic Salmon fillets.", Screen.Show());
+            Screen.Tap("List view");
             Screen.Tap("Fresh Atlantic Salmon");
             var deal = Screen.Show();
             Assert.StartsWith("== CouponAndDealsDetailsView", deal);

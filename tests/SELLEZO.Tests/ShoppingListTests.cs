@@ -225,7 +225,11 @@ namespace SELLEZO.Tests
 
                 Screen.Type("Search products", "x");
                 Screen.Tap("Recent searches");
-                Assert.Contains("\"Orange\"", Screen.Show());
+                Screen.Tap("Orange");
+                var screen = Screen.Show();
+                Assert.StartsWith("== SSLProductSearchResults", screen);
+                Assert.Contains("Sunrise Orange Juice 52 Oz, 52 OZ", screen);
+                Back();
                 Screen.Tap("Cancel");
                 Back();
             }
@@ -341,7 +345,8 @@ namespace SELLEZO.Tests
             {
                 Screen.Tap("...");
                 Screen.Tap("Move items");
-                Screen.Tap("Crunchy Oats Cereal 18 Oz, 18 OZ");
+                Assert.StartsWith("== SSLListMoveProductView", Screen.Show());
+                Check("Crunchy Oats Cereal 18 Oz, 18 OZ");
                 Screen.Tap("Move");
                 Assert.StartsWith("== SSLChooseListView", Screen.Show());
                 // Select with no list chosen does nothing.
@@ -601,57 +606,6 @@ namespace SELLEZO.Tests
             }
             finally
             {
-                DropList(list);
-            }
-        }
-
-        [Fact]
-        public void A_recent_search_opens_its_products()
-        {
-            var list = OnNewList();
-            try
-            {
-                AddBySearch("orange", "Sunrise Orange Juice 52 Oz");
-                Screen.Type("Search products", "x");
-                Screen.Tap("Recent searches");
-                Screen.Tap("Orange");
-                var screen = Screen.Show();
-                Assert.StartsWith("== SSLProductSearchResults", screen);
-                Assert.Contains("Sunrise Orange Juice 52 Oz, 52 OZ", screen);
-                Back();
-                Screen.Tap("Cancel");
-                Back();
-            }
-            finally
-            {
-                DropList(list);
-            }
-        }
-
-        [Fact]
-        public void A_ticked_item_is_moved_to_another_list()
-        {
-            var list = OnServerList(50011, 50031);
-            var other = AppFixture.Unique("Other");
-            try
-            {
-                Screen.Tap("...");
-                Screen.Tap("Move items");
-                Assert.StartsWith("== SSLListMoveProductView", Screen.Show());
-                Check("Crunchy Oats Cereal 18 Oz, 18 OZ");
-                Screen.Tap("Move");
-                Screen.Tap("Add new list");
-                Screen.Type("List name", other);
-                Screen.Tap("Create");
-                WaitForToast();
-                Assert.DoesNotContain("Crunchy Oats", Screen.Show());
-                lock (app.State.Gate)
-                    Assert.Contains("50031", app.Jordan.Lists.First(l => l["Name"]?.ToString() == other).ToJsonString());
-                Back();
-            }
-            finally
-            {
-                lock (app.State.Gate) app.Jordan.Lists.RemoveAll(l => l["Name"]?.ToString() == other);
                 DropList(list);
             }
         }

@@ -192,7 +192,8 @@ namespace SELLEZO.Tests
             Assert.StartsWith("== HomePage", screen);
             Assert.Contains("Tab \"Home\" *", screen);
 
-            app.Screen.Open("https://mellevio.example/liststarters?liststarterid=LS1");
+            // A Branch link: the session's deep link path and its id route it.
+            app.Screen.Open("https://link.mellevio.example/liststarters?liststarterid=LS1");
             Assert.Contains("Breakfast Basics", app.WaitFor("== ListStarterDetailViewAndroid (popup)"));
             BackToTab();
         }

@@ -197,7 +197,10 @@ namespace SELLEZO.Tests
             Screen.Tap("Weekly Ad");
             Screen.Tap("weeklyad");
             // The flyer opens in ad view, which the native renderer draws; list view shows the deals.
-            Assert.DoesNotContain("Valley Large Eggs", Screen.Show());
+            // The weekly ad covers the coupon list under it, which is neither listed nor tapped.
+            var adView = Screen.Show();
+            Assert.DoesNotContain("Valley Large Eggs", adView);
+            Assert.DoesNotContain("20% off Fresh Atlantic Salmon fillets.", adView);
             Screen.Tap("List view");
             Assert.Contains("Valley Large Eggs", Screen.Show());
 
@@ -214,22 +217,6 @@ namespace SELLEZO.Tests
                     p => p["DealId"]?.ToString() == "990002");
             BackHome();
             DropFromLists("DealId", "990002");
-        }
-
-        [Fact]
-        public void The_weekly_ad_covers_the_coupon_list_and_a_tap_on_a_deal_opens_the_deal()
-        {
-            app.SignIn();
-            Screen.Tap("Savings");
-            Screen.Tap("Weekly Ad");
-            Screen.Tap("weeklyad");
-            Assert.DoesNotContain("20% off Fresh Atlantic Salmon fillets.", Screen.Show());
-            Screen.Tap("List view");
-            Screen.Tap("Fresh Atlantic Salmon");
-            var deal = Screen.Show();
-            Assert.StartsWith("== CouponAndDealsDetailsView", deal);
-            Assert.Contains("8.99/lb", deal);
-            BackHome();
         }
 
         [Fact]

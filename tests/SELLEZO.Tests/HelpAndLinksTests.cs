@@ -95,7 +95,7 @@ namespace SELLEZO.Tests
         }
 
         [Fact]
-        public void A_push_while_the_app_is_on_savings_sets_the_bells_dot_at_once()
+        public void A_push_while_the_app_is_on_savings_sets_the_bells_dot_at_once_and_reading_the_inbox_clears_it()
         {
             // Signing out empties the inbox, so the bell starts without its dot.
             app.SignOut();
@@ -104,6 +104,17 @@ namespace SELLEZO.Tests
             Assert.Contains("ImageButton [notificationicon.png]", app.Screen.Show());
 
             app.Screen.Push("https://mellevio.example/home", "Fresh deals this week");
+            Assert.Contains("ImageButton [notificationawarenessdot.png]", app.Screen.Show());
+
+            // Reading the inbox marks its messages read and takes them out of the phone's inbox.
+            TapBell();
+            app.WaitFor("Fresh deals this week");
+            app.Screen.Tap("Close");
+            Assert.Contains("ImageButton [notificationicon.png]", app.Screen.Show());
+            app.Screen.Tap("Home");
+            Assert.Contains("ImageButton [notificationicon.png]", app.Screen.Show());
+
+            app.Screen.Push("https://mellevio.example/home", "More deals this week");
             Assert.Contains("ImageButton [notificationawarenessdot.png]", app.Screen.Show());
         }
 

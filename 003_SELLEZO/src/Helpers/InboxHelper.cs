@@ -20,7 +20,8 @@ namespace SELLEZO.Helpers
 
         /// <summary>
         /// Reads the messages the platform inbox holds and stores the ones not stored yet. Stored
-        /// messages keep their read status.
+        /// messages keep their read status, and the platform inbox is emptied of them, so its
+        /// count holds only messages the table has not taken yet.
         /// </summary>
         public static async Task RefreshMessage()
         {
@@ -43,6 +44,7 @@ namespace SELLEZO.Helpers
                 }
 
                 await InboxNotificationModelDatabase.AddMultipleInboxMessageAsync(messages).ConfigureAwait(false);
+                inboxManager.markAllMessagesDeleted();
             }
             catch (Exception ex)
             {

@@ -150,6 +150,9 @@ namespace SELLEZO.Tests
                 OnFavorites(50031, 50011);
                 var screen = Screen.Show();
                 Assert.True(screen.IndexOf("Crunchy Oats") < screen.IndexOf("Sunrise Orange"), screen);
+                // A favourite on sale shows its sale price above its regular price.
+                var juice = screen.Substring(screen.IndexOf("Sunrise Orange"));
+                Assert.True(juice.IndexOf("Label \"$2.99\"") is > 0 and var sale && sale < juice.IndexOf("Label \"$3.99\""), juice);
 
                 Screen.Tap("...");
                 Screen.Tap("Filter and Sort");

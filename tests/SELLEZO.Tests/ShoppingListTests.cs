@@ -2,9 +2,13 @@ using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading;
+using System.Threading.Tasks;
+using Flurl.Http;
 using SELLEZO.AndroidHost;
 using SELLEZO.Controls;
+using SELLEZO.Models.SmartShoppingList;
 using SELLEZO.Server;
+using SELLEZO.Services.SmartShoppingList.Caching;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -296,6 +300,39 @@ namespace SELLEZO.Tests
             }
             finally
             {
+                DropList(name);
+            }
+        }
+
+        [Fact]
+        public void A_list_load_that_ends_after_a_newer_one_leaves_the_newer_lists()
+        {
+            OnOrganizer();
+            var cache = Xamarin.Forms.DependencyService.Get<ISSLCachingService>();
+            var member = app.Jordan.MemberId;
+            var name = AppFixture.Unique("Late");
+            // The older load's answer, read before the list was made, is held until the newer
+            // load has been stored.
+            var held = new AsyncLocal<bool>();
+            var answered = new SemaphoreSlim(0);
+            var release = new TaskCompletionSource<bool>();
+            FlurlHttp.GlobalSettings.AfterCallAsync = call => held.Value ? Task.Run(() => { answered.Release(); return release.Task; }) : Task.CompletedTask;
+            try
+            {
+                var older = Task.Run(() => { held.Value = true; return cache.GetCollectionAsync<ShoppingList>("GetShoppingLists", null, 7, true, member); });
+                Assert.True(answered.Wait(10000), "the older load was not sent");
+                app.ServerList(name, DateTimeOffset.Now, 50011);
+                var newer = Task.Run(() => cache.GetCollectionAsync<ShoppingList>("GetShoppingLists", null, 7, true, member)).Result;
+                Assert.Contains(newer, l => l.Name == name);
+
+                release.SetResult(true);
+                Assert.Contains(older.Result, l => l.Name == name);
+                Assert.Contains(Task.Run(() => cache.GetCollectionAsync<ShoppingList>("GetShoppingLists", null, 7, false, member)).Result, l => l.Name == name);
+            }
+            finally
+            {
+                FlurlHttp.GlobalSettings.AfterCallAsync = null;
+                release.TrySetResult(true);
                 DropList(name);
             }
         }

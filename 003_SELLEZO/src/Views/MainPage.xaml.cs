@@ -54,6 +54,9 @@ namespace SELLEZO.Views
         public MainPage(string IsFromWhichPage = null)
         {
             InitializeComponent();
+            // The first tab became current while InitializeComponent added it; it is presented
+            // now that every tab exists.
+            PresentPage(this.CurrentPage.Title);
 
             ApplicationSettings.SetStatusBar(StatusBarStyle.Dark, Color.FromHex(ElveMex.ThemeColor));
 
@@ -919,7 +922,9 @@ namespace SELLEZO.Views
             base.OnCurrentPageChanged();
             SetIcon(CurrentPage.Title);
             ClearHelpPage();
-            PresentPage(this.CurrentPage.Title);
+            // The tab views read every tab by index, so none is presented before all are added.
+            if (Children.Count > ProfileTabIndex)
+                PresentPage(this.CurrentPage.Title);
 
             this.Title = this.CurrentPage.Title;
         }

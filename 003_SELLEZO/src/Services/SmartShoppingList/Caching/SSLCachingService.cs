@@ -19,6 +19,11 @@ namespace SELLEZO.Services.SmartShoppingList.Caching
     public class SSLCachingService : ISSLCachingService
     {
         ISSLListOrganizerService sslOrganizerService;
+        /// <summary>
+        /// Shopping-list fetches are numbered as they start. A fetch that ends after a later one
+        /// has been stored is stale: the stored lists are returned instead and nothing is stored.
+        /// </summary>
+        int shoppingListsFetchStarted, shoppingListsFetchStored;
         public SSLCachingService()
         {
         }
@@ -91,9 +96,15 @@ namespace SELLEZO.Services.SmartShoppingList.Caching
                     switch (serviceName)
                     {
                         case "GetShoppingLists":
+                            int fetch = System.Threading.Interlocked.Increment(ref shoppingListsFetchStarted);
                             List<ShoppingList> sslLists = await sslOrganizerService.GetShoppingLists();
+                            if (fetch < shoppingListsFetchStored)
+                            {
+                                return GetShoppingListsFromCache<T>(serviceKey);
+                            }
                             if (sslLists != null)
                             {
+                                shoppingListsFetchStored = fetch;
                                 List<ShoppingList> orderedLists = GetOrderedShoppingList(sslLists);
                                 // The cache receives the ordered lists, so later offline reads
                                 // start from that order.

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using SELLEZO.Data;
 using SELLEZO.Services;
@@ -14,10 +13,6 @@ namespace SELLEZO.Helpers
     /// </summary>
     public static class InboxHelper
     {
-        // Each tab's inbox view refreshes on the same request; one copy runs at a time, so a
-        // message is checked and stored once.
-        static readonly SemaphoreSlim refreshing = new SemaphoreSlim(1, 1);
-
         /// <summary>
         /// Reads the messages the platform inbox holds and stores the ones not stored yet. Stored
         /// messages keep their read status, and the platform inbox is emptied of them, so its
@@ -25,7 +20,6 @@ namespace SELLEZO.Helpers
         /// </summary>
         public static async Task RefreshMessage()
         {
-            await refreshing.WaitAsync().ConfigureAwait(false);
             try
             {
                 var inboxManager = DependencyService.Get<IInboxManager>();
@@ -49,10 +43,6 @@ namespace SELLEZO.Helpers
             catch (Exception ex)
             {
                 ErrorHelper.LoggingError(ex, "", "", "", "RefreshMessage");
-            }
-            finally
-            {
-                refreshing.Release();
             }
         }
 

@@ -415,10 +415,9 @@ namespace SELLEZO.Constants
             }
             else if (Themes.Franchise.Equals("BL", StringComparison.InvariantCultureIgnoreCase))
             {
-                // The QualaDex classes define no email, RECIPE_BASE_IMG_URL or
-                // MOBILE_FIRST_APIM_BASE_URL field. Under BL, JALVIRIO.Email, JALVIRIO.RECIPE_BASE_IMG_URL
-                // and JALVIRIO.MOBILE_FIRST_APIM_BASE_URL are not assigned and keep their earlier
-                // values. These classes have no constructor, so BL links are the same whatever the
+                // The QualaDex classes define no email or RECIPE_BASE_IMG_URL field. Under BL,
+                // JALVIRIO.Email and JALVIRIO.RECIPE_BASE_IMG_URL are not assigned and keep their
+                // earlier values. These classes have no constructor, so BL links are the same whatever the
                 // device language.
                 if (source.Equals("prod", StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -461,6 +460,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexPROD.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexPROD.APIM_ACCESS_TOKEN;
                     JALVIRIO.LOYALTY_BASE_URL = qualadexPROD.LOYALTY_BASE_URL;
+                    JALVIRIO.MOBILE_FIRST_APIM_BASE_URL = qualadexPROD.MOBILE_FIRST_APIM_BASE_URL;
                     JALVIRIO.LIST_STARTER_BASE_IMG_URL = qualadexPROD.LIST_STARTER_BASE_IMG_URL;
                 }
                 else if (source.Equals("dev", StringComparison.InvariantCultureIgnoreCase))
@@ -504,6 +504,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexDEV.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexDEV.APIM_ACCESS_TOKEN;
                     JALVIRIO.LOYALTY_BASE_URL = qualadexDEV.LOYALTY_BASE_URL;
+                    JALVIRIO.MOBILE_FIRST_APIM_BASE_URL = qualadexDEV.MOBILE_FIRST_APIM_BASE_URL;
                     JALVIRIO.LIST_STARTER_BASE_IMG_URL = qualadexDEV.LIST_STARTER_BASE_IMG_URL;
                 }
                 else if (source.Equals("qa", StringComparison.InvariantCultureIgnoreCase))
@@ -547,6 +548,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.APIM_ACCESS_TOKEN_KEY = qualadexQA.APIM_ACCESS_TOKEN_KEY;
                     JALVIRIO.APIM_ACCESS_TOKEN = qualadexQA.APIM_ACCESS_TOKEN;
                     JALVIRIO.LOYALTY_BASE_URL = qualadexQA.LOYALTY_BASE_URL;
+                    JALVIRIO.MOBILE_FIRST_APIM_BASE_URL = qualadexQA.MOBILE_FIRST_APIM_BASE_URL;
                     JALVIRIO.LIST_STARTER_BASE_IMG_URL = qualadexQA.LIST_STARTER_BASE_IMG_URL;
                 }
             }
@@ -562,6 +564,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.AppFeedbackEmail = tormerioPROD.AppFeedbackEmail;
                     JALVIRIO.PhoneNumber = tormerioPROD.phonenumber;
                     JALVIRIO.RewardsURL = tormerioPROD.rewardsURL;
+                    JALVIRIO.ContactPage = tormerioPROD.ContactPage;
                     JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT = tormerioPROD.JALVIRIO_ACTUAL_BASE_SERVER_PORT;
                     JALVIRIO.RewardsEligibleURL = tormerioPROD.rewardsEligibleURL;
                     JALVIRIO.StoreLocator = tormerioPROD.storeLocator;
@@ -605,6 +608,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.AppFeedbackEmail = tormerioDEV.AppFeedbackEmail;
                     JALVIRIO.PhoneNumber = tormerioDEV.phonenumber;
                     JALVIRIO.RewardsURL = tormerioDEV.rewardsURL;
+                    JALVIRIO.ContactPage = tormerioDEV.ContactPage;
                     JALVIRIO.RewardsEligibleURL = tormerioDEV.rewardsEligibleURL;
                     JALVIRIO.StoreLocator = tormerioDEV.storeLocator;
                     JALVIRIO.Enrollment_HelpScreens_URL = tormerioDEV.Enrollment_HelpScreens_URL;
@@ -648,6 +652,7 @@ namespace SELLEZO.Constants
                     JALVIRIO.AppFeedbackEmail = tormerioQA.AppFeedbackEmail;
                     JALVIRIO.PhoneNumber = tormerioQA.phonenumber;
                     JALVIRIO.RewardsURL = tormerioQA.rewardsURL;
+                    JALVIRIO.ContactPage = tormerioQA.ContactPage;
                     JALVIRIO.JALVIRIO_ACTUAL_BASE_SERVER_PORT = tormerioQA.JALVIRIO_ACTUAL_BASE_SERVER_PORT;
                     JALVIRIO.RewardsEligibleURL = tormerioQA.rewardsEligibleURL;
                     JALVIRIO.StoreLocator = tormerioQA.storeLocator;

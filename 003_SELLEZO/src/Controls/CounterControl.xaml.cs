@@ -93,8 +93,8 @@ namespace SELLEZO.Controls
 		}
 
 		public Color Background {
-			get {return (Color)GetValue (BackgroundColorProperty);}
-			set {SetValue (BackgroundColorProperty, value);}
+			get {return (Color)GetValue (BackgroundProperty);}
+			set {SetValue (BackgroundProperty, value);}
 		}
 
 		public int Minimum{

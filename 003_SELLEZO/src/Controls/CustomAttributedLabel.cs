@@ -147,13 +147,16 @@ namespace SELLEZO.Controls
 
         private void SetSpan()
         {
-            // With null or empty text the list is empty and the previous FormattedText stays in
-            // place.
+            // With null or empty text the list is empty and the previous FormattedText is cleared.
             if (FirstList.Count > 0)
             {
                 var formatted = new FormattedString();
                 FirstList.ForEach(s => formatted.Spans.Add(s));
                 FormattedText = formatted;
+            }
+            else
+            {
+                FormattedText = null;
             }
         }
     }

@@ -228,8 +228,8 @@ namespace SELLEZO.Controls
                 {
                     // Goes through VisibleProperty so VisiblePropertyChanged starts the slide-out
                     // before the command runs.
-                    SetValue(CustomContentView.VisibleProperty, false);
-                    this.SwipedCommand?.Execute((sender as CustomContentView).CommandParameter);
+                    ((IElementController)this).SetValueFromRenderer(CustomContentView.VisibleProperty, false);
+                    this.SwipedCommand?.Execute(this.CommandParameter);
                 }
             }
         }

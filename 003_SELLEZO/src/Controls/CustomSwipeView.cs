@@ -234,7 +234,8 @@ namespace SELLEZO.Controls
         /// <param name="newValue">New value.</param>
         private static void OnSwipeItemsChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            ((CustomSwipeView)bindable).UpdateSwipeItemsParent((CustomSwipeItems)newValue);
+            if (newValue is CustomSwipeItems swipeItems)
+                ((CustomSwipeView)bindable).UpdateSwipeItemsParent(swipeItems);
         }
 
         /// <summary>

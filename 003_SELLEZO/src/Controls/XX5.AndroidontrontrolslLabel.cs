@@ -161,6 +161,7 @@ namespace SELLEZO.Controls
             var ReturnSpans = new List<Span>();
             if (!string.IsNullOrEmpty(TextToChange))
             {
+                MatchingText = MatchingText ?? string.Empty;
                 bool StartsWith = TextToChange.StartsWith(MatchingText);
                 bool EndsWith = TextToChange.EndsWith(MatchingText);
                 string[] Sections = TextToChange.Split(MatchingText);
@@ -195,8 +196,9 @@ namespace SELLEZO.Controls
         }
 
         /// <summary>
-        /// Without a link only FirstList is shown and SecondList is ignored. With a link, both
-        /// lists must be non-empty. If either is empty, FormattedText keeps its previous value.
+        /// Without a link only FirstList is shown and SecondList is ignored; an empty FirstList
+        /// clears FormattedText. With a link, both lists must be non-empty. If either is empty,
+        /// FormattedText keeps its previous value.
         /// </summary>
         private void SetSpan()
         {
@@ -213,6 +215,10 @@ namespace SELLEZO.Controls
 
 
                     FormattedText = formatted;
+                }
+                else
+                {
+                    FormattedText = null;
                 }
             }
             else

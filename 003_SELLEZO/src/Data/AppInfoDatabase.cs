@@ -27,8 +27,8 @@ namespace SELLEZO.Data
         public async static Task<string> GetSSLTutorialVersionAsync()
         {
             var db = await GetDatabaseConnectionAsync().ConfigureAwait(false);
-            var appInfoObj = db.Table<AppInfoModel>().FirstOrDefaultAsync();
-            return appInfoObj.Result.CurrentSSLTutorialVersion;
+            var appInfoObj = await db.Table<AppInfoModel>().FirstOrDefaultAsync().ConfigureAwait(false);
+            return appInfoObj?.CurrentSSLTutorialVersion;
         }
 
         public async static Task UpdateSSLTutorialVersionAsync(string SSLTutorialVer)
@@ -75,8 +75,8 @@ namespace SELLEZO.Data
         public async static Task<string> GetSavingsDCTutorialVersionAsync()
         {
             var db = await GetDatabaseConnectionAsync().ConfigureAwait(false);
-            var appInfoObj = db.Table<AppInfoModel>().FirstOrDefaultAsync();
-            return appInfoObj.Result.CurrentSavingsDCTutorialVersion;
+            var appInfoObj = await db.Table<AppInfoModel>().FirstOrDefaultAsync().ConfigureAwait(false);
+            return appInfoObj?.CurrentSavingsDCTutorialVersion;
         }
 
         public async static Task UpdateSavingsDCTutorialVersionAsync(string SavingsTutorialVer)

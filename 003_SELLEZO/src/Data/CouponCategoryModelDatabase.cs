@@ -26,7 +26,7 @@ namespace SELLEZO.Data
             var db = await GetDatabaseConnectionAsync().ConfigureAwait(false);
             // Returns null when no category matches.
             var item = await db.Table<CouponCategoryModel>()
-                                .Where(x => x.Name.Equals(itemName, StringComparison.CurrentCultureIgnoreCase))
+                                .Where(x => x.Name.ToLower() == itemName.ToLower())
                                 .FirstOrDefaultAsync().ConfigureAwait(false);
             return item;
         }

@@ -77,7 +77,7 @@ namespace SELLEZO.Data
             InboxNotification inboxNotification = await db.Table<InboxNotification>().Where(x => x.Id.Equals(messageID)).FirstOrDefaultAsync().ConfigureAwait(false);
 
             if (inboxNotification == null)
-                inboxNotification = new InboxNotification();
+                return;
 
             inboxNotification.IsRead = isRead;
             await db.InsertOrReplaceAsync(inboxNotification).ConfigureAwait(false);

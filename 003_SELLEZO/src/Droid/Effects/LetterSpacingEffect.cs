@@ -16,6 +16,8 @@ namespace SELLEZO.Droid.Effects
     /// </summary>
     public class LetterSpacingEffect : Platform.PlatformEffect
     {
+        private System.ComponentModel.PropertyChangedEventHandler _propertyChangedHandler;
+
         protected override void OnAttached()
         {
             var effect = (Xamarin.Forms.Effect)Element.Effects.FirstOrDefault(e => e is SELLEZO.Helpers.Effects.LetterSpacingEffect);
@@ -23,15 +25,19 @@ namespace SELLEZO.Droid.Effects
             ApplySpacing(((SELLEZO.Helpers.Effects.LetterSpacingEffect)effect).Spacing / 10);
             
             // Spacing is reapplied on every property change so that newly set text keeps it. This
-            // handler is never removed.
-            Element.PropertyChanged += (sender, e) =>
+            // handler is removed when the effect is detached.
+            _propertyChangedHandler = (sender, e) =>
             {
                 ApplySpacing(((SELLEZO.Helpers.Effects.LetterSpacingEffect)effect).Spacing / 10);
             };
+            Element.PropertyChanged += _propertyChangedHandler;
         }
 
         protected override void OnDetached()
         {
+            if (Element != null && _propertyChangedHandler != null)
+                Element.PropertyChanged -= _propertyChangedHandler;
+            _propertyChangedHandler = null;
         }
 
         private void ApplySpacing(float letterSpacing)

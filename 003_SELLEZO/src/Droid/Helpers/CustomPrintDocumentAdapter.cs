@@ -61,12 +61,14 @@ namespace SELLEZO.Droid.Helpers
                 // The file is passed through unsplit, so all pages are reported as written.
                 callback.OnWriteFinished(new[] { PageRange.AllPages });
             }
-            catch (Java.IO.FileNotFoundException)
+            catch (Java.IO.FileNotFoundException ex)
             {
+                callback.OnWriteFailed(ex.Message);
             }
             catch (Exception ex)
             {
                 ErrorHelper.LoggingError(ex);
+                callback.OnWriteFailed(ex.Message);
             }
             finally
             {

@@ -16,8 +16,23 @@ namespace SELLEZO.Droid.Localization
         public Localize()
         {
             // CultureInfo throws for a name .NET cannot resolve, so an unmapped unsupported code
-            // fails construction.
-            CultureInfo = new CultureInfo(GetNetLanguage());
+            // falls back to its language part, then to the invariant culture.
+            var netLanguage = GetNetLanguage();
+            try
+            {
+                CultureInfo = new CultureInfo(netLanguage);
+            }
+            catch (CultureNotFoundException)
+            {
+                try
+                {
+                    CultureInfo = new CultureInfo(GetNetFallbackLanguage(netLanguage.Split('-')[0]));
+                }
+                catch (CultureNotFoundException)
+                {
+                    CultureInfo = CultureInfo.InvariantCulture;
+                }
+            }
         }
 
         /// <summary>

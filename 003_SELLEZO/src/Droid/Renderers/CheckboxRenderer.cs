@@ -21,12 +21,14 @@ namespace SELLEZO.Droid.Renderers
             base.OnElementChanged(e);
 
             // A new native checkbox is created and subscribed on every element change. Its initial
-            // state is not copied from the element; only later IsChecked changes reach it.
+            // state is copied from the element; later IsChecked changes reach it as well.
             checkBox = new Android.Widget.CheckBox(this.Context);
             checkBox.SetButtonDrawable(Resource.Drawable.CustomCheckBox);
             // Lets code that holds the native view reach this renderer.
             checkBox.Tag = this;
             SetNativeControl(checkBox);
+            if (e.NewElement != null)
+                checkBox.Checked = e.NewElement.IsChecked;
             checkBox.CheckedChange += CheckBoxCheckedChange;
         }
 

@@ -21,6 +21,15 @@ namespace SELLEZO.Droid.Renderers.ExtendedTabbedPageControl
         {
             base.OnLayout(changed, l, t, r, b);
 
+            if (GetChildAt(0) is Android.Views.ViewGroup relativeLayout)
+            {
+                for (int i = 0; i < relativeLayout.ChildCount; i++)
+                {
+                    if (relativeLayout.GetChildAt(i) is BottomNavigationView navigationView)
+                        bottomNavigationView = navigationView;
+                }
+            }
+
             if (bottomNavigationView != null)
             {
                 // A null tint list lets the bottom navigation icons show their own colors instead

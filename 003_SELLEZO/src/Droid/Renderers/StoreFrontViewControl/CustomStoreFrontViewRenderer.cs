@@ -125,7 +125,7 @@ namespace SELLEZO.Droid.Renderers.StoreFrontViewControl
             }
         }
 
-        public void RenderSFML(object sender, EventArgs eventArgs)
+        public async void RenderSFML(object sender, EventArgs eventArgs)
         {
             // Expects TextChangedEventArgs whose new text is the storefront file or URL.
             Xamarin.Forms.TextChangedEventArgs myEventArgs = (Xamarin.Forms.TextChangedEventArgs)eventArgs;
@@ -137,14 +137,14 @@ namespace SELLEZO.Droid.Renderers.StoreFrontViewControl
                 {
                     HttpClientHandler messageHandler = new HttpClientHandler();
                     var httpClient = new HttpClient(messageHandler);
-                    // Result blocks the calling thread until the response stream is available. A
+                    // The response stream is awaited without blocking the calling thread. A
                     // failed request throws there and is logged by the catch.
-                    var result = httpClient.GetStreamAsync(myEventArgs.NewTextValue.ToString());
+                    var result = await httpClient.GetStreamAsync(myEventArgs.NewTextValue.ToString());
                     SFMLHelper helper = (SFMLHelper)HelperManager.GetService(Java.Lang.Class.FromType(typeof(SFMLHelper)));
                     // The previous view is removed before parsing, so a failed parse leaves the
                     // outer view without a storefront.
                     outerView.RemoveView(mView);
-                    storeFrontx = helper.ParseStorefront(result.Result);
+                    storeFrontx = helper.ParseStorefront(result);
                     ZoomScrollView tmp = (ZoomScrollView)new StorefrontViewBuilder(Context, storeFrontx)
                          .SetAnalyticsManager(mManager)
                          .SetAreaClickListener(this)

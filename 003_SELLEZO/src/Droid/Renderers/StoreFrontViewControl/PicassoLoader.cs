@@ -31,13 +31,15 @@ namespace SELLEZO.Droid.Renderers.StoreFrontViewControl
             this.target.OnBitmapFailed();
             // Removing the entry after the callback ends the map's hold on this target, so
             // finished loads don't pile up.
-            this.mTargetMap.Remove(this.target);
+            if (this.mTargetMap.TryGetValue(this.target, out ITarget current) && object.ReferenceEquals(current, this))
+                this.mTargetMap.Remove(this.target);
         }
 
         public void OnBitmapLoaded(Bitmap bitmap, Picasso.LoadedFrom loadedFrom)
         {
             this.target.OnBitmapLoaded(bitmap);
-            this.mTargetMap.Remove(this.target);
+            if (this.mTargetMap.TryGetValue(this.target, out ITarget current) && object.ReferenceEquals(current, this))
+                this.mTargetMap.Remove(this.target);
         }
 
         public void OnPrepareLoad(Drawable placeHolderDrawable)
@@ -98,7 +100,7 @@ namespace SELLEZO.Droid.Renderers.StoreFrontViewControl
         public void CancelTarget(ImageLoader.IImageTarget target)
         {
             // Only targets with an entry are cancelled, and unknown targets are ignored. The entry
-            // is not removed here.
+            // is removed once cancelled.
             if (mTargetMap.ContainsKey(target))
             {
                 ITarget iTarget = mTargetMap[target];
@@ -108,6 +110,7 @@ namespace SELLEZO.Droid.Renderers.StoreFrontViewControl
                 }
                 Picasso.With(global::Android.App.Application.Context)
                      .CancelRequest(iTarget);
+                mTargetMap.Remove(target);
             }
         }
     }

@@ -57,6 +57,8 @@ namespace Android.Widget
         public void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
         public void SetTextColor(ColorStateList colors) => TextColors = colors;
         public void SetHeight(int pixels) => Height = pixels;
+        public int MinHeight { get; private set; }
+        public void SetMinHeight(int pixels) => MinHeight = pixels;
         public void SetWidth(int pixels) => Width = pixels;
         public void SetMaxLines(int maxLines) => MaxLines = maxLines;
         public void SetLines(int lines) => Lines = lines;

@@ -79,8 +79,8 @@ namespace SELLEZO.Droid.Services
 				// On a 1080-pixel-wide screen the box is 980 pixels wide. The text is 20 pixels
 				// narrower still, so the rounded background shows around it.
 				var width = Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 100;  // Set Custom Width For Toast Recatngle Box
-				// This is in raw pixels, not dp, so the box looks smaller on denser screens.
-				var height = 40; // Set Custom Height For Toast Recatngle Box
+				// The height follows the text, so longer messages get a taller box.
+				var height = LinearLayout.LayoutParams.WrapContent; // Set Custom Height For Toast Recatngle Box
 
 				var centerLayout = new LinearLayout(Android.App.Application.Context);
 				(centerLayout as View).SetBackground(GetBackgroundWithRadius());
@@ -92,7 +92,7 @@ namespace SELLEZO.Droid.Services
 				text.Text = message;
 				(text as View).TextAlignment = TextAlignment.Center;
 				(text as TextView).Gravity = GravityFlags.Center;
-				(text as TextView).SetHeight(40);
+				(text as TextView).SetMinHeight(40);
 				(text as TextView).SetMaxLines(4);
 				(text as View).SetPadding(10, 10, 10, 10);
 				(text as TextView).SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);

@@ -176,6 +176,10 @@ namespace SELLEZO.Helpers
             catch (Exception ex)
 			{
 				ErrorHelper.LoggingError(ex, "Error loading app.", "Error loading app.", "", "Begin" , true);
+				if (isLoadPage)
+					Device.BeginInvokeOnMainThread(() => Application.Current.MainPage = new NavigationPage(new OnboardingPage()));
+				else
+					Application.Current.MainPage = new NavigationPage(new OnboardingPage());
 			}
 		}
 
@@ -215,7 +219,7 @@ namespace SELLEZO.Helpers
 														{
 															MobilePhoneNumber = CustomerInfoHelper.Instance.GetCustomerMobilePhoneNumber()
 														});
-				if (customer != null && customer.IsSuccessful && customer.Customers != null)
+				if (customer != null && customer.IsSuccessful && customer.Customers != null && customer.Customers.Any())
 				{
 
 					ApplicationSettings.EnrollmentCustomerInfo = JsonConvert.SerializeObject(

@@ -43,7 +43,7 @@ namespace SELLEZO.Helpers
                         // Center Crashes. Warnings and information are not tracked.
                         if (ex != null && dictionary != null)
                         {
-                            await Task.Run(() => { Crashes.TrackError(ex, dictionary); }).ConfigureAwait(false);
+                            await Task.Run(() => { Crashes.TrackError(ex, dictionary); });
                         }
                         break;
 

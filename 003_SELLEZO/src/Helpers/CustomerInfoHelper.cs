@@ -227,19 +227,12 @@ namespace SELLEZO.Helpers
         }
 
         /// <summary>
-        /// Because this is async void, the caller resumes at the first await. The settings below
-        /// stay set until every database delete has finished, and a delete that throws stops all
-        /// later steps.
+        /// Because this is async void, the caller resumes at the first await, so the settings and
+        /// token are cleared before the database deletes start. A delete that throws is logged and
+        /// stops the later deletes.
         /// </summary>
         public async void CleanAfterLogOut()
         {
-            await WalletItemModelDatabase.DeleteAllWalletItem();
-            await CouponCategoryModelDatabase.DeleteAllCouponCategoryItems();
-            await WalletPointModelDatabase.DeleteAllWalletPoints();
-            await SaveAppUpdateSettings.DeleteAppUpdateSettingsItem();
-            await ClippedSavingsModelDatabase.DeleteAllClippedSavings();
-            await AppInfoDatabase.DeleteAllAppInfoAsync();
-
             Settings.ApplicationSettings.SMSAuthorizationCode = string.Empty;
             Settings.ApplicationSettings.EnrollmentCustomerInfo = string.Empty;
             Settings.ApplicationSettings.ClippedMBO = string.Empty;
@@ -280,8 +273,22 @@ namespace SELLEZO.Helpers
 
             Settings.ApplicationSettings.CustomerBirthDate = string.Empty;
 
-            // The API token is removed last, after all local data is gone.
+            // The API token is removed before the local database data is deleted.
             SaveAuthAPIToken.DeleteAPIToken();
+
+            try
+            {
+                await WalletItemModelDatabase.DeleteAllWalletItem();
+                await CouponCategoryModelDatabase.DeleteAllCouponCategoryItems();
+                await WalletPointModelDatabase.DeleteAllWalletPoints();
+                await SaveAppUpdateSettings.DeleteAppUpdateSettingsItem();
+                await ClippedSavingsModelDatabase.DeleteAllClippedSavings();
+                await AppInfoDatabase.DeleteAllAppInfoAsync();
+            }
+            catch (Exception ex)
+            {
+                ErrorHelper.LoggingError(ex);
+            }
         }
 
         public string GetCustomerFirstName()
@@ -353,7 +360,7 @@ namespace SELLEZO.Helpers
                 var customerResponseV3 = Newtonsoft.Json.JsonConvert.DeserializeObject<GetCustomerResponseV3>(Settings.ApplicationSettings.EnrollmentCustomerInfo);
                 if (customerResponseV3 != null && customerResponseV3.Customer != null)
                 {
-                    if (customerResponseV3.Customer.CustomerWallet != null)
+                    if (customerResponseV3.Customer.CustomerWallet != null && customerResponseV3.Customer.CustomerWallet.Any())
                     {
                         // Takes the first wallet only. An absent wallet list gives string.Empty.
                         return customerResponseV3.Customer.CustomerWallet.FirstOrDefault().walletId;
@@ -422,7 +429,7 @@ namespace SELLEZO.Helpers
                         var chainIds = new List<string>() { "1", "4" };
                         if( chainIds.Contains(GetCustomerChainId()))
                         {
-                            if(crc.Trim().StartsWith("9800"))
+                            if(crc == null || crc.Trim().StartsWith("9800"))
                             {
                                 return crc;
                             }
@@ -874,6 +881,9 @@ namespace SELLEZO.Helpers
                 if (customerResponseV3 != null && customerResponseV3.Customer != null)
                 {
                     customerResponseV3.Customer.EnrollmentStatus = "E";
+                    var storedInfo = JObject.Parse(Settings.ApplicationSettings.EnrollmentCustomerInfo);
+                    storedInfo.Merge(JObject.FromObject(customerResponseV3), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                    Settings.ApplicationSettings.EnrollmentCustomerInfo = storedInfo.ToString(Newtonsoft.Json.Formatting.None);
                 }
                 return true;
             }

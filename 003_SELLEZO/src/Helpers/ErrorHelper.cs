@@ -124,8 +124,8 @@ namespace SELLEZO.Helpers
             // true asks for file and line data, which exists only when debug symbols are present.
             // Without it, GetFileLineNumber returns 0.
             StackTrace messageTrace = new StackTrace(execption, true);
-            StackFrame messageFrame = messageTrace.GetFrame(messageTrace.FrameCount - 1);
-            return messageFrame.GetFileLineNumber();
+            StackFrame messageFrame = messageTrace.GetFrame(0);
+            return messageFrame?.GetFileLineNumber() ?? 0;
         }
     }
 }

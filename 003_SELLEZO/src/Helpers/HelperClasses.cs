@@ -185,11 +185,11 @@ namespace SELLEZO.Helpers
                     if (Application.Current.MainPage != null && Application.Current.MainPage is MainPage)
                     {
                         var context = ((MainPage)Application.Current.MainPage).ListOrganiserContext();
-                        if (!string.IsNullOrEmpty(promoItem.ActionValue))
+                        if (!string.IsNullOrEmpty(actionVal))
                         {
                             // Not awaited, so the analytics below go out before the list starter
                             // has opened.
-                            context.GotoListStarter(promoItem.ActionValue, false).ConfigureAwait(false);
+                            context.GotoListStarter(actionVal, false).ConfigureAwait(false);
                         }
                         else
                         {
@@ -650,7 +650,7 @@ namespace SELLEZO.Helpers
                 }
 
                 // A crossed-out item whose category is "crossout" is shown under "Complete".
-                if (!string.IsNullOrEmpty(Crossout) && Category.Equals("crossout", StringComparison.CurrentCultureIgnoreCase))
+                if (!string.IsNullOrEmpty(Crossout) && string.Equals(Category, "crossout", StringComparison.CurrentCultureIgnoreCase))
                 {
                     Category = "Complete";
                 }

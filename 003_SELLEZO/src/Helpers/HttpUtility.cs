@@ -107,7 +107,8 @@ namespace SELLEZO.Helpers
 
                 string str2 = WebUtility.UrlDecode(decoded.Substring(valuePos, valueEnd - valuePos));
                 // A repeated name overwrites its earlier value, so only the last one is kept.
-                result[name] = str2;
+                if (name != null)
+                    result[name] = str2;
                 if (namePos == -1)
                 {
                     break;

@@ -320,7 +320,7 @@ namespace SELLEZO.Helpers
                     bool showCouponFlagForAlcohol = CustomerInfoHelper.Instance.IsAlcoholPromoEligible();
                     foreach (var result in productResults)
                     {
-                        mappedProduct = selectedShoppingList?.Products.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
+                        mappedProduct = selectedShoppingList?.Products?.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
                         if (mappedProduct == null)
                         {
                             mappedProduct = MapProductResultToProduct(result);

@@ -1848,7 +1848,7 @@ namespace SELLEZO.ViewModels.Home
             foreach (var result in productResult)
             {
                 ProductDisplay productDisplay;
-                Product product = SelectedShoppingList?.Products.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
+                Product product = SelectedShoppingList?.Products?.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
                 if (product == null)
                 {
                     product = MapProductResultToProduct(result);

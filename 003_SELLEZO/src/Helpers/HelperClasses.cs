@@ -127,6 +127,8 @@ namespace SELLEZO.Helpers
             string eventCategory = String.Empty;
             string val = isAction2 ? promoItem.ActionDescription2 : promoItem.ActionDescription;
             string actionVal = isAction2 ? promoItem.ActionValue2 : promoItem.ActionValue;
+            if (val == null)
+                return;
             // An unknown source leaves eventName empty; the action still runs and sends analytics
             // with it.
             if (source.Equals("PromoBanner", StringComparison.InvariantCultureIgnoreCase))

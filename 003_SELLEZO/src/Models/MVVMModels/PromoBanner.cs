@@ -334,7 +334,7 @@ namespace SELLEZO.Models.MVVMModels
                                 IsBannerBusy = false;
                             }
                         }
-                        else if (ActionDescription.Equals("CouponOfTheWeek", StringComparison.OrdinalIgnoreCase) || ActionDescription.Equals("CouponsOfTheWeek", StringComparison.OrdinalIgnoreCase) || ActionDescription.Equals("ActivateCoupon", StringComparison.OrdinalIgnoreCase))
+                        else if (ActionDescription != null && (ActionDescription.Equals("CouponOfTheWeek", StringComparison.OrdinalIgnoreCase) || ActionDescription.Equals("CouponsOfTheWeek", StringComparison.OrdinalIgnoreCase) || ActionDescription.Equals("ActivateCoupon", StringComparison.OrdinalIgnoreCase)))
                         {
                             // Same activation flow as ActivateOffer, but no analytics event is
                             // sent.

@@ -96,11 +96,11 @@ namespace SELLEZO.Models.MVVMModels
             {
                 // This branch order matches Progress, so the text and the bar describe the same
                 // goal kind.
-                if (!string.IsNullOrEmpty(Reward.TotalTransactionCount))
+                if (!string.IsNullOrEmpty(Reward.TotalTransactionCount) && ConvertTo.Int32(Reward.TotalTransactionCount) > 0)
                 {
                     return string.Format("{0}/{1}", Reward.TransactionCount ?? "0", Reward.TotalTransactionCount);
                 }
-                else if (!string.IsNullOrEmpty(Reward.TotalTransactionUnits))
+                else if (!string.IsNullOrEmpty(Reward.TotalTransactionUnits) && ConvertTo.Int32(Reward.TotalTransactionUnits) > 0)
                 {
                     return string.Format("{0}/{1}", Reward.TotalUnits ?? "0", Reward.TotalTransactionUnits);
                 }

@@ -53,7 +53,7 @@ namespace SELLEZO.Services
                             handler.ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                             {
                                 var bearerToken = sender?.Headers?.Authorization;
-                                return true;
+                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             };
                             var hc = new HttpClient(handler, false);
                             hc.BaseAddress = new Uri(FlyerKitSettings.RootUrl);
@@ -127,7 +127,7 @@ namespace SELLEZO.Services
                             handler.ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                             {
                                 var bearerToken = sender?.Headers?.Authorization;
-                                return true;
+                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             };
                             var hc = new HttpClient(handler, false);
                             hc.BaseAddress = new Uri(FlyerKitSettings.RootUrl);

@@ -315,10 +315,10 @@ namespace SELLEZO.Services
                     RecipeIngredientsListModel.RecipeIngredientsListModelResult result = new RecipeIngredientsListModel.RecipeIngredientsListModelResult();
                     try
                     {
-                        if (_isRecipeStepsBusy)
+                        if (_isRecipeIngredientsBusy)
                             return null;
 
-                        _isRecipeStepsBusy = true;
+                        _isRecipeIngredientsBusy = true;
 
                         if (ConnectivityHelper.DoIHaveInternet())
                         {
@@ -402,7 +402,7 @@ namespace SELLEZO.Services
                     finally
                     {
                         Analytics.TrackEvent("GetRecipeIngredients");
-                        _isRecipeStepsBusy = false;
+                        _isRecipeIngredientsBusy = false;
                     }
                 }
             #endif

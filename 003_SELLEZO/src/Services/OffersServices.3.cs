@@ -64,7 +64,7 @@ namespace SELLEZO.Services
                                         (sender, cert, chain, sslPolicyErrors) =>
                                         {
 
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                 });
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -167,7 +167,7 @@ namespace SELLEZO.Services
                                         (sender, cert, chain, sslPolicyErrors) =>
                                         {
 
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                 });
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -271,7 +271,7 @@ namespace SELLEZO.Services
                                         (sender, cert, chain, sslPolicyErrors) =>
                                         {
 
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                 });
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);

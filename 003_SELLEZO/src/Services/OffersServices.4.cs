@@ -78,6 +78,10 @@ namespace SELLEZO.Services
                                     customerGetResponse = Newtonsoft.Json.JsonConvert.
                                         DeserializeObject<SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse>(content);
                                 }
+                                else
+                                {
+                                    throw new System.Net.Http.HttpRequestException("Response status code: " + (int)result.StatusCode);
+                                }
                             }
                             else
                             {
@@ -255,6 +259,10 @@ namespace SELLEZO.Services
                                     DeserializeObject<SELLEZO.Models.AccountSettings.AzureCustomerSaveResponse>(responseRead);
 
 
+                            }
+                            else
+                            {
+                                throw new System.Net.Http.HttpRequestException("Response status code: " + (int)result.StatusCode);
                             }
                         }
                     }
@@ -611,13 +619,17 @@ namespace SELLEZO.Services
                                 .SendUrlEncodedAsync(System.Net.Http.HttpMethod.Post, customerData);
 
 
-                            if (response != null)
+                            if (response != null && response.IsSuccessStatusCode)
                             {
                                 var apiResponse = await response.Content.ReadAsStringAsync();
 
                                 string responseRead = apiResponse;
                                 customerGetResponse = Newtonsoft.Json.JsonConvert.
                                     DeserializeObject<SELLEZO.Models.JALVIRIO.GetCustomerResponseV3>(responseRead);
+                            }
+                            else
+                            {
+                                throw new System.Net.Http.HttpRequestException("Response status code: " + (response == null ? 0 : (int)response.StatusCode));
                             }
                         }
                     }
@@ -926,6 +938,10 @@ namespace SELLEZO.Services
                             var result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/GetCustomerByCriteria")
                                 .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
                                 .PostJsonAsync(customer);
+                            if (!result.IsSuccessStatusCode)
+                            {
+                                throw new System.Net.Http.HttpRequestException("Response status code: " + (int)result.StatusCode);
+                            }
 
 
                             if (result.IsSuccessStatusCode)
@@ -1030,6 +1046,10 @@ namespace SELLEZO.Services
                             var result = await client.Request($"MobileCustomerInfoService/MobileCustomerInfo/GetCustomerRecord")
                                 .WithHeader(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN_KEY, SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_ACCESS_TOKEN).AllowHttpStatus()
                                 .PostJsonAsync(customer);
+                            if (!result.IsSuccessStatusCode)
+                            {
+                                throw new System.Net.Http.HttpRequestException("Response status code: " + (int)result.StatusCode);
+                            }
 
 
                             if (result.IsSuccessStatusCode)

@@ -810,7 +810,7 @@ namespace SELLEZO.Services
                             AllowHttpStatus().PostAsync(content);
                         if (httpResponse.IsSuccessStatusCode)
                         {
-                            Crashes.TrackError(new Exception("Success httpresponse"+ httpResponse), new Dictionary<string, string> { { "StatusCode", httpResponse.StatusCode.ToString() }, { "DeviceID", Xamarin.Essentials.DeviceInfo.Id }, { "AppVersion", Xamarin.Essentials.AppInfo.VersionString }, { "ScreenName", "RecipeService Save LikedRecipe Exception" }, { "LocalDateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { "SQLiteDB", Storetraits.SELECTEDSTORE.SQLiteDBName } });
+                            Crashes.TrackError(new Exception("Success httpresponse"+ httpResponse), new Dictionary<string, string> { { "StatusCode", httpResponse.StatusCode.ToString() }, { "DeviceID", Xamarin.Essentials.DeviceInfo.Id }, { "AppVersion", Xamarin.Essentials.AppInfo.VersionString }, { "ScreenName", "RecipeService Save LikedRecipe Exception" }, { "LocalDateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { "SQLiteDB", Storetraits.SELECTEDSTORE?.SQLiteDBName } });
                             Analytics.TrackEvent("SaveRecipeLikes" + httpResponse);
                             return true;
                         }
@@ -1075,7 +1075,7 @@ namespace SELLEZO.Services
                 }
                 catch (ServerNotReachableException ex)
                 {
-                    Crashes.TrackError(ex, new Dictionary<string, string> { { "StatusCode", "ServerNotReachableException" }, { "DeviceID", Xamarin.Essentials.DeviceInfo.Id }, { "AppVersion", Xamarin.Essentials.AppInfo.VersionString }, { "ScreenName", "RecipeService GetRecipeApplicationSetting Exception" }, { "LocalDateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { "SQLiteDB", Storetraits.SELECTEDSTORE.SQLiteDBName } });
+                    Crashes.TrackError(ex, new Dictionary<string, string> { { "StatusCode", "ServerNotReachableException" }, { "DeviceID", Xamarin.Essentials.DeviceInfo.Id }, { "AppVersion", Xamarin.Essentials.AppInfo.VersionString }, { "ScreenName", "RecipeService GetRecipeApplicationSetting Exception" }, { "LocalDateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }, { "SQLiteDB", Storetraits.SELECTEDSTORE?.SQLiteDBName } });
                     Crashes.TrackError(ex);
                     Console.WriteLine("Server Not reachable while retrieving getting Recipes ApplicationSetting in class RecipeServices , in the method GetRecipeApplicationSetting - " + ex);
                     return null;

@@ -99,7 +99,7 @@ namespace SELLEZO.Services.Recipes.Caching
                         break;
                 }
 
-                if (updateCache)
+                if (updateCache && !(recipeListPostData?.CategoryFilter?.Count > 1))
                     Barrel.Current.Add<T>(key: serviceKey, data: objectData, expireIn: TimeSpan.FromDays(expiryInDays));
             }
             catch (Exception ex)

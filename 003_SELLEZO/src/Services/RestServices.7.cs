@@ -56,7 +56,7 @@ namespace SELLEZO.Services
 								{
 									var headers = sender?.Headers;
 									var authorization = headers?.Authorization;
-									return true;
+									return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 								}
 							};
 							var handler = new HttpClient(httpClientHandler, false);
@@ -167,7 +167,7 @@ namespace SELLEZO.Services
 								{
 									var headers = sender?.Headers;
 									var authorization = headers?.Authorization;
-									return true;
+									return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 								}
 							};
 							var handler = new HttpClient(httpClientHandler, false);

@@ -330,7 +330,7 @@ namespace SELLEZO.Services
                 var client = new FlurlClient(Constants.HTTPStrings.JALVIRIO.JALVIRIO_BASE_URL + "/validateauthcode");
                 if (Constants.HTTPStrings.source == "qa")
                 {
-                    client = UpdateClientForQAEnv(client, Constants.HTTPStrings.JALVIRIO.JALVIRIO_BASE_URL);
+                    client = UpdateClientForQAEnv(client, Constants.HTTPStrings.JALVIRIO.JALVIRIO_BASE_URL + "/validateauthcode");
                 }
 
                 // No connectivity probe precedes this call, so any transport failure lands in the

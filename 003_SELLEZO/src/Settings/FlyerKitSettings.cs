@@ -22,7 +22,7 @@ namespace SELLEZO.Settings
                 string storeId = CustomerInfoHelper.Instance.GetCustomerStoreId(true);
                 // Store IDs shorter than four characters are left-padded with zeros, so "57"
                 // becomes "0057".
-                if (storeId.Length != 4)
+                if (storeId.Length < 4)
                 {
                     var padddedString = new string('0', 4 - storeId.Length) + storeId;
                     return padddedString;

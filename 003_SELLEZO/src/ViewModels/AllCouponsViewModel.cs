@@ -119,7 +119,7 @@ namespace SELLEZO.ViewModels
 
                     // "All" lists unactivated coupons from the full list, followed by unactivated
                     // recommended ones.
-                    if (category == "All")
+                    if (string.Equals(category, "All", StringComparison.OrdinalIgnoreCase))
                     {
                         CouponItems.ReplaceRange(AllCouponsItems
                             .Where(o => o.IsLoaded == false));
@@ -323,6 +323,7 @@ namespace SELLEZO.ViewModels
             // The flag stops a double tap from pushing a second sort page.
             if (!SortPageVisible)
             {
+                PreviousSortBySelectedItem = SortByItems.FirstOrDefault(x => x.IsSelected == true).Caption;
                 SortPageVisible = true;
                 IsNavigatedFromSort = true;
                 await Application.Current.MainPage.Navigation.PushModalAsync(new CouponSortByPage(this));
@@ -354,7 +355,9 @@ namespace SELLEZO.ViewModels
         private void UpdateSelected(SortByModel selected)
         {
             // Remembers the current choice before switching, so that closing can revert to it.
-            PreviousSortBySelectedItem = SortByItems.FirstOrDefault(x => x.IsSelected == true).Caption;
+            // While the sort page is open, the choice recorded on opening is kept.
+            if (!SortPageVisible)
+                PreviousSortBySelectedItem = SortByItems.FirstOrDefault(x => x.IsSelected == true).Caption;
             foreach (var item in SortByItems)
             {
                 // Exactly one sort option stays selected, provided that selected is one of

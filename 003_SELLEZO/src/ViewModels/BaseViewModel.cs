@@ -378,13 +378,20 @@ namespace SELLEZO.ViewModels
 
         public ICommand ToggleHelpPage { get; private set; }
         public ICommand ToggleNotificationPage { get; private set; }
+        EventHandler<ConnectivityChangedEventArgs> connectivityHandler;
         public BaseViewModel()
         {
             ToggleHelpPage = new Command(OnToggleHelpPage);
             ToggleNotificationPage = new Command(OnToggleNotificationPage);
-            // Subscribes to a static event, so this instance stays referenced while the
-            // subscription lasts.
-            Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
+            // Subscribes to a static event through a weak reference, so the subscription does
+            // not keep this instance referenced.
+            var weakSelf = new WeakReference<BaseViewModel>(this);
+            connectivityHandler = (s, e) =>
+            {
+                if (weakSelf.TryGetTarget(out var vm))
+                    vm.Connectivity_ConnectivityChanged(s, e);
+            };
+            Connectivity.ConnectivityChanged += connectivityHandler;
             // Only full internet access counts as connected; local or constrained access sets
             // IsNotConnected.
             IsNotConnected = !(Connectivity.NetworkAccess == NetworkAccess.Internet);
@@ -395,7 +402,7 @@ namespace SELLEZO.ViewModels
 
         ~BaseViewModel()
         {
-            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+            Connectivity.ConnectivityChanged -= connectivityHandler;
            
         }
 

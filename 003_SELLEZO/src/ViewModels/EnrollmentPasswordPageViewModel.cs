@@ -384,9 +384,9 @@ namespace SELLEZO.ViewModels
                         dictionary.Add("AlcoholPromoOptInStatus", EnrollmentInfo.AlcoholPromoOptInStatus);
                         if (!string.IsNullOrEmpty(EnrollmentInfo.DOB))
                         {
-                            // Parsed with the device's culture and sent as a string, not with the
-                            // fixed MM/dd/yyyy format of the new-user branch.
-                            dictionary.Add("BirthDate", DateTime.Parse(EnrollmentInfo.DOB).ToString());
+                            // Parsed with the fixed MM/dd/yyyy format of the new-user branch and
+                            // sent as a string.
+                            dictionary.Add("BirthDate", DateTime.ParseExact(EnrollmentInfo.DOB, "MM/dd/yyyy", CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
                         }
                         if (!string.IsNullOrEmpty(EnrollmentInfo.Phone))
                             dictionary.Add("MobilePhone", Utility.GetPhoneNumber(EnrollmentInfo.Phone));
@@ -453,8 +453,8 @@ namespace SELLEZO.ViewModels
                         });
 
                         // The profile cache is filled only when the search succeeds and returns a
-                        // customer list; the first customer is used.
-                        if (searchResponse != null && searchResponse.IsSuccessful && searchResponse.Customers != null)
+                        // non-empty customer list; the first customer is used.
+                        if (searchResponse != null && searchResponse.IsSuccessful && searchResponse.Customers != null && searchResponse.Customers.Any())
                         {
                             ApplicationSettings.EnrollmentCustomerInfo = JsonConvert.SerializeObject(new GetCustomerResponseV3()
                             {

@@ -1269,6 +1269,10 @@ namespace SELLEZO.ViewModels.Home
             {
                 ErrorHelper.ReportError(ex);
             }
+            finally
+            {
+                await ShowOrHideBusyIndicator(false);
+            }
         }
 
         public async Task ExecutePointsHistoryCommand()
@@ -1380,6 +1384,7 @@ namespace SELLEZO.ViewModels.Home
             }
             if (SelectedShoppingList == null)
             {
+                elm.ClickDone(nameof(ViewProductDetails));
                 return;
             }
 
@@ -2602,7 +2607,7 @@ namespace SELLEZO.ViewModels.Home
                 GetCustomerMbo();
                 await LoadLatestModifiedShoppingListAsync();
                 await GetRecommendedRecipe();
-                await GetRecommendations(true, isHomeLoaded, isHomeLoaded).ConfigureAwait(false);
+                await GetRecommendations(true, isHomeLoaded, isHomeLoaded);
             }
             catch (Exception ex)
             {

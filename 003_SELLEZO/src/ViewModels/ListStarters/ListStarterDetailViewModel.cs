@@ -241,6 +241,17 @@ namespace SELLEZO.ViewModels.ListStarters
 
                 // Products are matched by ProductWDCode only. If the list holds the same code
                 // twice, First() below picks the earliest entry.
+                if (SelectedShoppingList == null)
+                {
+                    await UpdateLatestShoppingList();
+                }
+                if (SelectedShoppingList == null)
+                {
+                    await ShowOrHideBusyIndicator(false);
+                    DisplayErrorWithAddingMultiple();
+                    return;
+                }
+
                 List<int> existed = SelectedShoppingList.Products.Select(x => x.ProductWDCode).ToList();
 
                 foreach (ProductDisplay product in toBeAddedOrUpgraded)

@@ -130,6 +130,8 @@ namespace SELLEZO.Tests
             Assert.StartsWith("== PointsHistoryPage", screen);
             Assert.Contains("ListView (20 items)", screen);
             Assert.Contains("+275 points", screen);
+            // A redemption shows what it saved as a positive amount.
+            Assert.Contains("(Saved $0.50)", screen);
 
             Screen.Tap("Load more");
             screen = Screen.Show();

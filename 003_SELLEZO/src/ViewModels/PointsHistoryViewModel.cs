@@ -366,7 +366,7 @@ namespace SELLEZO.ViewModels
                                     decimal decimalamtsaved = (decimal)amtsaved;
                                     // Points are divided by 100 and formatted as US dollars.
                                     // Example: 250 gives $2.50.
-                                    double Savings = isEarned / 100;
+                                    double Savings = amtsaved / 100;
                                     tp.Savings = "PointsHistorySavedText".ProvideValue() + Savings.ToString("C", CultureInfo.GetCultureInfo("en-US"));
                                 }
                                 else
@@ -424,6 +424,16 @@ namespace SELLEZO.ViewModels
                 }
 
             }
+                else if (offset > 0)
+                {
+                    if (walletTransactions?.Results == null)
+                    {
+                        if (_offset == offset)
+                            _offset = offset - size;
+                    }
+                    else
+                        isAllPointsLoaded = true;
+                }
                 else
                 {
                     TransactionItems = new ObservableRangeCollection<TransactionWithPoints>();
@@ -438,6 +448,8 @@ namespace SELLEZO.ViewModels
             {
                 ErrorHelper.LoggingError(ex, "Error loading points history.");
                 ConnectivityHelper.DisplayToast("Failed to load Points History. Please try again.");
+                if (offset > 0 && _offset == offset)
+                    _offset = offset - size;
                 IsMorePointsLoading = false;
                 IsBusy = false;
                 IsBusyPointsHistoryPage = false;

@@ -737,8 +737,8 @@ namespace SELLEZO.ViewModels.Profile
             {
                 string liquorWorkingHours = string.Empty;
                 // A nonzero ChildStore identifies a linked liquor store whose hours are fetched
-                // separately. Zero skips the fetch, and IsLiquorHoursVisible keeps whatever value
-                // it already had.
+                // separately. Zero skips the fetch, and IsLiquorHoursVisible stays false.
+                this.IsLiquorHoursVisible = false;
                 if (!string.IsNullOrEmpty(this.Store.ChildStore.ToString()) && this.Store.ChildStore != 0)
                 {
                     GetMyStore storeInfo = new GetMyStore();
@@ -1010,7 +1010,7 @@ namespace SELLEZO.ViewModels.Profile
 
                 if (!string.IsNullOrEmpty(this.Store.ChildPhone))
                 {
-                    this.LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", Convert.ToInt64(this.Store.ChildPhone));
+                    this.LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", this.Store.ChildPhone);
                 }
 
                 ErrorHelper.LoggingError(ex);
@@ -2476,6 +2476,7 @@ namespace SELLEZO.ViewModels.Profile
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 ErrorHelper.ReportError(ex, additionalInfo: nameof(OnTapSeeAllRecipesClicked));
             }
         }

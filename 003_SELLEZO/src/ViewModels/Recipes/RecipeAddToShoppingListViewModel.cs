@@ -138,11 +138,13 @@ namespace SELLEZO.ViewModels.Recipes
 
                     case "check":
                         Ingredients.ToList().ForEach(x => { x.IsSelected = true; });
+                        CheckedCount = Ingredients.Count(x => x.IsSelected);
                         IsCheckAll = false;
                         break;
 
                     case "UnCheck":
                         Ingredients.ToList().ForEach(x => { x.IsSelected = false; });
+                        CheckedCount = Ingredients.Count(x => x.IsSelected);
                         IsCheckAll = true;
                         break;
                 }
@@ -298,7 +300,7 @@ namespace SELLEZO.ViewModels.Recipes
                 // Always closes the popup and reports to the parent, even after an exception, with
                 // the count of added plus updated products.
                 await PopupNavigation.Instance.PopAsync();
-                ParentVM.ShowToast(result, selectedShoppingList?.Id.ToString(), toUpdateVal + toAddVal);
+                ParentVM.ShowToast(result && !errorTriggered, selectedShoppingList?.Id.ToString(), toUpdateVal + toAddVal);
             }
         }
 
@@ -355,7 +357,7 @@ namespace SELLEZO.ViewModels.Recipes
                     // The id is compared as a string because the dates dictionary is keyed by
                     // string.
                     SelectedShoppingList = shoppingLists.FirstOrDefault(x => x.Id.ToString().Equals(id));
-                    SelectedShoppingListName = selectedShoppingList.Name;
+                    SelectedShoppingListName = selectedShoppingList?.Name;
                 }
             }
         }
@@ -363,7 +365,7 @@ namespace SELLEZO.ViewModels.Recipes
         public void UpdateSelectedShoppingList(ShoppingList shoppingList)
         {
             SelectedShoppingList = shoppingList;
-            SelectedShoppingListName = selectedShoppingList.Name;
+            SelectedShoppingListName = selectedShoppingList?.Name;
         }
 
         public void UnSubscribeMessagingCentres()

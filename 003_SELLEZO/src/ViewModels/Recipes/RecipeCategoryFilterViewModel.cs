@@ -214,6 +214,7 @@ namespace SELLEZO.ViewModels.Recipes
             }
             catch (Exception ex)
             {
+                await ShowOrHideBusyIndicator(false);
                 ErrorHelper.ReportError(ex, false, "", "", false, "ResetCommandMethod");
             }
             finally

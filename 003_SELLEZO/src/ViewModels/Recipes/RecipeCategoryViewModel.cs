@@ -251,6 +251,7 @@ namespace SELLEZO.ViewModels.Recipes
             catch (Exception ex)
             {
                 ErrorHelper.ReportError(ex);
+                this.isBusy = false;
                 // GetRecipesData shows the busy indicator and may not reach its own hide call when
                 // it throws, so it is hidden here.
                 await this.ShowOrHideBusyIndicator(false);
@@ -425,6 +426,7 @@ namespace SELLEZO.ViewModels.Recipes
             if (!CrossConnectivity.Current.IsConnected)
             {
                 Toast.ShowToastAsync(ToastType.Error, TranslateExtension.ProvideValue("InternetOfflineMessage"), ToastLength.Short, 24, null, null);
+                this.elm.ClickDone(nameof(this.FilterCommandMethod));
                 return;
             }
 
@@ -468,6 +470,7 @@ namespace SELLEZO.ViewModels.Recipes
             if (!CrossConnectivity.Current.IsConnected)
             {
                 Toast.ShowToastAsync(ToastType.Error, TranslateExtension.ProvideValue("InternetOfflineMessage"), ToastLength.Short, 24, null, null);
+                this.elm.ClickDone(nameof(this.SortCommandMethod));
                 return;
             }
 
@@ -540,6 +543,7 @@ namespace SELLEZO.ViewModels.Recipes
             }
             catch (Exception ex)
             {
+                await this.ShowOrHideBusyIndicator(false);
                 ErrorHelper.ReportError(ex);                
             }            
         }

@@ -674,7 +674,7 @@ namespace SELLEZO.ViewModels.Recipes
             // orders the groups by their first item. For example, seq 1 Sauce, 2 Dough, 3 Sauce
             // gives {Sauce: [1, 3], Dough: [2]}.
             return Ingredients?.OrderBy(p => p.ItemSeqNum)
-                             .GroupBy(x => x.RecipeIngredientsCategoryName)
+                             .GroupBy(x => x.RecipeIngredientsCategoryName ?? string.Empty)
                              .ToDictionary(gdc => gdc.Key, gdc => gdc is null ? null : gdc.ToList());
         }
 

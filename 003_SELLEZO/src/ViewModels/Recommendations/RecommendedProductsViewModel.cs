@@ -208,7 +208,7 @@ namespace SELLEZO.ViewModels.Recommendations
                         priceTypes = await sslCachingService.GetCollectionAsync<PriceType>("GetSSLPriceTypes", null, 7, false);
                         RecommendedProductList = SSLHelperInstance.MapProductResultToProductDisplayForSelectedShoppingList(products, priceTypes, SelectedShoppingList);
 
-                        favoriteProducts = await sslCachingService.GetCollectionAsync<Favorite>("GetFavorites", null, 7, false, CustomerInfoHelper.Instance.GetCustomerMemberId());
+                        favoriteProducts = await sslCachingService.GetCollectionAsync<Favorite>("GetFavorites", null, 7, false, CustomerInfoHelper.Instance.GetCustomerMemberId()) ?? new List<Favorite>();
 
                         if (favoriteProducts != null)
                         {
@@ -485,8 +485,11 @@ namespace SELLEZO.ViewModels.Recommendations
         private async Task UpdateLatestShoppingList()
         {
             SelectedShoppingList = await SSLHelperInstance.LoadLatestModifiedShoppingListAsync(sslCachingService);
-            favoriteProducts = await sslCachingService.GetCollectionAsync<Favorite>("GetFavorites", null, 7, true, CustomerInfoHelper.Instance.GetCustomerMemberId());
-            UpdateSelectedShoppingList(selectedShoppingList);
+            favoriteProducts = await sslCachingService.GetCollectionAsync<Favorite>("GetFavorites", null, 7, true, CustomerInfoHelper.Instance.GetCustomerMemberId()) ?? new List<Favorite>();
+            if (selectedShoppingList != null)
+            {
+                UpdateSelectedShoppingList(selectedShoppingList);
+            }
         }
 	
         #endregion

@@ -64,7 +64,7 @@ namespace SELLEZO.ViewModels.Rewards
             QualifyingProductsCommand = new Command(async () =>  await ExecuteQualifyingProductsCommand());
 
             //Hide this CTA for Product type coupon
-            if (CurrentCoupon?.DealOfTheWeek != true && CurrentCoupon.CouponType != "MBO")
+            if (CurrentCoupon?.DealOfTheWeek != true && CurrentCoupon?.CouponType != "MBO")
             {
                 // Shown only when the coupon lists at least one included UPC; deal-of-the-week and
                 // "MBO" coupons keep the default false.

@@ -22,10 +22,13 @@ namespace SELLEZO.ViewModels.Rewards
     {
         public RewardsCongratsViewModel()
         {
-            DateTime dt = CurrentBooster.LastUpdatedDate;
+            if (CurrentBooster != null)
+            {
+                DateTime dt = CurrentBooster.LastUpdatedDate;
 
-            MboLastUpdatedDay = Convert.ToString(CurrentBooster.LastUpdatedDate.Day);
-            MboLastUpdatedMonth = Convert.ToString(CurrentBooster.LastUpdatedDate.Month);
+                MboLastUpdatedDay = Convert.ToString(CurrentBooster.LastUpdatedDate.Day);
+                MboLastUpdatedMonth = Convert.ToString(CurrentBooster.LastUpdatedDate.Month);
+            }
         }
 
         List<EECoupon> _boosters = null;

@@ -379,9 +379,19 @@ namespace SELLEZO.ViewModels.Rewards
                     // as booster.
                     int index = AllBoosters.IndexOf(booster);
                     // The booster is marked loaded before the activation call, so the recount
-                    // below already sees it as loaded.
+                    // below already sees it as loaded. It is unmarked again if activation fails.
                     booster.IsLoaded = true;
-                    if (await RewardsHelper.ActivateRewardOffer(booster.Reward) is EEWalletCoupon reward)
+                    EEWalletCoupon activated = null;
+                    try
+                    {
+                        activated = await RewardsHelper.ActivateRewardOffer(booster.Reward) is EEWalletCoupon c ? c : null;
+                    }
+                    finally
+                    {
+                        if (activated is null)
+                            booster.IsLoaded = false;
+                    }
+                    if (activated is EEWalletCoupon reward)
                     {
                         // Cleared before the popup await. The finally clears it again on every
                         // path.

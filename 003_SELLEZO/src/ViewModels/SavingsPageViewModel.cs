@@ -987,9 +987,9 @@ namespace SELLEZO.ViewModels
         // All Coupons
         private async Task ExecuteLoadCouponCommand(SELLEZO.Models.Coupons.OffersItem coupon)
         {
-            // The coupon is marked clipped before the request, so the button updates at once. A
-            // null response or an exception sets IsLoaded back to false. Only the null-response
-            // path also resets IsActiveCouponButton.
+            // The coupon is marked clipped before the request, so the button updates at once.
+            // Being offline, a null response or an exception sets IsLoaded back to false. Only the
+            // offline and null-response paths also reset IsActiveCouponButton.
             coupon.IsLoaded = true;
             IsActiveCouponButton = true;
 
@@ -998,6 +998,8 @@ namespace SELLEZO.ViewModels
                 if (!ConnectivityHelper.DoIHaveInternet())
                 {
                     ConnectivityHelper.DisplayToast(TranslateExtension.ProvideValue("InternetOfflineMessage"));
+                    coupon.IsLoaded = false;
+                    IsActiveCouponButton = false;
                     return;
                 }
 
@@ -1199,8 +1201,10 @@ namespace SELLEZO.ViewModels
             try
             {
                 // Clears IsInitComplete and starts from new empty collections, so bound lists are
-                // replaced rather than appended to. Loads one page at the current _lazyLoadIndex.
+                // replaced rather than appended to. Paging restarts, so the first page is loaded.
                 SavingsHelper.IsInitComplete = false;
+                _lazyLoadIndex = 0;
+                _isLazyLoadingComplete = false;
 
                 RecommendedCoupons = new ObservableRangeCollection<SELLEZO.Models.Coupons.OffersItem>();
                 AllCoupons = new ObservableRangeCollection<SELLEZO.Models.Coupons.OffersItem>();
@@ -1327,18 +1331,18 @@ namespace SELLEZO.ViewModels
                     }))();
 
                     // Remove duplicate coupons with same CouponID.
-                    Coupons.AllCouponsItems = AllCoupons;
-                    NotifyPropertyChanged("Coupons");
                     // Keeps the first item for each CouponID in list order, so ids A, B, A become
-                    // A, B. Both lists become new collection instances here.
-                    // Coupons.AllCouponsItems, assigned just above, keeps the collection from
-                    // before this step until RefreshRecommendedCoupons hands the new ones over.
+                    // A, B. Both lists become new collection instances here, and are handed to the
+                    // coupons view right after.
                     AllCoupons = new ObservableRangeCollection<SELLEZO.Models.Coupons.OffersItem>(AllCoupons.GroupBy(o => o.Coupon.CouponID)
                                                                                 .Select(c => c.First())
                                                                                 .ToList());
                     RecommendedCoupons = new ObservableRangeCollection<SELLEZO.Models.Coupons.OffersItem>(RecommendedCoupons.GroupBy(o => o.Coupon.CouponID)
                                                                                 .Select(c => c.First())
                                                                                 .ToList());
+                    Coupons.AllCouponsItems = AllCoupons;
+                    Coupons.RecommendedCouponsItems = RecommendedCoupons;
+                    NotifyPropertyChanged("Coupons");
 
                  
                     // Defaults the coupons view to "All" only when nothing is selected yet; an

@@ -208,8 +208,10 @@ namespace SELLEZO.Tests
             try
             {
                 ShowList();
-                // City and state need the "City, ST, Country" form the place suggestions give.
-                var printed = AppFixture.Printed(() => Search("Orange Park, FL"));
+                // A city and state typed with one comma are searched; without a comma they are refused.
+                Search("Orange Park, FL");
+                Assert.Contains("1520 Park Ave", app.Screen.Show());
+                var printed = AppFixture.Printed(() => Search("Orange Park FL"));
                 Assert.Contains("[toast] Please enter a valid city, state or ZIP code.", printed);
 
                 // A zip too short is refused with the same message, without a search.

@@ -556,7 +556,12 @@ namespace SELLEZO.ViewModels
 							if (splittedHours.Length >= 1 && splittedHours[0] != null)
 							{
 								if (splittedHours[0].Contains("MON - THU:"))
-									storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[0].Replace("MON - THU:", string.Empty);
+								{
+									if (currentDayName.ToLower() == "friday" && splittedHours.Length >= 2 && splittedHours[1] != null)
+										storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
+									else
+										storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[0].Replace("MON - THU:", string.Empty);
+								}
 								else
 									storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[0].Replace("MON - FRI:", string.Empty);
 							}
@@ -740,7 +745,7 @@ namespace SELLEZO.ViewModels
 				IsBusySelectStore = true;
 
 				// A null entry searches by GPS. Exactly 5 characters that parse as an int count as
-				// a zip. Longer text must split into more than two comma parts. An empty string
+				// a zip. Longer text must split into at least two comma parts. An empty string
 				// falls through to the error toast. Zip and city/state values are only handed off
 				// through MessagingCenter, and this method does not query stores itself.
 				if (CityStateZipText == null)
@@ -766,10 +771,10 @@ namespace SELLEZO.ViewModels
 				}
 				else if (CityStateZipText.Length > 5)
 				{
-					// For example, "Springfield,IL" splits into 2 parts and gets the error toast,
-					// while text with three comma-separated parts is sent on.
+					// For example, "Springfield,IL" splits into 2 parts and is sent on, while
+					// text without a comma gets the error toast.
 					var splittedloc = CityStateZipText.Split(',');
-					if (splittedloc.Length > 2)
+					if (splittedloc.Length > 1)
 					{
 						var cityst = CityStateZipText;
 						MessagingCenter.Send<SelectStoreViewModel, string>(this, "CityState", cityst);

@@ -549,7 +549,8 @@ namespace SELLEZO.ViewModels.SmartShoppingList
         public void UpdateSelectedShoppingList(ShoppingList shoppingList)
         {
             SelectedShoppingList = shoppingList;
-            SelectedShoppingListName = selectedShoppingList.Name;
+            SelectedShoppingListName = selectedShoppingList?.Name;
+            if (selectedShoppingList == null) return;
 
             // The items are copied before Clear so the loop below still has them. A new collection
             // is assigned at the end so the ProductList binding is notified.

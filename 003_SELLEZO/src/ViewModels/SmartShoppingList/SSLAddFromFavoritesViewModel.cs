@@ -487,6 +487,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
             if (hasResetDetailsDisplay)
             {
                 favoriteList.ToList().ForEach(x => x.IsCounterVisible = false);
+                elm.ClickDone(nameof(ShowDetails));
                 return;
             }
 

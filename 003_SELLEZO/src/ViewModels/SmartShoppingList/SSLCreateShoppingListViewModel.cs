@@ -336,6 +336,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                                     {
                                         await ShowOrHideBusyIndicator(false);
                                         Toast.ShowToastAsync(ToastType.Error, TranslateExtension.ProvideValue("MoveItemsInitialEditFailed"), ToastLength.Long);
+                                        break;
                                     }
                                 }
 

@@ -166,14 +166,24 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
             sslOrganizerService = DependencyService.Get<ISSLListOrganizerService>();
             sslCachingService = DependencyService.Get<ISSLCachingService>();                       
 
-            // The first load runs on a worker thread and reads the cache without forcing a
+            // The first load is posted to the main thread and reads the cache without forcing a
             // refresh. hideExistingProducts is true only for this load, so products already on the
             // list when the screen opens stay hidden on every later load.
-            Task.Run(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
                 {
-                    hideExistingProducts = true;
-                    await GetFavoritesAsync(false);
-                    hideExistingProducts = false;
+                    try
+                    {
+                        hideExistingProducts = true;
+                        await GetFavoritesAsync(false);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorHelper.ReportError(ex);
+                    }
+                    finally
+                    {
+                        hideExistingProducts = false;
+                    }
                 });            
         }
 
@@ -184,11 +194,23 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
             this.IsFavoritesPageRefreshing = false;
 
             IsAnimation = true;
-            await GetFavoritesAsync();
-            IsAnimation = false;
-            this.IsFavoritesPageRefreshing = false;
+            try
+            {
+                await GetFavoritesAsync();
+                IsAnimation = false;
+                this.IsFavoritesPageRefreshing = false;
 
-            await parentDetailVM.RefreshCurrentShoppingListAsync(false, false);
+                await parentDetailVM.RefreshCurrentShoppingListAsync(false, false);
+            }
+            catch (Exception ex)
+            {
+                ErrorHelper.ReportError(ex);
+            }
+            finally
+            {
+                IsAnimation = false;
+                this.IsFavoritesPageRefreshing = false;
+            }
 
             // Tells "UpdateShoppingLists" subscribers that the lists changed.
             MessagingCenter.Send<string>("Refresh", "UpdateShoppingLists");

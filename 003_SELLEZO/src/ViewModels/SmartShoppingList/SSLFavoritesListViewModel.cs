@@ -236,12 +236,19 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 			this.sslCachingService = DependencyService.Get<ISSLCachingService>();
 
 			this.parentVM = parentVM;
-			// Loading runs off the calling thread. The saved sort is applied only after favorites
+			// Loading is posted to the main thread. The saved sort is applied only after favorites
 			// are loaded, because the default aisle sort depends on the loaded items.
-			Task.Run(async () =>
+			Device.BeginInvokeOnMainThread(async () =>
 			{
-				await GetFavoritesAndPriceTypesAsync(false);
-				ApplySavedFilterAndSortData();
+				try
+				{
+					await GetFavoritesAndPriceTypesAsync(false);
+					ApplySavedFilterAndSortData();
+				}
+				catch (Exception ex)
+				{
+					ErrorHelper.ReportError(ex);
+				}
 			});
 		}
 
@@ -290,11 +297,23 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 			// instead.
 			IsFavoritesPageRefreshing = false;
 			IsAnimation = true;
-			await GetFavoritesAndPriceTypesAsync(true);
-			IsAnimation = false;
-			IsFavoritesPageRefreshing = false;
-			// Subscribers must register with sender type string and message "UpdateShoppingLists".
-			MessagingCenter.Send<string>("Refresh", "UpdateShoppingLists");
+			try
+			{
+				await GetFavoritesAndPriceTypesAsync(true);
+				IsAnimation = false;
+				IsFavoritesPageRefreshing = false;
+				// Subscribers must register with sender type string and message "UpdateShoppingLists".
+				MessagingCenter.Send<string>("Refresh", "UpdateShoppingLists");
+			}
+			catch (Exception ex)
+			{
+				ErrorHelper.ReportError(ex);
+			}
+			finally
+			{
+				IsAnimation = false;
+				IsFavoritesPageRefreshing = false;
+			}
 		}
 
 		async void ShowDetails(object param)
@@ -539,7 +558,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 								{
 									await this.parentVM.LoadShoppingList(false, true);
 								}
-								await this.LoadFavoritesAsync();								
+								await this.LoadFavoritesAsync(this.parentVM == null);
 								this.IsEdit = false;
 								this.IsOptionEnable = false;
 								this.IsRemoveEnabled = false;

@@ -230,7 +230,13 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
             List<Product> lstProducts = new List<Product>(SelectedShoppingList.ShoppingList.AdhocProducts);
             // IsUpdate means the product's deal is already in the chosen list. This decides
             // whether the add command updates or adds.
-            IsUpdate = lstProducts.Any(x => x.DealId == SelectedProduct.DealId);
+            var prod = lstProducts.FirstOrDefault(x => x.DealId == SelectedProduct.DealId);
+            if (prod != null)
+            {
+                SelectedProduct = new SELLEZO.Models.SmartShoppingList.ProductDisplay(prod);
+                SelectedProduct.Quantity = ProductQuantity = prod.Quantity;
+            }
+            IsUpdate = prod != null;
         }
 
         public void ShowItemAddedActionToast(string shoppingListID)
@@ -372,7 +378,8 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
                     int maxProductsCount = await GetMaxProductsCount();
                     // A max of zero or less means no limit. Example: with a max of 50 and 50
                     // products, 51 > 50, so the warning opens and nothing is added.
-                    if (maxProductsCount > 0 && SelectedShoppingList.AdhocProducts.Count + 1 > maxProductsCount)
+                    if (maxProductsCount > 0 && SelectedShoppingList.AdhocProducts.Count + 1 > maxProductsCount
+                        && !existingProducts.Any(x => x.DealId == SelectedProduct.DealId))
                     {
                         productsLimitReached = true;
                         await PopupNavigation.Instance.PushAsync(new SSLSettingsWarningView("MaxProductsInSSL", maxProductsCount), false);

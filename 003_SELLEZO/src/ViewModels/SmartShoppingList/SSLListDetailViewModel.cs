@@ -1690,8 +1690,8 @@ namespace SELLEZO.ViewModels.SmartShoppingList {
                         products.Add(tempProduct);
                         success = await sslOrganizerService.AddFavorite(products);
                         if (success) {
-                            selectedProduct.FavoriteID = tempProduct?.ProductId;
-                            selectedProduct.IsFavorite = true;
+                            product.FavoriteID = tempProduct?.ProductId;
+                            product.IsFavorite = true;
                             await parentVM.LoadShoppingList(false, true);
                         }
                     }

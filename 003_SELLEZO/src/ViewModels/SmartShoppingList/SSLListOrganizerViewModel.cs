@@ -196,7 +196,7 @@ namespace SELLEZO.ViewModels.SmartShoppingList
 
             if (!IsSyncing)
             {
-                Task.Run(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
                 {
                     // 10000 ms is 10 seconds. The handler disables the timer on its first tick, so
                     // it fires only once.

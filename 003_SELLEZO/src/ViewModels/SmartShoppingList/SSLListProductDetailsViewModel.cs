@@ -284,6 +284,10 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
                 // modified list loads. SelectedShoppingListName allows for null.
                 Task.Run(async () => { await LoadLatestModifiedShoppingListAsync(product); });
             }
+            else
+            {
+                currentShoppingList = SelectedShoppingList = shoppingList;
+            }
             ShowChangeListSection = true;
             selectedFavorite = favoriteDisplay;
             organizerViewModel = parentViewModel;

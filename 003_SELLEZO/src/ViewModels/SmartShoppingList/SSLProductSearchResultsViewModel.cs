@@ -204,10 +204,10 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 
 			this.productResults = productResults;
 			SearchResultList = MapProductResultToProductDisplay(productResults);
-			// SearchResultList must be set first: this setter runs GetFilterCategory, which builds
-			// the categories from searchResultList. The two lists are mapped separately, so
-			// filtering the shown list leaves the full set untouched.
-			AllSearchResultList = MapProductResultToProductDisplay(productResults);
+			// SearchResultList must be set first: this setter runs GetFilterCategory, which may
+			// filter the shown list for a category search. Filtering builds a new shown list, so
+			// the full set, which holds the same rows, stays untouched.
+			AllSearchResultList = SearchResultList;
 
 			searchQueue.InitialiseSearchSettings(ParentVM.Settings);
 			searchQueue.SearchCompleted += SearchQueue_SearchCompleted;
@@ -274,7 +274,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 				{
 					if (shoppingList.Products?.Count > 0)
 					{
-						var shoppingListProd = shoppingList.Products.FirstOrDefault(x => x.ProductWDCode == product.ProductWDCode);
+						var shoppingListProd = shoppingList.Products.FirstOrDefault(x => x.ProductWDCode == product.ProductWDCode && (!product.IsAdhoc || string.Equals(x.TagLine1, product.ProductName, StringComparison.OrdinalIgnoreCase)));
 
 						if (shoppingListProd != null)
 						{
@@ -505,7 +505,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 				{
 					productResults = e.ProductResults.Result;
 					SearchResultList = MapProductResultToProductDisplay(e.ProductResults.Result);
-					AllSearchResultList = MapProductResultToProductDisplay(e.ProductResults.Result);
+					AllSearchResultList = SearchResultList;
 					SearchResultsEmpty = SearchResultList.Count == 0;
 				}
 				else
@@ -531,6 +531,7 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 			if (e != null)
 			{
 				lastSearchResult = e;
+				productResults = e.ProductResults.Result;
 
 				// True only when some category is selected. With no selection the categories are
 				// rebuilt, so the new page's categories appear in the filter.
@@ -929,9 +930,9 @@ namespace SELLEZO.ViewModels.SmartShoppingLIst
 
 		private void GetFilterCategory()
 		{
-			// Reads the shown list, which may already be filtered. Blank categories and "?" are
+			// Reads the full list, not the filtered one. Blank categories and "?" are
 			// left out.
-			var distinctCategoryList = searchResultList.Where(y => !string.IsNullOrWhiteSpace(y.Category) && !(y.Category.Trim().Equals("?"))).Select(x => x.Category).Distinct();
+			var distinctCategoryList = allsearchResultList.Where(y => !string.IsNullOrWhiteSpace(y.Category) && !(y.Category.Trim().Equals("?"))).Select(x => x.Category).Distinct();
 
 			categoryList.Clear();
 			FiltersCount = 0;

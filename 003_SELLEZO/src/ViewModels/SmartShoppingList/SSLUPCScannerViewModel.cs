@@ -651,6 +651,10 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                         SetCouponUnavailableStatus();
                     }
                 }
+                else
+                {
+                    SetCouponUnavailableStatus();
+                }
             }
             catch (Exception ex)
             {

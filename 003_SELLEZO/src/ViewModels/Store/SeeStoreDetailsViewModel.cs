@@ -895,7 +895,10 @@ namespace SELLEZO.ViewModels.Store
                         liquorWorkingHours = storeResponse.WorkingHours;
                     }
 
-                    LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", Convert.ToInt64(this.Store.ChildPhone));
+                    if (!string.IsNullOrEmpty(this.Store.ChildPhone))
+                    {
+                        LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", Convert.ToInt64(this.Store.ChildPhone));
+                    }
                 }
 
                 // These defaults are set before parsing so the branches below can replace the
@@ -1160,7 +1163,7 @@ namespace SELLEZO.ViewModels.Store
 
                 if (this.Store.ChildPhone != null)
                 {
-                    LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", Convert.ToInt64(this.Store.ChildPhone));
+                    LiquorPhoneNumber = "+1 " + string.Format("{0:(###) ### - ####}", this.Store.ChildPhone);
                 }
 
                 ErrorHelper.LoggingError(ex, "Error in setting store data.", "Error in setting store data.");

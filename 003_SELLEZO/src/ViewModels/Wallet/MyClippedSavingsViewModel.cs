@@ -567,9 +567,6 @@ namespace SELLEZO.ViewModels.Wallet
 
             if (!coupon.IsRemoved)
             {
-                // The button stays disabled until the finally block re-enables it after the
-                // service call.
-                IsActiveCouponButton = false;
                 if (!ConnectivityHelper.DoIHaveInternet()) //Check for internet connection first, show message if not have connection with service.
                 {
                     AppLogging.Toast(TranslateExtension.ProvideValue("InternetOfflineMessage"), false);
@@ -582,6 +579,9 @@ namespace SELLEZO.ViewModels.Wallet
                     if (!_isCallingAPI)
                     {
                         _isCallingAPI = true;
+                        // The button stays disabled until the finally block re-enables it after the
+                        // service call.
+                        IsActiveCouponButton = false;
                         // The coupon is marked removed before the service call so that a second
                         // tap on it is rejected up front. The flag is set back when the service
                         // returns null or throws.
@@ -673,6 +673,9 @@ namespace SELLEZO.ViewModels.Wallet
             if (!ConnectivityHelper.DoIHaveInternet()) //Check for internet connection first, show message if not have connection with service.
             {
                 AppLogging.Toast(TranslateExtension.ProvideValue("InternetOfflineMessage"), false);
+                if (isLazyLoading) LazyLoadIndex--;
+                IsClippedSavingsRefreshing = false;
+                IsMoreSavingsLoading = false;
                 return;
             }
             // _isCallingAPI is shared with the remove command, so a fetch started while a removal
@@ -742,14 +745,14 @@ namespace SELLEZO.ViewModels.Wallet
                     }
                     else if (result != null && result.coupons != null && result.coupons.Count == 0) // no item saved through api
                     {
-                        // An empty page with no cached items only shows the empty label. When
-                        // _clippedDBItems is null or holds items, the list, the cache and the
-                        // totals are all cleared. Either way, paging stops.
+                        // An empty page with no cached items only shows the empty label. On a
+                        // first load or refresh, when _clippedDBItems is null or holds items, the
+                        // list, the cache and the totals are all cleared. Either way, paging stops.
                         if (_clippedDBItems != null && _clippedDBItems.Count == 0)
                         {
                             ShowNoClippedSavingsLabel = true;
                         }
-                        else if (_clippedDBItems == null || (_clippedDBItems != null && _clippedDBItems.Count != 0))
+                        else if (!isLazyLoading && (_clippedDBItems == null || (_clippedDBItems != null && _clippedDBItems.Count != 0)))
                         {
                             _clippedDBItems = new List<ClippedSavingsModel>();
                             MyClippedSavings = new List<EECoupon>();
@@ -823,6 +826,12 @@ namespace SELLEZO.ViewModels.Wallet
                     payload = null;
                     ShowCoupon = null;
                 }
+            }
+            else
+            {
+                if (isLazyLoading) LazyLoadIndex--;
+                IsClippedSavingsRefreshing = false;
+                IsMoreSavingsLoading = false;
             }
         }
 

@@ -277,6 +277,7 @@ namespace SELLEZO.ViewModels
             catch (Exception er)
             {
                 ErrorHelper.LoggingError(er, "", "", "", "ExecuteClippedSavingsCommand");
+                IsBusy = false;
             }
         }
         #endregion
@@ -340,6 +341,7 @@ namespace SELLEZO.ViewModels
                 if (string.IsNullOrEmpty(BarcodeNum) || BarcodeNum == ElveMex.BannerStaticCRCID)
                 {
                     BarcodeNum = GetBarCodeNumber();
+                    IsBarcodeNumVisible = true;
                 }
                 else
                 {

@@ -566,14 +566,14 @@ namespace SELLEZO.ViewModels
 									storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[0].Replace("MON - FRI:", string.Empty);
 							}
 						}
-						if (currentDayName.ToLower() == "saturday" && splittedHours.Length >= 2 && splittedHours[1] != null)
+						if (currentDayName.ToLower() == "saturday" && splittedHours.Length >= (splittedHours[0].Contains("MON - THU:") ? 3 : 2) && splittedHours[1] != null)
 						{
 							if (splittedHours[0].Contains("MON - THU:"))
 								storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[2].Replace("SAT:", string.Empty);
 							else
 								storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[1].Replace("SAT:", string.Empty);
 						}
-						if (currentDayName.ToLower() == "sunday" && splittedHours.Length >= 3 && splittedHours[2] != null)
+						if (currentDayName.ToLower() == "sunday" && splittedHours.Length >= (splittedHours[0].Contains("MON - THU:") ? 4 : 3) && splittedHours[2] != null)
 						{
 							if (splittedHours[0].Contains("MON - THU:"))
 								storeitem.WorkingHours = TranslateExtension.ProvideValue("SelectStorePage4StoreWorkingHoursAID") + splittedHours[3].Replace("SUN:", string.Empty);

@@ -86,7 +86,17 @@ namespace SELLEZO.Views
                         {
                             // The label is the translated prefix followed by the entry with its
                             // day-range prefix removed.
-                            storeHoursToday.Text = TranslateExtension.ProvideValue("MapPinDisplayStoreHoursTodayAID") + tWorkingHours[0].Replace("MON - THU:", string.Empty);
+                            if (todaysDateOfWeek.ToLower() == "friday")
+                            {
+                                if (tWorkingHours.Length >= 2)
+                                {
+                                    storeHoursToday.Text = TranslateExtension.ProvideValue("MapPinDisplayStoreHoursTodayAID") + tWorkingHours[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
+                                }
+                            }
+                            else
+                            {
+                                storeHoursToday.Text = TranslateExtension.ProvideValue("MapPinDisplayStoreHoursTodayAID") + tWorkingHours[0].Replace("MON - THU:", string.Empty);
+                            }
                         }
                         else
                         {
@@ -94,7 +104,7 @@ namespace SELLEZO.Views
                         }
                     }
                 }
-                if(todaysDateOfWeek.ToLower() == "saturday" && tWorkingHours.Length >= 2 && tWorkingHours[1] != null)
+                if(todaysDateOfWeek.ToLower() == "saturday" && tWorkingHours.Length >= (tWorkingHours[0].Contains("MON - THU:") ? 3 : 2) && tWorkingHours[1] != null)
                 {
                     if (tWorkingHours[0].Contains("MON - THU:"))
                     {
@@ -105,7 +115,7 @@ namespace SELLEZO.Views
                         storeHoursToday.Text = TranslateExtension.ProvideValue("MapPinDisplayStoreHoursTodayAID") + tWorkingHours[1].Replace("SAT:", string.Empty);
                     }
                 }
-                if(todaysDateOfWeek.ToLower() == "sunday" && tWorkingHours.Length >= 3 && tWorkingHours[2] != null)
+                if(todaysDateOfWeek.ToLower() == "sunday" && tWorkingHours.Length >= (tWorkingHours[0].Contains("MON - THU:") ? 4 : 3) && tWorkingHours[2] != null)
                 {
                     if (tWorkingHours[0].Contains("MON - THU:"))
                     {

@@ -1724,7 +1724,7 @@ namespace SELLEZO.ViewModels.Home
                     }
                 }
 
-                if (hoursArray.Length >= 2 && hoursArray[1] != null)
+                if (hoursArray.Length >= (hoursArray[0].Contains("MON - THU:") ? 3 : 2) && hoursArray[1] != null)
                 {
                     //Check for Monday through Thursday, otherwise defauld to Friday
                     if (hoursArray[0].Contains("MON - THU:"))
@@ -1746,7 +1746,7 @@ namespace SELLEZO.ViewModels.Home
 
                 }
 
-                if (hoursArray.Length >= 3 && hoursArray[2] != null)
+                if (hoursArray.Length >= (hoursArray[0].Contains("MON - THU:") ? 4 : 3) && hoursArray[2] != null)
                 {
                     //Check for Monday through Thursday, otherwise defauld to Friday
                     if (hoursArray[0].Contains("MON - THU:"))

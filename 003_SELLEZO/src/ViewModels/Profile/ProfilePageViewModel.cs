@@ -811,7 +811,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (storeHours.Length >= 2 && storeHours[1] != null)
+                    if (storeHours.Length >= (storeHours[0].Contains("MON - THU:") ? 3 : 2) && storeHours[1] != null)
                     {
                         if (storeHours[0].Contains("MON - THU:"))
                         {
@@ -834,7 +834,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (storeHours.Length >= 3 && storeHours[2] != null)
+                    if (storeHours.Length >= (storeHours[0].Contains("MON - THU:") ? 4 : 3) && storeHours[2] != null)
                     {
                         if (storeHours[0].Contains("MON - THU:"))
                         {
@@ -884,7 +884,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (liquorStoreHours.Length >= 2 && liquorStoreHours[1] != null)
+                    if (liquorStoreHours.Length >= (liquorStoreHours[0].Contains("MON - THU:") ? 3 : 2) && liquorStoreHours[1] != null)
                     {
                         if (liquorStoreHours[0].Contains("MON - THU:"))
                         {
@@ -907,7 +907,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (liquorStoreHours.Length >= 3 && liquorStoreHours[2] != null)
+                    if (liquorStoreHours.Length >= (liquorStoreHours[0].Contains("MON - THU:") ? 4 : 3) && liquorStoreHours[2] != null)
                     {
                         if (liquorStoreHours[0].Contains("MON - THU:"))
                         {
@@ -950,7 +950,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (pharmacyStoreHours.Length >= 2 && pharmacyStoreHours[1] != null)
+                    if (pharmacyStoreHours.Length >= (pharmacyStoreHours[0].Contains("MON - THU:") ? 3 : 2) && pharmacyStoreHours[1] != null)
                     {
                         if (pharmacyStoreHours[0].Contains("MON - THU:"))
                         {
@@ -962,7 +962,7 @@ namespace SELLEZO.ViewModels.Profile
                         }
                     }
 
-                    if (pharmacyStoreHours.Length >= 3 && pharmacyStoreHours[2] != null)
+                    if (pharmacyStoreHours.Length >= (pharmacyStoreHours[0].Contains("MON - THU:") ? 4 : 3) && pharmacyStoreHours[2] != null)
                     {
                         if (pharmacyStoreHours[0].Contains("MON - THU:"))
                         {
@@ -1109,7 +1109,7 @@ namespace SELLEZO.ViewModels.Profile
                     }
                 }
 
-                if (storeHours.Length >= 2 && storeHours[1] != null)
+                if (storeHours.Length >= (storeHours[0].Contains("MON - THU:") ? 3 : 2) && storeHours[1] != null)
                 {
                     if (storeHours[0].Contains("MON - THU:"))
                     {
@@ -1131,7 +1131,7 @@ namespace SELLEZO.ViewModels.Profile
                     }
                 }
 
-                if (storeHours.Length >= 3 && storeHours[2] != null)
+                if (storeHours.Length >= (storeHours[0].Contains("MON - THU:") ? 4 : 3) && storeHours[2] != null)
                 {
                     if (storeHours[0].Contains("MON - THU:"))
                     {

@@ -953,7 +953,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (workingHours.Length >= 2 && workingHours[1] != null)
+                    if (workingHours.Length >= (workingHours[0].Contains("MON - THU:") ? 3 : 2) && workingHours[1] != null)
                     {
                         if (workingHours[0].Contains("MON - THU:"))
                         {
@@ -976,7 +976,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (workingHours.Length >= 3 && workingHours[2] != null)
+                    if (workingHours.Length >= (workingHours[0].Contains("MON - THU:") ? 4 : 3) && workingHours[2] != null)
                     {
                         if (workingHours[0].Contains("MON - THU:"))
                         {
@@ -1028,7 +1028,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (liquorWorkingHoursArray.Length >= 2 && liquorWorkingHoursArray[1] != null)
+                    if (liquorWorkingHoursArray.Length >= (liquorWorkingHoursArray[0].Contains("MON - THU:") ? 3 : 2) && liquorWorkingHoursArray[1] != null)
                     {
                         if (liquorWorkingHoursArray[0].Contains("MON - THU:"))
                         {
@@ -1051,7 +1051,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (liquorWorkingHoursArray.Length >= 3 && liquorWorkingHoursArray[2] != null)
+                    if (liquorWorkingHoursArray.Length >= (liquorWorkingHoursArray[0].Contains("MON - THU:") ? 4 : 3) && liquorWorkingHoursArray[2] != null)
                     {
                         if (liquorWorkingHoursArray[0].Contains("MON - THU:"))
                         {
@@ -1095,7 +1095,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (pharmacyHours.Length >= 2 && pharmacyHours[1] != null)
+                    if (pharmacyHours.Length >= (pharmacyHours[0].Contains("MON - THU:") ? 3 : 2) && pharmacyHours[1] != null)
                     {
                         if (pharmacyHours[0].Contains("MON - THU:"))
                         {
@@ -1107,7 +1107,7 @@ namespace SELLEZO.ViewModels.Store
                         }
                     }
 
-                    if (pharmacyHours.Length >= 3 && pharmacyHours[2] != null)
+                    if (pharmacyHours.Length >= (pharmacyHours[0].Contains("MON - THU:") ? 4 : 3) && pharmacyHours[2] != null)
                     {
                         if (pharmacyHours[0].Contains("MON - THU:"))
                         {

@@ -150,6 +150,8 @@ namespace SELLEZO.Views.Recipes
 
         public static readonly BindableProperty ItemClickCommandProperty = BindableProperty.Create(propertyName: "ItemClickCommand", typeof(ICommand), typeof(RecipeCarouselComponent), default(ICommand), BindingMode.TwoWay);
 
+        public static readonly BindableProperty ItemSelectCommandProperty = BindableProperty.Create(propertyName: "ItemSelectCommand", typeof(ICommand), typeof(RecipeCarouselComponent), default(ICommand), BindingMode.TwoWay);
+
 
         /// <summary>
         /// The header and the "see all" label are visible unless set to false.
@@ -276,11 +278,11 @@ namespace SELLEZO.Views.Recipes
         {
             get
             {
-                return (ICommand)GetValue(SeeAllCommandProperty);
+                return (ICommand)GetValue(ItemSelectCommandProperty);
             }
             set
             {
-                SetValue(SeeAllCommandProperty, value);
+                SetValue(ItemSelectCommandProperty, value);
             }
         }
 

@@ -186,7 +186,11 @@ namespace SELLEZO.Tests
                 app.Screen.Tap("Select my MelleVio store");
                 Assert.StartsWith("== SelectStorePage", app.Screen.Show());
                 ShowList();
-                var printed = AppFixture.Printed(() => app.TapInRow("2515 S Florida Ave, \nLakeland, Fl,33803", "Make My Store"));
+                // The permission the locator was given also serves a later search near me.
+                var printed = AppFixture.Printed(() => app.Screen.Tap("locationicon.png"));
+                Assert.DoesNotContain("[alert]", printed);
+                Assert.Contains("2515 S Florida Ave", app.Screen.Show());
+                printed = AppFixture.Printed(() => app.TapInRow("2515 S Florida Ave, \nLakeland, Fl,33803", "Make My Store"));
                 Assert.Contains("[toast] Your store has been updated.", printed);
                 Assert.Equal(1410, MyStoreOnServer());
                 app.WaitOutToast();

@@ -25,8 +25,8 @@ namespace SELLEZO.Views
 
         /// <summary>
         /// Once true, MyPosition skips the permission request and returns only a last-known fix,
-        /// and only when isfromSetMap is set. WhereAmI sets it on denial; SetMap sets it on either
-        /// permission result.
+        /// and only when isfromSetMap is set. WhereAmI and SetMap set it on denial; SetMap clears it
+        /// when permission is granted.
         /// </summary>
         private bool LocPerDennied;
         private SelectStoreViewModel SelectStoreViewModel => BindingContext as SelectStoreViewModel;
@@ -187,7 +187,7 @@ namespace SELLEZO.Views
                     bool locationPermissionStatus = await ConnectivityHelper.CheckAndRequestLocationPermission();
                     if (locationPermissionStatus)
                     {
-                        LocPerDennied = true;
+                        LocPerDennied = false;
                         var location = await Geolocation.GetLastKnownLocationAsync();
                         MyMap.Pins.Clear();
 

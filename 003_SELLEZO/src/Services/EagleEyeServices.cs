@@ -40,7 +40,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -51,7 +51,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -130,7 +130,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -141,7 +141,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -225,7 +225,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -236,7 +236,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -334,7 +334,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -345,7 +345,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -429,7 +429,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -440,7 +440,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -525,7 +525,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -536,7 +536,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -625,7 +625,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -636,7 +636,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -720,7 +720,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -731,7 +731,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -817,7 +817,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -828,7 +828,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -915,7 +915,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -926,7 +926,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -1011,7 +1011,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -1022,7 +1022,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -1108,7 +1108,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -1119,7 +1119,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -1190,7 +1190,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -1201,7 +1201,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);
@@ -1271,7 +1271,7 @@ namespace SELLEZO.Services
                         }
                         else if (source == "qa" && Device.RuntimePlatform == "iOS")
                         {
-                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => true;
+                            System.Net.ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                             System.Net.Http.HttpClientHandler httpClientHandler = new System.Net.Http.HttpClientHandler()
                             {
                                 ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
@@ -1282,7 +1282,7 @@ namespace SELLEZO.Services
                                     }
                                     else
                                     { }
-                                    return true;
+                                    return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                 }
                             };
                             System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient(httpClientHandler, false);

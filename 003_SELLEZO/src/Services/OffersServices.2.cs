@@ -55,7 +55,7 @@ namespace SELLEZO.Services
                                     {
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                          {
-                                             return true;
+                                             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                          }
                                     }, false);
                                     hc.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -153,7 +153,7 @@ namespace SELLEZO.Services
                                         {
                                             ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                             {
-                                                return true;
+                                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                             }
                                         }, false);
                                         hc.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -249,7 +249,7 @@ namespace SELLEZO.Services
                                         {
                                             ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                             {
-                                                return true;
+                                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                             }
                                         }, false);
                                         hc.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -345,7 +345,7 @@ namespace SELLEZO.Services
                                         {
                                             ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                             {
-                                                return true;
+                                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                             }
                                         }, false);
                                         hc.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);

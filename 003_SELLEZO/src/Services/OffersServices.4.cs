@@ -60,7 +60,7 @@ namespace SELLEZO.Services
                                             ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                             {
                                                 var x = sender?.Headers?.Authorization;
-                                                return true;
+                                                return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                             }
                                         }, false);
                                         httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -237,7 +237,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -424,7 +424,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     },
                                      true);
@@ -601,7 +601,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     },
                                     false);
@@ -719,7 +719,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -825,7 +825,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -928,7 +928,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -1036,7 +1036,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -1153,7 +1153,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);
@@ -1285,7 +1285,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(SELLEZO.Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);

@@ -67,7 +67,7 @@ namespace SELLEZO.Services
                                         var bearer = sender?.Headers?.Authorization;
 
                                         //Return true for apis
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
 
@@ -169,7 +169,7 @@ namespace SELLEZO.Services
                                         var bearer = sender?.Headers?.Authorization;
 
                                         //Return true for apis
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
 

@@ -39,7 +39,7 @@ namespace SELLEZO.Services
                                         ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                                         {
                                             var x = sender?.Headers?.Authorization;
-                                            return true;
+                                            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                         }
                                     }, false);
                                     httpClient.BaseAddress = new Uri(Constants.HTTPStrings.JALVIRIO.APIM_BASE_URL);

@@ -63,7 +63,7 @@ namespace SELLEZO.Services
                                     {
                                         var headers = sender?.Headers;
                                         var auth = headers?.Authorization;
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
                                 var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {
@@ -172,7 +172,7 @@ namespace SELLEZO.Services
                                     {
                                         var headers = sender?.Headers;
                                         var auth = headers?.Authorization;
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
                                 var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {
@@ -276,7 +276,7 @@ namespace SELLEZO.Services
                                     {
                                         var headers = sender?.Headers;
                                         var auth = headers?.Authorization;
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
                                 var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {
@@ -377,7 +377,7 @@ namespace SELLEZO.Services
                                     {
                                         var headers = sender?.Headers;
                                         var auth = headers?.Authorization;
-                                        return true;
+                                        return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
                                     }
                                 };
                                 var httpClient = new System.Net.Http.HttpClient(httpClientHandler, false) {

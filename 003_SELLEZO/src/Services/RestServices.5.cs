@@ -137,7 +137,7 @@ namespace SELLEZO.Services
 							ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
 							{
 								var authorizationHeader = sender?.Headers?.Authorization; // access request header
-								return true;
+								return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 							}
 						};
 
@@ -223,7 +223,7 @@ namespace SELLEZO.Services
 							ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
 							{
 								var authorizationHeader = sender?.Headers?.Authorization; // access request header
-								return true;
+								return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
 							}
 						};
 

@@ -44,7 +44,7 @@ namespace SELLEZO.Services
                                 break;
 
                             default:
-                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return true; } }, false);
+                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; } }, false);
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
                                 client = new FlurlClient(httpClient);
                                 break;
@@ -158,7 +158,7 @@ namespace SELLEZO.Services
                                 break;
 
                             default:
-                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return true; } }, false);
+                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; } }, false);
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
                                 client = new FlurlClient(httpClient);
                                 break;
@@ -272,7 +272,7 @@ namespace SELLEZO.Services
                                 break;
 
                             default:
-                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return true; } }, false);
+                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; } }, false);
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.APIM_BASE_URL);
                                 client = new FlurlClient(httpClient);
                                 break;
@@ -383,7 +383,7 @@ namespace SELLEZO.Services
                                 break;
 
                             default:
-                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return true; } }, false);
+                                var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { var auth = sender?.Headers?.Authorization; return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; } }, false);
                                 httpClient.BaseAddress = new Uri(HTTPStrings.JALVIRIO.AZURE_CUSTOMER_BASE_URL);
                                 client = new FlurlClient(httpClient);
                                 break;

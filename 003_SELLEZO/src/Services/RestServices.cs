@@ -31,7 +31,7 @@ namespace SELLEZO.Services
     {
 
 
-        // Second copies of GetCouponRedirectUrl and CheckCustomerByPhoneNumberAndChainId: the ones that build are in RestServices.5.cs.
+        // Second copies of GetCouponRedirectUrl and CheckCustomerByPhoneNumberAndChainId: the ones that build are in RestServices.ComplementsAndCustomerCheck.cs.
         #if DUPLICATE_MEMBER
         public async Task<string> GetCouponRedirectUrl(string neptuneurl)
         {
@@ -494,7 +494,7 @@ namespace SELLEZO.Services
 
 
 
-        // Second copies of GetCustomerRewardPromotions and GetPersonalizedTiles: the ones that build are in RestServices.7.cs.
+        // Second copies of GetCustomerRewardPromotions and GetPersonalizedTiles: the ones that build are in RestServices.Promotions.cs.
         #if DUPLICATE_MEMBER
         /// <summary>
         /// Fetches reward promotions for the current store, member and client session. Returns the

@@ -778,7 +778,7 @@ namespace SELLEZO.Services
                 return loginCheckEmailResponse;
             }
 
-            // Second copies of GetAppVersion, GetCustomerByCriteria and GetCustomerRecord: the ones that build are in OffersServices.6.cs.
+            // Second copies of GetAppVersion, GetCustomerByCriteria and GetCustomerRecord: the ones that build are in OffersServices.AppVersionAndCustomerSearch.cs.
             #if DUPLICATE_MEMBER
             public async System.Threading.Tasks.Task<SELLEZO.Models.AppSettings.AppVersionsResponse> GetAppVersion()
             {

@@ -408,7 +408,7 @@ namespace SELLEZO
                 base.OnAppLinkRequestReceived(uri);
         }
 
-        // Issue#601 - Store 'For app update' login data
+        // Store 'For app update' login data
         async void SaveConnectionData()
         {
             // async void, called from OnSleep without waiting, so OnSleep returns before the save

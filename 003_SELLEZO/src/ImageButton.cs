@@ -118,7 +118,7 @@ namespace SELLEZO
         {
             AnchorX = 0.48;
             AnchorY = 0.48;
-            // Issue #514 Improvement - change scale
+            // Change scale
             await this.ScaleTo(0.8, 50, Easing.Linear);
             Source = IsSourceAfterclick;
             await Task.Delay(50);

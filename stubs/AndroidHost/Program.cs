@@ -140,7 +140,7 @@ namespace SELLEZO.AndroidHost
                 .Select(p => System.IO.Path.Combine(AppContext.BaseDirectory, p)).FirstOrDefault(File.Exists);
             if (manifestPath == null || !File.Exists(manifestPath))
                 throw new LauncherNotFoundException("no launcher activity: no AndroidManifest.xml " + (manifestPath ?? "beside the host (" + AppContext.BaseDirectory + ")")
-                    + ". Build the app's Android head (003_SELLEZO/src/Droid, referenced by this project) or pass --manifest PATH.");
+                    + ". Build the app's Android head (SELLEZO/src/Droid, referenced by this project) or pass --manifest PATH.");
 
             var root = XDocument.Load(manifestPath).Root;
             string package = (string)root.Attribute("package");

@@ -1,5 +1,5 @@
 // Stands in for the Salesforce Marketing Cloud SDK's entry (com.salesforce.marketingcloud.MarketingCloudSdk and its
-// InitializationStatus), which the first commit's binding (005) lacks. Plain: the SDK is ready at once, its inbox is
+// InitializationStatus), which the first commit's binding (Com.Salesforce.Marketingcloud) lacks. Plain: the SDK is ready at once, its inbox is
 // PushInbox, region messaging only keeps its switches, and the device registration keeps what the app commits.
 using System;
 using System.Collections.Generic;

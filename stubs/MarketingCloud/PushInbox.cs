@@ -1,5 +1,5 @@
 // Stands in for the Marketing Cloud SDK's inbox (its InboxMessageManager and the messages in it), which the first
-// commit's binding (005) lacks. It holds, in memory, the messages that the host's `push URL TEXT` command delivered.
+// commit's binding (Com.Salesforce.Marketingcloud) lacks. It holds, in memory, the messages that the host's `push URL TEXT` command delivered.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
-// Stands in for the Salesforce Marketing Cloud SDK binding class InboxMessage (with its nested Media), which 005's
+// Stands in for the Salesforce Marketing Cloud SDK binding class InboxMessage (with its nested Media), which Com.Salesforce.Marketingcloud's
 // InboxMessageInvoker, listeners and IInboxMessageManager name but the first commit lacks. Compiled into the binding
-// assembly SELLEZO.Android.Binding.SF.MobilePush (005_Com's project), as the generator would have put it.
+// assembly SELLEZO.Android.Binding.SF.MobilePush (Com.Salesforce.Marketingcloud's project), as the generator would have put it.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;
@@ -8,7 +8,7 @@ using Java.Interop;
 
 namespace Com.Salesforce.Marketingcloud.Messages.Inbox
 {
-    /// <summary>An inbox message of the SDK; the abstract members are the ones 005's invoker overrides.</summary>
+    /// <summary>An inbox message of the SDK; the abstract members are the ones Com.Salesforce.Marketingcloud's invoker overrides.</summary>
     [Register("com/salesforce/marketingcloud/messages/inbox/InboxMessage", DoNotGenerateAcw = true)]
     public abstract class InboxMessage : Java.Lang.Object
     {

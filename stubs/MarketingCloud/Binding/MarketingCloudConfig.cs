@@ -1,12 +1,12 @@
 // Stands in for the Salesforce Marketing Cloud SDK binding class MarketingCloudConfig (with its nested Builder), the
-// abstract base of 005's MarketingCloudConfigInvoker, which the first commit lacks. Compiled into the binding
-// assembly SELLEZO.Android.Binding.SF.MobilePush (005_Com's project).
+// abstract base of Com.Salesforce.Marketingcloud's MarketingCloudConfigInvoker, which the first commit lacks. Compiled into the binding
+// assembly SELLEZO.Android.Binding.SF.MobilePush (Com.Salesforce.Marketingcloud's project).
 using System;
 using Android.Runtime;
 
 namespace Com.Salesforce.Marketingcloud
 {
-    /// <summary>The SDK's configuration; the abstract members are the ones 005's invoker overrides.</summary>
+    /// <summary>The SDK's configuration; the abstract members are the ones Com.Salesforce.Marketingcloud's invoker overrides.</summary>
     [Register("com/salesforce/marketingcloud/MarketingCloudConfig", DoNotGenerateAcw = true)]
     public abstract class MarketingCloudConfig : Java.Lang.Object
     {
@@ -49,7 +49,7 @@ namespace Com.Salesforce.Marketingcloud.Notifications
         protected NotificationCustomizationOptions(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    /// <summary>A push notification message, as 005's notification listeners receive it (a type name only here).</summary>
+    /// <summary>A push notification message, as Com.Salesforce.Marketingcloud's notification listeners receive it (a type name only here).</summary>
     [Register("com/salesforce/marketingcloud/notifications/NotificationMessage", DoNotGenerateAcw = true)]
     public class NotificationMessage : Java.Lang.Object
     {
@@ -59,7 +59,7 @@ namespace Com.Salesforce.Marketingcloud.Notifications
 
 namespace Com.Salesforce.Marketingcloud.Registration
 {
-    /// <summary>A device registration, as 005's registration event listener receives it (a type name only here).</summary>
+    /// <summary>A device registration, as Com.Salesforce.Marketingcloud's registration event listener receives it (a type name only here).</summary>
     [Register("com/salesforce/marketingcloud/registration/Registration", DoNotGenerateAcw = true)]
     public class Registration : Java.Lang.Object
     {

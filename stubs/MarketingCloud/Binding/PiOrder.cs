@@ -1,12 +1,12 @@
-// Stands in for the Salesforce Marketing Cloud SDK binding classes PiOrder (abstract base of 005's PiOrderInvoker) and
+// Stands in for the Salesforce Marketing Cloud SDK binding classes PiOrder (abstract base of Com.Salesforce.Marketingcloud's PiOrderInvoker) and
 // PiCart, which the first commit lacks. Compiled into the binding assembly SELLEZO.Android.Binding.SF.MobilePush
-// (005_Com's project).
+// (Com.Salesforce.Marketingcloud's project).
 using System;
 using Android.Runtime;
 
 namespace Com.Salesforce.Marketingcloud.Analytics
 {
-    /// <summary>An order for the SDK's analytics; the abstract members are the ones 005's invoker overrides.</summary>
+    /// <summary>An order for the SDK's analytics; the abstract members are the ones Com.Salesforce.Marketingcloud's invoker overrides.</summary>
     [Register("com/salesforce/marketingcloud/analytics/PiOrder", DoNotGenerateAcw = true)]
     public abstract class PiOrder : Java.Lang.Object, Android.OS.IParcelable
     {

@@ -1,13 +1,13 @@
-// Stands in for the Salesforce Marketing Cloud SDK binding classes of the region messages that 005 names but the first
-// commit lacks: Region (abstract base of 005's RegionInvoker), Message, LatLon and the geofence and proximity
-// message responses. Compiled into the binding assembly SELLEZO.Android.Binding.SF.MobilePush (005_Com's project).
+// Stands in for the Salesforce Marketing Cloud SDK binding classes of the region messages that Com.Salesforce.Marketingcloud names but the first
+// commit lacks: Region (abstract base of Com.Salesforce.Marketingcloud's RegionInvoker), Message, LatLon and the geofence and proximity
+// message responses. Compiled into the binding assembly SELLEZO.Android.Binding.SF.MobilePush (Com.Salesforce.Marketingcloud's project).
 using System;
 using System.Collections.Generic;
 using Android.Runtime;
 
 namespace Com.Salesforce.Marketingcloud.Messages
 {
-    /// <summary>A geofence or beacon region; the abstract members are the ones 005's invoker overrides.</summary>
+    /// <summary>A geofence or beacon region; the abstract members are the ones Com.Salesforce.Marketingcloud's invoker overrides.</summary>
     [Register("com/salesforce/marketingcloud/messages/Region", DoNotGenerateAcw = true)]
     public abstract class Region : Java.Lang.Object, Android.OS.IParcelable, Java.Lang.IComparable
     {

@@ -1,6 +1,6 @@
-// Marshal delegates of the binding generator that 001's connectors use and that no file of the first commit declares
+// Marshal delegates of the binding generator that Com.Garroza.Injectablehelper's connectors use and that no file of the first commit declares
 // (its own __NamespaceMapping__.cs is absent). The other twelve it uses are the internal ones in
-// 005_Com/src/__NamespaceMapping__.cs, so 001 builds in one assembly with 005.
+// Com.Salesforce.Marketingcloud/src/__NamespaceMapping__.cs, so Com.Garroza.Injectablehelper builds in one assembly with Com.Salesforce.Marketingcloud.
 using System;
 
 internal delegate int _JniMarshal_PPF_I (IntPtr jnienv, IntPtr klass, float p0);

@@ -83,23 +83,23 @@ namespace SELLEZO.Droid.Services
 				var height = LinearLayout.LayoutParams.WrapContent; // Set Custom Height For Toast Recatngle Box
 
 				var centerLayout = new LinearLayout(Android.App.Application.Context);
-				(centerLayout as View).SetBackground(GetBackgroundWithRadius());
+				centerLayout.SetBackground(GetBackgroundWithRadius());
 				LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(width, height);
-				(centerLayout as View).LayoutParameters = layoutParams;
+				centerLayout.LayoutParameters = layoutParams;
 
 				///  Creating Dynamic Text Vieww
 				var text = new TextView(Android.App.Application.Context);
 				text.Text = message;
-				(text as View).TextAlignment = TextAlignment.Center;
-				(text as TextView).Gravity = GravityFlags.Center;
-				(text as TextView).SetMinHeight(40);
-				(text as TextView).SetMaxLines(4);
-				(text as View).SetPadding(10, 10, 10, 10);
-				(text as TextView).SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
-				(text as View).SetBackground(GetBackgroundWithRadius());
-				(text as TextView).SetTextColor(Android.Content.Res.ColorStateList.ValueOf(Android.Graphics.Color.White));
-				(text as TextView).TextSize = 16;
-				( text as TextView).SetMaxLines(4);
+				text.TextAlignment = TextAlignment.Center;
+				text.Gravity = GravityFlags.Center;
+				text.SetMinHeight(40);
+				text.SetMaxLines(4);
+				text.SetPadding(10, 10, 10, 10);
+				text.SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
+				text.SetBackground(GetBackgroundWithRadius());
+				text.SetTextColor(Android.Content.Res.ColorStateList.ValueOf(Android.Graphics.Color.White));
+				text.TextSize = 16;
+				text.SetMaxLines(4);
 				centerLayout.AddView(text);
 
 
@@ -107,7 +107,7 @@ namespace SELLEZO.Droid.Services
 				toast.Duration = delay;
 				// Bottom-aligned and lifted 65 pixels above the bottom edge.
 				toast.SetGravity(GravityFlags.Bottom, 0, 65);
-				toast.View = (centerLayout as View);
+				toast.View = centerLayout;
 				toast.Show();
 			}
                 }
@@ -193,14 +193,14 @@ namespace SELLEZO.Droid.Services
 
                     var centerLayout = new LinearLayout(Android.App.Application.Context);
                     LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(width, LinearLayout.LayoutParams.WrapContent);
-                    (centerLayout as View).LayoutParameters = layoutParams;
+                    centerLayout.LayoutParameters = layoutParams;
                     centerLayout.SetVerticalGravity(GravityFlags.CenterVertical);
 					// Drawable ids are looked up by name through reflection. If the resource is
 					// renamed, this throws at runtime, the error is logged and no toast appears.
 					int resourceIdToast = (int)typeof(Resource.Drawable).GetField("ToastGreenBorder").GetValue(null);
 
-                    (centerLayout as View).SetBackgroundResource(resourceIdToast);
-                    (centerLayout as View).SetElevation(5);
+                    centerLayout.SetBackgroundResource(resourceIdToast);
+                    centerLayout.SetElevation(5);
 
                     int resourceId = (int)typeof(Resource.Drawable).GetField("GreenAdd").GetValue(null);
 		            var imm = new ImageView(Android.App.Application.Context);
@@ -212,12 +212,12 @@ namespace SELLEZO.Droid.Services
 
                     var text = new TextView(Android.App.Application.Context);
                     text.Text = message;
-                    (text as View).SetBackgroundColor(Color.ParseColor("#e3f5e6"));
-                    (text as TextView).SetMaxLines(4);
-                    (text as TextView).SetTextColor(ColorStateList.ValueOf(Color.Black));
-                    (text as TextView).TextSize = 16;
-                    (text as TextView).SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
-                    (text as View).TextAlignment = TextAlignment.Center;
+                    text.SetBackgroundColor(Color.ParseColor("#e3f5e6"));
+                    text.SetMaxLines(4);
+                    text.SetTextColor(ColorStateList.ValueOf(Color.Black));
+                    text.TextSize = 16;
+                    text.SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
+                    text.TextAlignment = TextAlignment.Center;
                     centerLayout.AddView(text);
 
 					var toast = new Toast(Android.App.Application.Context);
@@ -225,7 +225,7 @@ namespace SELLEZO.Droid.Services
                     // value.
                     toast.Duration = delay == 2 ? ToastLength.Short : ToastLength.Long;
                     toast.SetGravity(GravityFlags.Bottom, 0, 65);
-					toast.View = (centerLayout as View);
+					toast.View = centerLayout;
 					toast.Show();
 				}
             }
@@ -249,14 +249,14 @@ namespace SELLEZO.Droid.Services
 
                     var centerLayout = new LinearLayout(Android.App.Application.Context);
                     LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(width, LinearLayout.LayoutParams.WrapContent);
-                    (centerLayout as View).LayoutParameters = layoutParams;
+                    centerLayout.LayoutParameters = layoutParams;
                     centerLayout.SetVerticalGravity(GravityFlags.CenterVertical);
 					// Looked up by name through reflection, as in GreenToast, so renaming the
 					// drawable silently drops the toast.
 					int resourceIdToast = (int)typeof(Resource.Drawable).GetField("ToastRedBorder").GetValue(null);
 
-                    (centerLayout as View).SetBackgroundResource(resourceIdToast);
-					(centerLayout as View).SetElevation(5);
+                    centerLayout.SetBackgroundResource(resourceIdToast);
+					centerLayout.SetElevation(5);
 
 					int resourceId = (int)typeof(Resource.Drawable).GetField("RedError").GetValue(null);
 					var imm = new ImageView(Android.App.Application.Context);
@@ -268,18 +268,18 @@ namespace SELLEZO.Droid.Services
 
                     var text = new TextView(Android.App.Application.Context);
                     text.Text = message;
-                    (text as View).SetBackgroundColor(Color.ParseColor("#ffdfdd"));
-                    (text as TextView).SetMaxLines(4);
-                    (text as TextView).SetTextColor(ColorStateList.ValueOf(Color.Black));
-                    (text as TextView).TextSize = 16;
-                    (text as TextView).SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
-                    (text as View).TextAlignment = TextAlignment.Center;
+                    text.SetBackgroundColor(Color.ParseColor("#ffdfdd"));
+                    text.SetMaxLines(4);
+                    text.SetTextColor(ColorStateList.ValueOf(Color.Black));
+                    text.TextSize = 16;
+                    text.SetWidth(Android.App.Application.Context.Resources.DisplayMetrics.WidthPixels - 120);
+                    text.TextAlignment = TextAlignment.Center;
                     centerLayout.AddView(text);
 
                     var toast = new Toast(Android.App.Application.Context);
                     toast.Duration = delay == 2 ? ToastLength.Short : ToastLength.Long;
                     toast.SetGravity(GravityFlags.Bottom, 0, 65);
-					toast.View = (centerLayout as View);
+					toast.View = centerLayout;
 					toast.Show();
 				}
             }

@@ -53,7 +53,7 @@ namespace SELLEZO
         {
             get
             {
-                if (Location.LocationTypeDescription.ToLower() != "liquor")
+                if (Location.LocationTypeDescription.ToLower() == "liquor")
                 {
                     return true;
                 }
@@ -133,7 +133,7 @@ namespace SELLEZO
             }
         }
         /// <summary>
-        /// False while the store opens within the next 14 days or when IsLiquorStore is false,
+        /// False while the store opens within the next 14 days or when IsLiquorStore is true,
         /// otherwise true.
         /// </summary>
         public bool IsOpeningAndLiquor
@@ -144,7 +144,7 @@ namespace SELLEZO
 
                 double daysClosingdate = (date - DateTime.Now).TotalDays;
                 if ((daysClosingdate < 14 && daysClosingdate > 0) ||
-                    !IsLiquorStore)
+                    IsLiquorStore)
                 {
                     return false;
                 }

@@ -35,7 +35,7 @@ namespace SELLEZO.Views
             // only when AddressLine2 is present. Otherwise the heart keeps its XAML visibility.
             if (aStoreLocatorResult.Address.AddressLine2 != null)
             {
-                heartIconImageButton.IsVisible = aStoreLocatorResult.IsLiquorStore;
+                heartIconImageButton.IsVisible = !aStoreLocatorResult.IsLiquorStore;
                 Address.Text = aStoreLocatorResult.Address.AddressLine2.ToTitleCase() + ", ";
                 city.Text = aStoreLocatorResult.Address.City.ToTitleCase() + ", ";
                 state.Text = aStoreLocatorResult.Address.State.ToTitleCase() + ", " + aStoreLocatorResult.Address.Zipcode;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using SELLEZO.Settings;
 using Xunit;
@@ -101,7 +102,13 @@ namespace SELLEZO.Tests
             try
             {
                 Assert.Contains("Incorrect password", ChangePassword("Wrong#2024", "Newpass#2025"));
-                Assert.Contains("[toast] Your password has been changed.", AppFixture.Printed(() => ChangePassword(AppFixture.Password, "Newpass#2025")));
+                // Taps while the change is out send no second one to the server, which logs each call on standard error.
+                var serverLog = new StringWriter();
+                var stderr = Console.Error;
+                Console.SetError(TextWriter.Synchronized(serverLog));
+                try { Assert.Contains("[toast] Your password has been changed.", AppFixture.Printed(() => ChangePassword(AppFixture.Password, "Newpass#2025", taps: 3))); }
+                finally { Console.SetError(stderr); }
+                Assert.Single(Regex.Matches(serverLog.ToString(), "ValidateSavePassword"));
             }
             finally
             {
@@ -109,8 +116,8 @@ namespace SELLEZO.Tests
             }
         }
 
-        /// <summary>Fills the change-password form from the More menu and submits it; returns the screen after.</summary>
-        string ChangePassword(string current, string updated)
+        /// <summary>Fills the change-password form from the More menu and submits it with quick taps; returns the screen after.</summary>
+        string ChangePassword(string current, string updated, int taps = 1)
         {
             OpenMenu();
             app.Screen.Tap("My Profile");
@@ -119,7 +126,8 @@ namespace SELLEZO.Tests
             app.Screen.Type("New password", updated);
             app.Screen.Type("Confirm new password", updated);
             app.Screen.Show();
-            app.Screen.Tap(app.Screen.Items.Last(i => i.Text == "Change Password").Number);
+            var change = (Xamarin.Forms.IButtonController)app.Screen.Items.Last(i => i.Text == "Change Password").Target;
+            app.Screen.Do(() => { for (int i = 0; i < taps; i++) change.SendClicked(); });
             return app.Screen.Show();
         }
 

@@ -277,14 +277,15 @@ namespace SELLEZO.ViewModels.Profile
 
         public async Task ExecuteChangePasswordButtonClickCommand()
         {
+            // Guards against a second tap while a request is in flight. It stands before the try,
+            // so the finally below does not clear the flag of the request in flight.
+            if (IsChangePasswordPageBusy)
+            {
+                return;
+            }
+
             try
             {
-                // Guards against a second tap while a request is in flight.
-                if (IsChangePasswordPageBusy)
-                {
-                    return;
-                }
-
                 // Fields are checked in order: current, new, confirm. The first failure returns,
                 // so only that field is flagged for this tap.
                 if (string.IsNullOrEmpty(CurrentPassword))
@@ -367,7 +368,8 @@ namespace SELLEZO.ViewModels.Profile
             }
             finally
             {
-                // Runs on every path, including the early returns that happen before busy was set.
+                // Runs on every path past the busy guard, including the early returns that happen
+                // before busy was set.
                 IsChangePasswordPageBusy = false;
             }
         }

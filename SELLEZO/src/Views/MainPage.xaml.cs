@@ -368,31 +368,31 @@ namespace SELLEZO.Views
                 rvm.IsClipping = true;
             }
 
-            // The coupon embedded in the banner is used first. Otherwise it is fetched by
-            // ActionValue. A null result from either path shows the expired message and stops.
-            var coupon = promo.GetCoupon();
-            if (coupon == null)
+            try
             {
-                if (promo?.ActionValue != null)
+                // The coupon embedded in the banner is used first. Otherwise it is fetched by
+                // ActionValue. A null result from either path shows the expired message and stops;
+                // the finally below still clears the clipping state.
+                var coupon = promo.GetCoupon();
+                if (coupon == null)
                 {
-                    var service = new EagleEyeServices();
-                    coupon = await service.GetOfferById(promo.ActionValue);
-                    if (coupon == null)
+                    if (promo?.ActionValue != null)
                     {
+                        var service = new EagleEyeServices();
+                        coupon = await service.GetOfferById(promo.ActionValue);
+                        if (coupon == null)
+                        {
+                            await Application.Current.MainPage.DisplayAlert("", TranslateExtension.ProvideValue("CouponExpiredPopUpMessage"), "OK");
+                            return;
+                        }
+                    }
+                    else {
                         await Application.Current.MainPage.DisplayAlert("", TranslateExtension.ProvideValue("CouponExpiredPopUpMessage"), "OK");
                         return;
                     }
+                    
                 }
-                else {
-                    await Application.Current.MainPage.DisplayAlert("", TranslateExtension.ProvideValue("CouponExpiredPopUpMessage"), "OK");
-                    return;
-                }
-                
-            }
-           
 
-            try
-            {
                 // Coupons already in the wallet only get a toast. Otherwise the coupon and
                 // remote-clip flag are set on the Savings view model before the tab switch, so its
                 // OnAppearing in PresentPage sees them.

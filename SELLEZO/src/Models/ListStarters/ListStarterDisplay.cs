@@ -71,8 +71,8 @@ namespace SELLEZO.Models.ListStarters
         public bool IsSeeAll { get; set; }
 
         /// <summary>
-        /// Returns the first image's raw URL, not its absolute form. Falls back to a placeholder
-        /// when there are no images or the first one has no URL.
+        /// Returns the first image's absolute URL. Falls back to a placeholder when there are no
+        /// images or the first one has no URL.
         /// </summary>
         public string ListStarterImageAbsoluteURL
         {
@@ -82,7 +82,7 @@ namespace SELLEZO.Models.ListStarters
                 if (ListStarter?.ListStarterImages?.Count > 0)
                 {
                     if(ListStarter.ListStarterImages[0].ListStarterImageURL != null)
-                    listStarterImg = ListStarter.ListStarterImages[0].ListStarterImageURL;
+                    listStarterImg = ListStarter.ListStarterImages[0].ListStarterImageAbsoluteURL;
                 }
 
                 return listStarterImg;

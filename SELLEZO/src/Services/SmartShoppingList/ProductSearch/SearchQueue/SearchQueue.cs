@@ -86,9 +86,13 @@ namespace SELLEZO.Services.SmartShoppingList.ProductSearch.SearchQueue
             try
             {
                 //one live search - always clear the queue; the new request goes in at once, so
-                //no finishing search sees an empty queue in between
-                QueuedSearches.Clear();
-                QueuedSearches.Add(query);
+                //no finishing search sees an empty queue in between. The lock keeps a timer tick
+                //from picking and clearing the queue halfway through.
+                lock (QueuedSearches)
+                {
+                    QueuedSearches.Clear();
+                    QueuedSearches.Add(query);
+                }
                 await Task.CompletedTask;
             }
             catch (Exception ex)
@@ -105,16 +109,25 @@ namespace SELLEZO.Services.SmartShoppingList.ProductSearch.SearchQueue
         {
             try
             {
-                if (!IsQueryingAPI && QueuedSearches.Count > 0)
+                SearchRequest queryToSearch = null;
+                // Ticks run on pool threads, so the check, the pick and the clear are made under
+                // the lock that QueueSearch takes: no newer query is lost between pick and clear.
+                lock (QueuedSearches)
                 {
-                    IsQueryingAPI = true;
-                    // The queue normally holds one item. Ordering by CreatedDate still picks the
-                    // newest if more than one slipped in.
-                    var queryToSearch = QueuedSearches.OrderByDescending(q => q.CreatedDate).First();
+                    if (!IsQueryingAPI && QueuedSearches.Count > 0)
+                    {
+                        IsQueryingAPI = true;
+                        // The queue normally holds one item. Ordering by CreatedDate still picks the
+                        // newest if more than one slipped in.
+                        queryToSearch = QueuedSearches.OrderByDescending(q => q.CreatedDate).First();
 
-                    //always clear so that only items added in flight will be included
-                    QueuedSearches.Clear();
+                        //always clear so that only items added in flight will be included
+                        QueuedSearches.Clear();
+                    }
+                }
 
+                if (queryToSearch != null)
+                {
                     //FIREBASE:ANALYTICS
                     var param = new Dictionary<string, string>
                     {
@@ -211,7 +224,10 @@ namespace SELLEZO.Services.SmartShoppingList.ProductSearch.SearchQueue
 
         public void ClearSearchQueue()
         {
-            QueuedSearches.Clear();
+            lock (QueuedSearches)
+            {
+                QueuedSearches.Clear();
+            }
         }
            
         /// <summary>

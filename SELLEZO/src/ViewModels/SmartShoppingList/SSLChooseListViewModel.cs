@@ -404,62 +404,71 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                 // after a constructor returns, it can still be the initial empty list.
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    List<ShoppingListDisplay> shoppingListDisplays = new List<ShoppingListDisplay>();
-
-                    // Nothing is assigned when the cache call yields anything other than a
-                    // List<ShoppingList>, so ShoppingLists keeps its previous contents.
-                    if (await sslCachingService.GetCollectionAsync<ShoppingList>("GetShoppingLists", null, 7, false, CustomerInfoHelper.Instance.GetCustomerMemberId()) is List<ShoppingList> shoppingLists)
+                    // The lambda is async void, so the catch around BeginInvokeOnMainThread never
+                    // sees what it throws; its own try reports it instead.
+                    try
                     {
-                        foreach (var list in shoppingLists)
-                        {
-                            shoppingListDisplays.Add(new ShoppingListDisplay(list));
-                        }
+                        List<ShoppingListDisplay> shoppingListDisplays = new List<ShoppingListDisplay>();
 
-                        if (shoppingListDisplays != null && shoppingListDisplays.Count > 0)
+                        // Nothing is assigned when the cache call yields anything other than a
+                        // List<ShoppingList>, so ShoppingLists keeps its previous contents.
+                        if (await sslCachingService.GetCollectionAsync<ShoppingList>("GetShoppingLists", null, 7, false, CustomerInfoHelper.Instance.GetCustomerMemberId()) is List<ShoppingList> shoppingLists)
                         {
-                            // Each constructor sets one origin flag, so normally only one of these
-                            // blocks assigns preSelectedShoppingList. The home constructor sets
-                            // both home flags, which both select the home block.
-                            if (isFromDealOrCoupon || isFromRecommendedProducts || IsFromListDetail)
+                            foreach (var list in shoppingLists)
                             {
-                                preSelectedShoppingList = isFromPDP ? null : isFromDealOrCoupon ? new ShoppingListDisplay(dealOrCouponVM.SelectedShoppingList) : IsFromListDetail ? new ShoppingListDisplay(parentDetailVM.ShoppingList.ShoppingList) : new ShoppingListDisplay(recommendedProductsVM.SelectedShoppingList);
-                                SetSelectedList(shoppingListDisplays);
+                                shoppingListDisplays.Add(new ShoppingListDisplay(list));
                             }
 
-                        }
+                            if (shoppingListDisplays != null && shoppingListDisplays.Count > 0)
+                            {
+                                // Each constructor sets one origin flag, so normally only one of these
+                                // blocks assigns preSelectedShoppingList. The home constructor sets
+                                // both home flags, which both select the home block.
+                                if (isFromDealOrCoupon || isFromRecommendedProducts || IsFromListDetail)
+                                {
+                                    preSelectedShoppingList = isFromPDP ? null : isFromDealOrCoupon ? new ShoppingListDisplay(dealOrCouponVM.SelectedShoppingList) : IsFromListDetail ? new ShoppingListDisplay(parentDetailVM.ShoppingList.ShoppingList) : new ShoppingListDisplay(recommendedProductsVM.SelectedShoppingList);
+                                    SetSelectedList(shoppingListDisplays);
+                                }
 
-                        if (IsFromSingleRecipeScreen)
-                        {
-                            preSelectedShoppingList = new ShoppingListDisplay(recipeAddToShoppingListViewModel.SelectedShoppingList);
-                            SetSelectedList(shoppingListDisplays);
-                        }
-                        if (IsFromHomePage || isFromUPC)
-                        {
-                            preSelectedShoppingList = isFromUPC ? new ShoppingListDisplay(upcVM.SelectedShoppingList) : new ShoppingListDisplay(homePageViewModel.SelectedShoppingList);
-                            SetSelectedList(shoppingListDisplays);
-                        }
-                        else if (IsFromPDP || IsFromAdhocPDP)
-                        {
-                            preSelectedShoppingList = new ShoppingListDisplay(IsFromPDP ? pdpVM.SelectedShoppingList.ShoppingList : adhocPdpVM.SelectedShoppingList.ShoppingList);
-                            SetSelectedList(shoppingListDisplays);
-                        }
-                        else if (IsToChooseList)
-                        {
-                            if (parentSSLVM is ListStarterDetailViewModel)
+                            }
+
+                            if (IsFromSingleRecipeScreen)
                             {
-                                preSelectedShoppingList = new ShoppingListDisplay((parentSSLVM as ListStarterDetailViewModel).SelectedShoppingList);
+                                preSelectedShoppingList = new ShoppingListDisplay(recipeAddToShoppingListViewModel.SelectedShoppingList);
                                 SetSelectedList(shoppingListDisplays);
                             }
-                            else if(parentSSLVM is RewardsQualifyingProductsViewModel)
+                            if (IsFromHomePage || isFromUPC)
                             {
-                                preSelectedShoppingList = new ShoppingListDisplay((parentSSLVM as RewardsQualifyingProductsViewModel).SelectedShoppingList);
+                                preSelectedShoppingList = isFromUPC ? new ShoppingListDisplay(upcVM.SelectedShoppingList) : new ShoppingListDisplay(homePageViewModel.SelectedShoppingList);
                                 SetSelectedList(shoppingListDisplays);
                             }
+                            else if (IsFromPDP || IsFromAdhocPDP)
+                            {
+                                preSelectedShoppingList = new ShoppingListDisplay(IsFromPDP ? pdpVM.SelectedShoppingList.ShoppingList : adhocPdpVM.SelectedShoppingList.ShoppingList);
+                                SetSelectedList(shoppingListDisplays);
+                            }
+                            else if (IsToChooseList)
+                            {
+                                if (parentSSLVM is ListStarterDetailViewModel)
+                                {
+                                    preSelectedShoppingList = new ShoppingListDisplay((parentSSLVM as ListStarterDetailViewModel).SelectedShoppingList);
+                                    SetSelectedList(shoppingListDisplays);
+                                }
+                                else if(parentSSLVM is RewardsQualifyingProductsViewModel)
+                                {
+                                    preSelectedShoppingList = new ShoppingListDisplay((parentSSLVM as RewardsQualifyingProductsViewModel).SelectedShoppingList);
+                                    SetSelectedList(shoppingListDisplays);
+                                }
+                            }
+                            // The list is assigned last, after IsSelected has been set on the matching
+                            // entry, so the view receives it already marked. The setter raises the
+                            // change notification.
+                            ShoppingLists = shoppingListDisplays;
                         }
-                        // The list is assigned last, after IsSelected has been set on the matching
-                        // entry, so the view receives it already marked. The setter raises the
-                        // change notification.
-                        ShoppingLists = shoppingListDisplays;
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorHelper.ReportError(ex);
                     }
                 });
             }
@@ -707,8 +716,8 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                         // items from the source list, delete the destination entries they merge
                         // into, then write the merged entries to the destination. Each step runs
                         // only if the one before succeeded, and each failure sets its own error
-                        // toast. Items deleted from the source stay deleted when a later step
-                        // fails.
+                        // toast. When a later step fails, what the earlier steps deleted is put
+                        // back.
                         success = await sslOrganizerService.DeleteProducts(checkedProdIDs, currentList.Id.ToString());
 
                         if (success)
@@ -768,11 +777,20 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                                 else
                                 {
                                     errorToastString = TranslateExtension.ProvideValue("MoveItemsUpdateDestinationListFailed");
+                                    if (sharedProductIDs.Count > 0)
+                                    {
+                                        await sslOrganizerService.AddMultipleProductsToShoppingList(selectedShoppingList.ShoppingList, existingProducts.Concat(existingAdhoc).Where(x => sharedProductIDs.Contains(x.ProductId)).ToList());
+                                    }
                                 }
                             }
                             else
                             {
                                 errorToastString = TranslateExtension.ProvideValue("MoveItemsSharedProductInDestinationFailed");
+                            }
+
+                            if (!success)
+                            {
+                                await sslOrganizerService.AddMultipleProductsToShoppingList(currentList, moveProductVM.CheckedProductList.Select(x => x.Product).ToList());
                             }
                         }
                         else

@@ -458,6 +458,13 @@ namespace SELLEZO.ViewModels.SmartShoppingList
                                 }
                                 else
                                 {
+                                    // A move has already deleted its items from the source list,
+                                    // so they are put back there.
+                                    if (isFromMoveProductScreen)
+                                    {
+                                        await sslOrganizerService.AddMultipleProductsToShoppingList(moveProductVM.ListDetailVM.ShoppingList.ShoppingList, moveProductVM.CheckedProductList.Select(x => x.Product).ToList());
+                                    }
+
                                     await ShowOrHideBusyIndicator(false);
 
                                     Toast.ShowToastAsync(ToastType.Error, Strings.SHOPPING_LIST_CREATE_FAILED, ToastLength.Long);

@@ -409,8 +409,8 @@ namespace SELLEZO.ViewModels
 			{
 				HTTPStrings.PromoTileSelectStoreCount = 0;
 
-				// One-shot guard against double taps sending "Navi" twice. Only the constructor
-				// clears it.
+				// One-shot guard against double taps sending "Navi" twice. The constructor and the
+				// page, each time it appears, clear it.
 				if (IsDetailsPageAlreadyNavigated)
 					{
 						return;
@@ -992,10 +992,10 @@ namespace SELLEZO.ViewModels
 		/// <param name="forDetail">For detail.</param>
 		public void ShowSelectedItem(StoreRoot forDetail)
 		{
-			// Same one-shot guard for the "Navi" message. Only the field initializer and the
-			// constructor reset it.
-			if (isfirsttime) return;
-			isfirsttime = true;
+			// The same guard as ExecuteStoreDetailsCommand's for the "Navi" message, which the
+			// page clears each time it appears again.
+			if (IsDetailsPageAlreadyNavigated) return;
+			IsDetailsPageAlreadyNavigated = true;
 			MessagingCenter.Send<SelectStoreViewModel, StoreRoot>(this, "Navi", forDetail);
 		}
 		#endregion

@@ -1713,6 +1713,11 @@ namespace SELLEZO.ViewModels.Home
                         {
                             WorkingHours += FriHours;
                         }
+                        // Friday's hours stand in the next entry, after "FRI - SAT:" or "FRI:".
+                        else if (DayOfWeek == "Friday" && hoursArray.Length >= 2)
+                        {
+                            WorkingHours += hoursArray[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
+                        }
                     }
                     else
                     {

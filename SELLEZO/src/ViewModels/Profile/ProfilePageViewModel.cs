@@ -1092,10 +1092,15 @@ namespace SELLEZO.ViewModels.Profile
                     {
                         monToFriHours = storeHours[0].Replace("MON - THU:", string.Empty);
 
-                        // In the MON - THU layout, Friday is outside this range.
+                        // In the MON - THU layout, Friday is outside this range: its hours stand
+                        // in the next entry, after "FRI - SAT:" or "FRI:".
                         if (today != "Saturday" && today != "Sunday" && today != "Friday")
                         {
                             this.WorkingHours += monToFriHours;
+                        }
+                        else if (today == "Friday" && storeHours.Length >= 2)
+                        {
+                            this.WorkingHours += storeHours[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
                         }
                     }
                     else

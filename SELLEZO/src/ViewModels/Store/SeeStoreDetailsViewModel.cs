@@ -930,8 +930,8 @@ namespace SELLEZO.ViewModels.Store
                     if (workingHours.Length >= 1 && workingHours[0] != null)
                     {
                         // When the first entry starts with "MON - THU:", the Saturday and Sunday
-                        // text is read one slot later, at [2] and [3]. The entry at [1] is not
-                        // read.
+                        // text is read one slot later, at [2] and [3]. The entry at [1] is read
+                        // only on a Friday.
                         if (workingHours[0].Contains("MON - THU:"))
                         {
                             MondayToFridayStoreWorkingHours = "StoreLocatorDetailsPage11MonToThur".ProvideValue();
@@ -940,6 +940,11 @@ namespace SELLEZO.ViewModels.Store
                             if (dayOfWeek != DayOfWeek.Saturday.ToString() && dayOfWeek != DayOfWeek.Sunday.ToString() && dayOfWeek != DayOfWeek.Friday.ToString())
                             {
                                 StoreOpensToday += MonToFridayStoreWorkHours;
+                            }
+                            // Friday's hours stand in the next entry, after "FRI - SAT:" or "FRI:".
+                            else if (dayOfWeek == DayOfWeek.Friday.ToString() && workingHours.Length >= 2)
+                            {
+                                StoreOpensToday += workingHours[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
                             }
                         }
                         else
@@ -1015,6 +1020,10 @@ namespace SELLEZO.ViewModels.Store
                             if (dayOfWeek != DayOfWeek.Saturday.ToString() && dayOfWeek != DayOfWeek.Sunday.ToString() && dayOfWeek != DayOfWeek.Friday.ToString())
                             {
                                 StoreOpensToday += MonToFridayLiquorStoreWorkHours;
+                            }
+                            else if (dayOfWeek == DayOfWeek.Friday.ToString() && liquorWorkingHoursArray.Length >= 2)
+                            {
+                                StoreOpensToday += liquorWorkingHoursArray[1].Replace("FRI - SAT:", string.Empty).Replace("FRI:", string.Empty);
                             }
                         }
                         else

@@ -216,7 +216,6 @@ namespace SELLEZO.ViewModels
 			{
 				IsBusySelectStore = false;
 				IsDetailsPageAlreadyNavigated = false;
-				isfirsttime = false;
 				IsSelectStoreMapButtonVisible = true;
 				IsSelectStoreListButtonVisible = false;
 				IsSelectStoreListFlag = false;
@@ -985,7 +984,6 @@ namespace SELLEZO.ViewModels
 			}
 		}
 
-		bool isfirsttime = false;
 		/// <summary>
 		/// Shows the selected item.
 		/// </summary>
